@@ -1,0 +1,13 @@
+using Microsoft.Dss.Core.Attributes;
+
+namespace Galroro.Services.MD23.Motor
+{
+    public static class Contract
+    {
+        /// <summary>
+        /// Contract identifier for the motor service; it must match the one its proxies were
+        /// generated against.
+        /// </summary>
+        public const string Identifier = "http://www.md23.example/2006/10/md23motor.html";
+    }
+}

@@ -1,0 +1,103 @@
+#pragma warning disable 1591
+namespace Galroro.Services.SD21.Hardware.Proxy
+{
+    using System;
+    using System.IO;
+    using System.Xml;
+    using System.Xml.Serialization;
+    
+    using Microsoft.Ccr.Core;
+    using Microsoft.Dss.Core;
+    using Microsoft.Dss.Core.DsspHttp;
+    using Microsoft.Dss.Core.Attributes;
+    using Microsoft.Dss.Core.Serialization;
+    
+    using dssphelper = Microsoft.Dss.ServiceModel.DsspServiceBase.DsspServiceBasePort;
+    
+    using PartnerType = Microsoft.Dss.ServiceModel.Dssp.PartnerType;
+    using ServiceInfoType = Microsoft.Dss.ServiceModel.Dssp.ServiceInfoType;
+    using DsspOperation = Microsoft.Dss.ServiceModel.Dssp.DsspOperation;
+    
+    
+    /// <summary>
+    /// Request to set one servo's home value. It carries an index and a home value as two Int32
+    /// values, and neither is range-checked here.
+    /// </summary>
+    [System.Xml.Serialization.XmlRootAttribute("SetServoHomeRequest", Namespace="http://www.robot-electronics.co.uk/2006/10/sd21hardware.html")]
+    [Microsoft.Dss.Core.Attributes.DataContract()]
+    public class SetServoHomeRequest : ICloneable, IDssSerializable
+    {
+        
+        private int _servoIndex;
+        
+        private int _home;
+        
+        [Microsoft.Dss.Core.Attributes.DataMember()]
+        public int ServoIndex
+        {
+            get
+            {
+                return this._servoIndex;
+            }
+            set
+            {
+                this._servoIndex = value;
+            }
+        }
+        
+        [Microsoft.Dss.Core.Attributes.DataMember()]
+        public int Home
+        {
+            get
+            {
+                return this._home;
+            }
+            set
+            {
+                this._home = value;
+            }
+        }
+        
+        public virtual void CopyTo(IDssSerializable target)
+        {
+            SetServoHomeRequest targetAsType = target as SetServoHomeRequest;
+            // Any other target type throws. Both fields are plain ints, so the copy is complete
+            // after the two assignments.
+            if ((targetAsType == null))
+            {
+                throw new ArgumentException("CopyTo({0}) requires type {0}", this.GetType().FullName);
+            }
+            targetAsType.ServoIndex = this.ServoIndex;
+            targetAsType.Home = this.Home;
+        }
+        
+        public virtual object Clone()
+        {
+            SetServoHomeRequest clonedObject = new SetServoHomeRequest();
+            clonedObject.ServoIndex = this.ServoIndex;
+            clonedObject.Home = this.Home;
+            return clonedObject;
+        }
+        
+        /// <summary>
+        /// Wire layout is 8 bytes: ServoIndex, then Home, each an Int32. Deserialize must read them
+        /// back in this order.
+        /// </summary>
+        public virtual void Serialize(System.IO.BinaryWriter writer)
+        {
+            writer.Write(ServoIndex);
+            writer.Write(Home);
+        }
+        
+        /// <summary>
+        /// Overwrites both fields on this instance and returns the same object, not a new one.
+        /// </summary>
+        public virtual object Deserialize(System.IO.BinaryReader reader)
+        {
+            this.ServoIndex = reader.ReadInt32();
+            this.Home = reader.ReadInt32();
+            return this;
+        }
+    }
+}
+#pragma warning restore 1591

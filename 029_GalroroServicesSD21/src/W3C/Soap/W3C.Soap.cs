@@ -1,0 +1,2 @@
+namespace W3C.Soap {
+}
