@@ -11,11 +11,12 @@ using Microsoft.Dss.Core.DsspHttpUtilities;
 using Microsoft.Dss.ServiceModel.Dssp;
 using Microsoft.Dss.Core;
 using Microsoft.Dss.ServiceModel.DsspServiceBase;
-using Generic = Generic.Protocols.I2C.Proxy;
 using Galroro.Services.I2C.Hardware;
 
 namespace Galroro.Services.I2C.Hardware
 {
+    using Generic = global::Generic.Protocols.I2C.Proxy;
+
     [DisplayName("Galroro I2CHardware")]
     [Description("Implements the generic I2C contract and specific services for the CM02 and USB-I2C modules.")]
     [Contract("http://www.robot-electronics.co.uk/2006/10/i2chardware.html")] // specific contract
