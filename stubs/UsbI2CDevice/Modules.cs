@@ -7,17 +7,17 @@ using System.Xml;
 
 namespace UsbI2C
 {
-    /// <summary>One module on the bus: 256 byte registers, with the registers a module defines computed by its class.</summary>
+    /// <summary>One module on the bus: 256 byte registers; the registers a module defines are computed by its class.</summary>
     public abstract class Module
     {
         public static readonly string[] Types = { "GPIO14", "MD23", "CMPS03", "SD21", "SP03", "LCD03", "TPA81", "SRF08", "SRF235" };
 
         public readonly string Type;
-        /// <summary>Even 8-bit bus address (write address).</summary>
+        /// <summary>Even 8-bit bus address (the write address).</summary>
         public byte Address;
-        /// <summary>Software revision, read from register 0 on most modules.</summary>
+        /// <summary>Software revision (register 0 on most modules).</summary>
         public byte Revision;
-        /// <summary>Register file for the registers a module does not define.</summary>
+        /// <summary>Register file for the registers a module does not define (0 by default).</summary>
         public readonly byte[] Registers = new byte[256];
         internal UsbI2CDevice Device;
         readonly List<string> _log = new List<string>();
@@ -30,32 +30,20 @@ namespace UsbI2C
             Revision = revision;
         }
 
-        public static Module Create(string type)
+        public static Module Create(string type) => type.ToUpperInvariant() switch
         {
-            switch (type.ToUpperInvariant())
-            {
-                case "CMPS03": return new Cmps03();
-                case "GPIO14": return new Gpio14();
-                case "LCD03": return new Lcd03();
-                case "MD23": return new Md23();
-                case "SD21": return new Sd21();
-                case "SP03": return new Sp03();
-                case "SRF08": return new Srf08();
-                case "SRF235": return new Srf235();
-                case "TPA81": return new Tpa81();
-                default: return null;
-            }
-        }
+            "CMPS03" => new Cmps03(), "GPIO14" => new Gpio14(), "LCD03" => new Lcd03(),
+            "MD23" => new Md23(), "SD21" => new Sd21(), "SP03" => new Sp03(),
+            "SRF08" => new Srf08(), "SRF235" => new Srf235(), "TPA81" => new Tpa81(),
+            _ => null,
+        };
 
         /// <summary>True when the module takes writes to the general-call address 0.</summary>
-        public virtual bool ListensToGeneralCall { get { return false; } }
+        public virtual bool ListensToGeneralCall => false;
 
-        public virtual byte Read(int register)
-        {
-            return Registers[register];
-        }
+        public virtual byte Read(int register) => register == 0 ? Revision : Registers[register];
 
-        /// <summary>A write of data starting at register (the register pointer increments per byte).</summary>
+        /// <summary>A write of data from register on (the register pointer increments per byte).</summary>
         public virtual void Write(int register, byte[] data)
         {
             for (int i = 0; i < data.Length; i++)
@@ -66,21 +54,12 @@ namespace UsbI2C
         public virtual void Tick(double seconds) { }
 
         /// <summary>Reading values from a settings element; absent attributes leave values unchanged.</summary>
-        public virtual void Load(XmlElement e)
-        {
-            Revision = (byte)UsbI2CDevice.Int(e, "revision", Revision);
-        }
+        public virtual void Load(XmlElement e) => Revision = (byte)UsbI2CDevice.Int(e, "revision", Revision);
 
-        /// <summary>Every line printed for this module, oldest first (the last 500).</summary>
-        public string[] GetLog()
-        {
-            lock (_log) return _log.ToArray();
-        }
+        /// <summary>The lines printed for this module, oldest first (the last 500).</summary>
+        public string[] GetLog() { lock (_log) return _log.ToArray(); }
 
-        public string LastLog
-        {
-            get { lock (_log) return _log.Count == 0 ? null : _log[_log.Count - 1]; }
-        }
+        public string LastLog { get { lock (_log) return _log.Count == 0 ? null : _log[_log.Count - 1]; } }
 
         protected void Print(string text)
         {
@@ -91,21 +70,14 @@ namespace UsbI2C
                 if (_log.Count > 500)
                     _log.RemoveAt(0);
             }
-            if (Device != null)
-                Device.Print(line);
+            Device?.Print(line);
         }
 
-        /// <summary>The address change sequence written to the command register: 0xA0, 0xAA, 0xA5, new address.
-        /// Returns true when the byte was part of it.</summary>
+        /// <summary>The address change sequence on the command register: 0xA0, 0xAA, 0xA5, new address.
+        /// Returns true when the byte belonged to it.</summary>
         protected bool AddressChange(byte value)
         {
-            if (value == 0xA0)
-                _changeStep = 1;
-            else if (_changeStep == 1 && value == 0xAA)
-                _changeStep = 2;
-            else if (_changeStep == 2 && value == 0xA5)
-                _changeStep = 3;
-            else if (_changeStep == 3)
+            if (_changeStep == 3)
             {
                 _changeStep = 0;
                 if (value == 0 || (value & 1) != 0)
@@ -117,24 +89,15 @@ namespace UsbI2C
                 }
                 return true;
             }
-            else
-            {
-                _changeStep = 0;
-                return false;
-            }
-            Print(string.Format("address change sequence: 0x{0:X2}", value));
-            return true;
+            _changeStep = value == 0xA0 ? 1 : (_changeStep == 1 && value == 0xAA) ? 2 : (_changeStep == 2 && value == 0xA5) ? 3 : 0;
+            if (_changeStep != 0)
+                Print(string.Format("address change sequence: 0x{0:X2}", value));
+            return _changeStep != 0;
         }
 
-        protected static byte Clamp(double value, int min, int max)
-        {
-            return (byte)Math.Max(min, Math.Min(max, (int)Math.Round(value)));
-        }
+        protected static byte Clamp(double value, int min, int max) => (byte)Math.Max(min, Math.Min(max, (int)Math.Round(value)));
 
-        public override string ToString()
-        {
-            return string.Format("{0} at 0x{1:X2}", Type, Address);
-        }
+        public override string ToString() => string.Format("{0} at 0x{1:X2}", Type, Address);
     }
 
     /// <summary>Compass: 0 revision, 1 bearing 0..255, 2-3 bearing in tenths of a degree (high byte first), 0x0C/0x0D read 0.</summary>
@@ -144,29 +107,15 @@ namespace UsbI2C
 
         public Cmps03() : base("CMPS03", 0xC0, 14) { }
 
-        int Tenths
-        {
-            get { return (int)Math.Round((Bearing % 360 + 360) % 360 * 10) % 3600; }
-        }
+        int Tenths => (int)Math.Round((Bearing % 360 + 360) % 360 * 10) % 3600;
 
-        public override byte Read(int register)
+        public override byte Read(int register) => register switch
         {
-            switch (register)
-            {
-                case 0: return Revision;
-                case 1: return (byte)(Tenths * 256 / 3600);
-                case 2: return (byte)(Tenths >> 8);
-                case 3: return (byte)Tenths;
-                case 0x0C: case 0x0D: return 0;
-                default: return Registers[register];
-            }
-        }
+            0 => Revision, 1 => (byte)(Tenths * 256 / 3600), 2 => (byte)(Tenths >> 8), 3 => (byte)Tenths,
+            0x0C or 0x0D => 0, _ => Registers[register],
+        };
 
-        public override void Load(XmlElement e)
-        {
-            base.Load(e);
-            Bearing = UsbI2CDevice.Double(e, "bearing", Bearing);
-        }
+        public override void Load(XmlElement e) { base.Load(e); Bearing = UsbI2CDevice.Double(e, "bearing", Bearing); }
     }
 
     /// <summary>I/O module. Read: 0 revision, 1-2 analogue result (high, low), 3 AD control, 4 port A, 5 port B, 6 PWM.
@@ -174,7 +123,7 @@ namespace UsbI2C
     public class Gpio14 : Module
     {
         static readonly string[] WriteNames = { "command", "port A mask", "port B mask", "AD control", "port A", "port B", "PWM", "address change" };
-        /// <summary>Input readings of the two ports (what reads of registers 4 and 5 give).</summary>
+        /// <summary>Input readings of the two ports (reads of registers 4 and 5).</summary>
         public byte PortA = 0x35, PortB = 0x0C;
         /// <summary>Analogue inputs 0..4, 0..1023.</summary>
         public readonly int[] Analogue = { 100, 250, 512, 768, 1023 };
@@ -185,20 +134,11 @@ namespace UsbI2C
 
         public Gpio14() : base("GPIO14", 0x40, 4) { }
 
-        public override byte Read(int register)
+        public override byte Read(int register) => register switch
         {
-            switch (register)
-            {
-                case 0: return Revision;
-                case 1: return (byte)(_result >> 8);
-                case 2: return (byte)_result;
-                case 3: return AdControl;
-                case 4: return PortA;
-                case 5: return PortB;
-                case 6: return Pwm;
-                default: return Registers[register];
-            }
-        }
+            0 => Revision, 1 => (byte)(_result >> 8), 2 => (byte)_result, 3 => AdControl,
+            4 => PortA, 5 => PortB, 6 => Pwm, _ => Registers[register],
+        };
 
         public override void Write(int register, byte[] data)
         {
@@ -206,18 +146,15 @@ namespace UsbI2C
             {
                 int r = (register + i) & 0xFF;
                 byte b = data[i];
+                if (r == 0 && b >= 3 && b <= 7)
+                {
+                    LastConversion = b - 3;
+                    _result = Math.Max(0, Math.Min(1023, Analogue[b - 3]));
+                    Print("converts analogue input " + (b - 3) + ": " + _result);
+                    continue;
+                }
                 switch (r)
                 {
-                    case 0:
-                        if (b >= 3 && b <= 7)
-                        {
-                            LastConversion = b - 3;
-                            _result = Math.Max(0, Math.Min(1023, Analogue[b - 3]));
-                            Print("converts analogue input " + (b - 3) + ": " + _result);
-                        }
-                        else
-                            Print(string.Format("unknown command 0x{0:X2}", b));
-                        continue;
                     case 1: PortAMask = b; break;
                     case 2: PortBMask = b; break;
                     case 3: AdControl = b; break;
@@ -239,57 +176,30 @@ namespace UsbI2C
         }
     }
 
-    /// <summary>4x20 text display; everything is written to register 0 (text and control codes).</summary>
+    /// <summary>4x20 text display; text and control codes are all written to register 0.</summary>
     public class Lcd03 : Module
     {
         public const int Rows = 4, Columns = 20, TabSize = 4;
-        readonly char[,] _screen = new char[Rows, Columns];
+        readonly char[][] _screen = new char[Rows][];
         public int CursorRow, CursorColumn;
         public bool Backlight;
         /// <summary>Custom characters 128..135: eight pixel rows each.</summary>
         public readonly Dictionary<int, byte[]> CustomChars = new Dictionary<int, byte[]>();
         List<byte> _define;
 
-        public Lcd03() : base("LCD03", 0xC6, 3)
-        {
-            Clear();
-        }
+        public Lcd03() : base("LCD03", 0xC6, 3) => Clear();
 
         /// <summary>The screen lines (custom characters appear as chars 128..135).</summary>
-        public string[] Lines
-        {
-            get
-            {
-                string[] lines = new string[Rows];
-                lock (_screen)
-                    for (int r = 0; r < Rows; r++)
-                    {
-                        char[] row = new char[Columns];
-                        for (int c = 0; c < Columns; c++)
-                            row[c] = _screen[r, c];
-                        lines[r] = new string(row);
-                    }
-                return lines;
-            }
-        }
+        public string[] Lines { get { lock (_screen) return Array.ConvertAll(_screen, row => new string(row)); } }
 
-        public string ScreenText
-        {
-            get { return string.Join("\n", Lines); }
-        }
+        public string ScreenText => string.Join("\n", Lines);
 
         void Clear()
         {
             lock (_screen)
                 for (int r = 0; r < Rows; r++)
-                    for (int c = 0; c < Columns; c++)
-                        _screen[r, c] = ' ';
+                    _screen[r] = new string(' ', Columns).ToCharArray();
             CursorRow = CursorColumn = 0;
-        }
-
-        public override byte Read(int register)
-        {
-            return register == 0 ? Revision : Registers[register];
         }
 
         public override void Write(int register, byte[] data)
@@ -305,31 +215,29 @@ namespace UsbI2C
             {
                 string action = Put(b);
                 if (action == null)
-                {
                     text.Append(b < 128 ? (char)b : '#');
+                if (action == null || action.Length == 0)
                     continue;
-                }
                 if (text.Length > 0)
                     told.Add("text \"" + text + "\"");
                 text.Clear();
-                if (action.Length > 0)
-                    told.Add(action);
+                told.Add(action);
             }
             if (text.Length > 0)
                 told.Add("text \"" + text + "\"");
             StringBuilder sb = new StringBuilder(string.Join(", ", told));
             foreach (string line in Lines)
-            {
-                char[] shown = line.ToCharArray();
-                for (int i = 0; i < shown.Length; i++)
-                    if (shown[i] >= (char)128)
-                        shown[i] = '#';
-                sb.Append("\n  |").Append(shown).Append('|');
-            }
+                sb.Append("\n  |").Append(Array.ConvertAll(line.ToCharArray(), c => c >= (char)128 ? '#' : c)).Append('|');
             Print(sb.ToString());
         }
 
-        /// <summary>Handles one byte; returns null for a character put on the screen, else what was done ("" inside a definition).</summary>
+        void NewLine()
+        {
+            CursorColumn = 0;
+            CursorRow = (CursorRow + 1) % Rows;
+        }
+
+        /// <summary>Handles one byte: null for a character put on the screen, "" inside a definition, else what was done.</summary>
         string Put(byte b)
         {
             if (_define != null)
@@ -337,42 +245,33 @@ namespace UsbI2C
                 _define.Add(b);
                 if (_define.Count < 9)
                     return "";
-                byte[] rows = _define.GetRange(1, 8).ToArray();
                 int code = _define[0];
+                CustomChars[code] = _define.GetRange(1, 8).ToArray();
                 _define = null;
-                CustomChars[code] = rows;
-                return "custom character " + code + " = " + UsbI2CDevice.Hex(rows);
+                return "custom character " + code + " = " + UsbI2CDevice.Hex(CustomChars[code]);
             }
             switch (b)
             {
                 case 0x0C: Clear(); return "clear screen";
-                case 0x0D: CursorColumn = 0; CursorRow = (CursorRow + 1) % Rows; return "new line";
+                case 0x0D: NewLine(); return "new line";
                 case 0x0A: CursorRow = (CursorRow + 1) % Rows; return "cursor down";
                 case 0x0B: CursorRow = (CursorRow + Rows - 1) % Rows; return "cursor up";
                 case 0x09:
                     CursorColumn = (CursorColumn / TabSize + 1) * TabSize;
                     if (CursorColumn >= Columns)
-                    {
-                        CursorColumn = 0;
-                        CursorRow = (CursorRow + 1) % Rows;
-                    }
+                        NewLine();
                     return "tab";
                 case 0x13: Backlight = true; return "backlight on";
                 case 0x14: Backlight = false; return "backlight off";
                 case 0x1B: _define = new List<byte>(); return "";
             }
-            if ((b >= 0x20 && b < 0x7F) || (b >= 128 && b <= 135))
-            {
-                lock (_screen)
-                    _screen[CursorRow, CursorColumn] = (char)b;
-                if (++CursorColumn == Columns)
-                {
-                    CursorColumn = 0;
-                    CursorRow = (CursorRow + 1) % Rows;
-                }
-                return null;
-            }
-            return string.Format("byte 0x{0:X2} ignored", b);
+            if ((b < 0x20 || b >= 0x7F) && (b < 128 || b > 135))
+                return string.Format("byte 0x{0:X2} ignored", b);
+            lock (_screen)
+                _screen[CursorRow][CursorColumn] = (char)b;
+            if (++CursorColumn == Columns)
+                NewLine();
+            return null;
         }
     }
 
@@ -388,26 +287,17 @@ namespace UsbI2C
 
         public Md23() : base("MD23", 0xB0, 6) { }
 
-        public int Encoder1 { get { return (int)_encoder1; } set { _encoder1 = value; } }
-        public int Encoder2 { get { return (int)_encoder2; } set { _encoder2 = value; } }
+        public int Encoder1 { get => (int)_encoder1; set => _encoder1 = value; }
+        public int Encoder2 { get => (int)_encoder2; set => _encoder2 = value; }
 
-        public override byte Read(int register)
+        public override byte Read(int register) => register switch
         {
-            switch (register)
-            {
-                case 0: return Speed1;
-                case 1: return Speed2;
-                case 2: case 3: case 4: case 5: return (byte)(Encoder1 >> (8 * (5 - register)));
-                case 6: case 7: case 8: case 9: return (byte)(Encoder2 >> (8 * (9 - register)));
-                case 10: return Clamp(BatteryVolts * 10, 0, 254);
-                case 11: return Current1;
-                case 12: return Current2;
-                case 13: return Revision;
-                case 14: return Acceleration;
-                case 15: return Mode;
-                default: return Registers[register];
-            }
-        }
+            0 => Speed1, 1 => Speed2,
+            >= 2 and <= 5 => (byte)(Encoder1 >> (8 * (5 - register))),
+            >= 6 and <= 9 => (byte)(Encoder2 >> (8 * (9 - register))),
+            10 => Clamp(BatteryVolts * 10, 0, 254), 11 => Current1, 12 => Current2,
+            13 => Revision, 14 => Acceleration, 15 => Mode, _ => Registers[register],
+        };
 
         public override void Write(int register, byte[] data)
         {
@@ -442,29 +332,19 @@ namespace UsbI2C
             }
         }
 
-        /// <summary>Signed drive of each motor, -128..127, from the speed registers as the mode reads them.</summary>
+        /// <summary>Signed drive of each motor, -128..127, from the speed registers as the mode (0..3) reads them.</summary>
         public void MotorDrive(out int motor1, out int motor2)
         {
             bool signed = Mode == 1 || Mode == 3;
-            int a = signed ? (sbyte)Speed1 : Speed1 - 128;
-            int b = signed ? (sbyte)Speed2 : Speed2 - 128;
-            if (Mode >= 2)
-            {
-                motor1 = Math.Max(-128, Math.Min(127, a + b));
-                motor2 = Math.Max(-128, Math.Min(127, a - b));
-            }
-            else
-            {
-                motor1 = a;
-                motor2 = b;
-            }
+            int a = signed ? (sbyte)Speed1 : Speed1 - 128, b = signed ? (sbyte)Speed2 : Speed2 - 128;
+            motor1 = Mode >= 2 ? Math.Max(-128, Math.Min(127, a + b)) : a;
+            motor2 = Mode >= 2 ? Math.Max(-128, Math.Min(127, a - b)) : b;
         }
 
         public override void Tick(double seconds)
         {
-            int m1, m2;
-            MotorDrive(out m1, out m2);
-            // Each 100 ms an encoder moves by drive/8 counts.
+            MotorDrive(out int m1, out int m2);
+            // Every 100 ms an encoder moves by drive/8 counts.
             _encoder1 += m1 / 8.0 * seconds / 0.1;
             _encoder2 += m2 / 8.0 * seconds / 0.1;
         }
@@ -482,61 +362,42 @@ namespace UsbI2C
     public class Sd21 : Module
     {
         public const int Servos = 21;
-        public readonly int[] Speed = new int[Servos];
-        public readonly int[] Position = new int[Servos];
+        public readonly int[] Speed = new int[Servos], Position = new int[Servos];
         public double BatteryVolts = 7.2;
 
         public Sd21() : base("SD21", 0xC2, 2) { }
 
-        public override byte Read(int register)
+        public override byte Read(int register) => register switch
         {
-            if (register < Servos * 3)
+            < Servos * 3 => (register % 3) switch
             {
-                int i = register / 3;
-                switch (register % 3)
-                {
-                    case 0: return (byte)Speed[i];
-                    case 1: return (byte)Position[i];
-                    default: return (byte)(Position[i] >> 8);
-                }
-            }
-            if (register == 64)
-                return Revision;
-            if (register == 65)
-                return Clamp(BatteryVolts / 0.039, 0, 255);
-            return Registers[register];
-        }
+                0 => (byte)Speed[register / 3], 1 => (byte)Position[register / 3], _ => (byte)(Position[register / 3] >> 8),
+            },
+            64 => Revision, 65 => Clamp(BatteryVolts / 0.039, 0, 255), _ => Registers[register],
+        };
 
         public override void Write(int register, byte[] data)
         {
-            SortedDictionary<int, string> told = new SortedDictionary<int, string>();
+            SortedSet<int> told = new SortedSet<int>();
             for (int k = 0; k < data.Length; k++)
             {
-                int r = (register + k) & 0xFF;
+                int r = (register + k) & 0xFF, i = r / 3;
                 if (r >= Servos * 3)
-                {
-                    Registers[r] = data[k];
-                    Print(string.Format("register {0} = 0x{1:X2}", r, data[k]));
-                    continue;
-                }
-                int i = r / 3;
-                if (r % 3 == 0)
+                    base.Write(r, new byte[] { data[k] });
+                else if (r % 3 == 0)
                     Speed[i] = data[k];
                 else if (r % 3 == 1)
                     Position[i] = (Position[i] & 0xFF00) | data[k];
                 else
                     Position[i] = (Position[i] & 0xFF) | (data[k] << 8);
-                told[i] = "servo " + i + " speed " + Speed[i] + " position " + Position[i];
+                if (r < Servos * 3)
+                    told.Add(i);
             }
-            foreach (string line in told.Values)
-                Print(line);
+            foreach (int i in told)
+                Print("servo " + i + " speed " + Speed[i] + " position " + Position[i]);
         }
 
-        public override void Load(XmlElement e)
-        {
-            base.Load(e);
-            BatteryVolts = UsbI2CDevice.Double(e, "battery", BatteryVolts);
-        }
+        public override void Load(XmlElement e) { base.Load(e); BatteryVolts = UsbI2CDevice.Double(e, "battery", BatteryVolts); }
     }
 
     /// <summary>Speech module: register 0 takes 0 + (volume, rate, pitch, text..., 0) to load, 0x40 to speak, 1..30 for a phrase.</summary>
@@ -548,35 +409,22 @@ namespace UsbI2C
 
         public Sp03() : base("SP03", 0xC4, 5) { }
 
-        public override byte Read(int register)
-        {
-            return register == 0 ? Revision : Registers[register];
-        }
-
         public override void Write(int register, byte[] data)
         {
             if (register != 0 || data.Length == 0)
-            {
                 base.Write(register, data);
-                return;
-            }
-            byte command = data[0];
-            if (command == 0)
+            else if (data[0] == 0)
             {
                 // A buffer already holding a terminated text starts afresh; otherwise the text continues.
                 if (_buffer.Count >= 3 && _buffer.IndexOf(0, 3) >= 0)
                     _buffer.Clear();
-                for (int i = 1; i < data.Length; i++)
-                    _buffer.Add(data[i]);
+                _buffer.AddRange(new ArraySegment<byte>(data, 1, data.Length - 1));
                 Print("loads " + (data.Length - 1) + " bytes");
             }
-            else if (command == 0x40)
+            else if (data[0] == 0x40 && _buffer.Count < 3)
+                Print("told to speak an empty buffer");
+            else if (data[0] == 0x40)
             {
-                if (_buffer.Count < 3)
-                {
-                    Print("told to speak an empty buffer");
-                    return;
-                }
                 Volume = _buffer[0];
                 Rate = _buffer[1];
                 Pitch = _buffer[2];
@@ -586,45 +434,78 @@ namespace UsbI2C
                 _buffer.Clear();
                 Print(string.Format("says '{0}' (volume {1}, rate {2}, pitch {3})", LastText, Volume, Rate, Pitch));
             }
-            else if (command >= 1 && command <= 30)
+            else if (data[0] <= 30)
             {
-                LastPhrase = command;
+                LastPhrase = data[0];
                 SpokenCount++;
-                Print("says phrase " + command);
+                Print("says phrase " + data[0]);
             }
             else
-                Print(string.Format("unknown command 0x{0:X2}", command));
+                Print(string.Format("unknown command 0x{0:X2}", data[0]));
         }
     }
 
-    /// <summary>Sonar with light sensor: command register 0 (0x50 inches, 0x51 cm, 0x52 us); read 0 revision, 1 light,
-    /// 2-3 first echo (high byte first); writes to 1 and 2 set gain and range. Listens to the general call.</summary>
-    public class Srf08 : Module
+    /// <summary>Sonar base: command register 0 (0x50 inches, 0x51 cm, 0x52 us; or the address change sequence), the
+    /// result in registers 2-3, high byte first.</summary>
+    public abstract class Sonar : Module
     {
-        /// <summary>Readings (cm and 0..255) used at the next ranging.</summary>
-        public int Range = 57, Light = 120;
-        /// <summary>What the last ranging put in the registers (range in the unit asked for).</summary>
-        public int MeasuredRange, MeasuredLight;
-        /// <summary>What the module was told.</summary>
-        public byte Gain = 31, MaxRange = 255, LastCommand;
+        /// <summary>Reading in cm used at the next ranging.</summary>
+        public int Range;
+        /// <summary>What the last ranging put in registers 2-3 (in the unit asked for).</summary>
+        public int MeasuredRange;
+        public byte LastCommand;
         public int Rangings;
 
-        public Srf08() : base("SRF08", 0xE0, 10) { }
+        protected Sonar(string type, byte address, byte revision, int range) : base(type, address, revision) => Range = MeasuredRange = range;
 
-        public override bool ListensToGeneralCall { get { return true; } }
-
-        public override byte Read(int register)
+        protected void Command(byte b)
         {
-            switch (register)
+            if (AddressChange(b))
+                return;
+            LastCommand = b;
+            if (b < 0x50 || b > 0x52)
             {
-                case 0: return Revision;
-                // Never 0x80 (the SRF02/SRF10 scan test) nor 0xFF (nothing there).
-                case 1: return MeasuredLight == 0x80 ? (byte)0x81 : Clamp(MeasuredLight, 0, 0xFE);
-                case 2: return (byte)(MeasuredRange >> 8);
-                case 3: return (byte)MeasuredRange;
-                default: return Registers[register];
+                Print(string.Format("unknown command 0x{0:X2}", b));
+                return;
             }
+            double value = b == 0x50 ? Range / 2.54 : b == 0x52 ? Range * 58.0 : Range;
+            MeasuredRange = Math.Max(0, Math.Min(0xFFFF, (int)Math.Round(value)));
+            Rangings++;
+            Ranged();
+            Print(string.Format("ranges {0} {1}{2}", MeasuredRange, b == 0x50 ? "in" : b == 0x52 ? "us" : "cm", Extra));
         }
+
+        protected virtual void Ranged() { }
+        protected virtual string Extra => "";
+
+        public override void Load(XmlElement e)
+        {
+            base.Load(e);
+            Range = UsbI2CDevice.Int(e, "range", Range);
+            if (Rangings == 0)
+                MeasuredRange = Range;
+        }
+    }
+
+    /// <summary>Sonar with light sensor: read 0 revision, 1 light, 2-3 first echo; writes to 1 and 2 set max gain and
+    /// range (kept apart from the readings). Listens to the general call.</summary>
+    public class Srf08 : Sonar
+    {
+        /// <summary>Light reading (0..254) used at the next ranging, and what the last ranging measured.</summary>
+        public int Light = 120, MeasuredLight = 120;
+        /// <summary>What the module was told.</summary>
+        public byte Gain = 31, MaxRange = 255;
+
+        public Srf08() : base("SRF08", 0xE0, 10, 57) { }
+
+        public override bool ListensToGeneralCall => true;
+
+        // Light never reads 0x80 (the SRF02/SRF10 scan test) nor 0xFF (nothing there).
+        public override byte Read(int register) => register switch
+        {
+            0 => Revision, 1 => MeasuredLight == 0x80 ? (byte)0x81 : Clamp(MeasuredLight, 0, 0xFE),
+            2 => (byte)(MeasuredRange >> 8), 3 => (byte)MeasuredRange, _ => Registers[register],
+        };
 
         public override void Write(int register, byte[] data)
         {
@@ -634,109 +515,42 @@ namespace UsbI2C
                 if (r == 0)
                     Command(data[i]);
                 else if (r == 1)
-                {
-                    Gain = data[i];
-                    Print("max gain = " + Gain);
-                }
+                    Print("max gain = " + (Gain = data[i]));
                 else if (r == 2)
-                {
-                    MaxRange = data[i];
-                    Print("range = " + MaxRange);
-                }
+                    Print("range = " + (MaxRange = data[i]));
                 else
                     base.Write(r, new byte[] { data[i] });
             }
         }
 
-        void Command(byte b)
-        {
-            if (AddressChange(b))
-                return;
-            LastCommand = b;
-            if (b < 0x50 || b > 0x52)
-            {
-                Print(string.Format("unknown command 0x{0:X2}", b));
-                return;
-            }
-            MeasuredRange = Srf235.Convert(Range, b);
-            MeasuredLight = Light;
-            Rangings++;
-            Print(string.Format("ranges {0} {1} (light {2})", MeasuredRange, Srf235.Unit(b), Light));
-        }
+        protected override void Ranged() => MeasuredLight = Light;
+        protected override string Extra => " (light " + Light + ")";
 
         public override void Load(XmlElement e)
         {
             base.Load(e);
-            Range = UsbI2CDevice.Int(e, "range", Range);
             Light = UsbI2CDevice.Int(e, "light", Light);
             if (Rangings == 0)
-            {
-                MeasuredRange = Range;
                 MeasuredLight = Light;
-            }
         }
     }
 
-    /// <summary>Sonar: command register 0 (0x50 inches, 0x51 cm, 0x52 us); read 0 revision, 1 0x80, 2-3 range (high byte first), 4 0xFF.</summary>
-    public class Srf235 : Module
+    /// <summary>Sonar: read 0 revision, 1 0x80, 2-3 range (high byte first), 4 0xFF.</summary>
+    public class Srf235 : Sonar
     {
-        public int Range = 35, MeasuredRange;
-        public byte LastCommand;
-        public int Rangings;
+        public Srf235() : base("SRF235", 0xE2, 6, 35) { }
 
-        public Srf235() : base("SRF235", 0xE2, 6) { }
-
-        internal static int Convert(int cm, byte command)
+        public override byte Read(int register) => register switch
         {
-            double value = command == 0x50 ? cm / 2.54 : command == 0x52 ? cm * 58.0 : cm;
-            return Math.Max(0, Math.Min(0xFFFF, (int)Math.Round(value)));
-        }
-
-        internal static string Unit(byte command)
-        {
-            return command == 0x50 ? "in" : command == 0x52 ? "us" : "cm";
-        }
-
-        public override byte Read(int register)
-        {
-            switch (register)
-            {
-                case 0: return Revision;
-                case 1: return 0x80;
-                case 2: return (byte)(MeasuredRange >> 8);
-                case 3: return (byte)MeasuredRange;
-                case 4: return 0xFF;
-                default: return Registers[register];
-            }
-        }
+            0 => Revision, 1 => 0x80, 2 => (byte)(MeasuredRange >> 8), 3 => (byte)MeasuredRange, 4 => 0xFF, _ => Registers[register],
+        };
 
         public override void Write(int register, byte[] data)
         {
-            if (register != 0 || data.Length != 1)
-            {
+            if (register == 0 && data.Length == 1)
+                Command(data[0]);
+            else
                 base.Write(register, data);
-                return;
-            }
-            byte b = data[0];
-            if (AddressChange(b))
-                return;
-            LastCommand = b;
-            if (b < 0x50 || b > 0x52)
-            {
-                Print(string.Format("unknown command 0x{0:X2}", b));
-                return;
-            }
-            MeasuredRange = Convert(Range, b);
-            Rangings++;
-            Print(string.Format("ranges {0} {1}", MeasuredRange, Unit(b)));
-        }
-
-        public override void Load(XmlElement e)
-        {
-            base.Load(e);
-            Range = UsbI2CDevice.Int(e, "range", Range);
-            if (Rangings == 0)
-                MeasuredRange = Range;
         }
     }
 
@@ -750,16 +564,10 @@ namespace UsbI2C
 
         public Tpa81() : base("TPA81", 0xD0, 6) { }
 
-        public override byte Read(int register)
+        public override byte Read(int register) => register switch
         {
-            if (register == 0)
-                return Revision;
-            if (register == 1)
-                return Clamp(Ambient, 0, 255);
-            if (register >= 2 && register <= 9)
-                return Clamp(Pixels[register - 2], 0, 255);
-            return Registers[register];
-        }
+            0 => Revision, 1 => Clamp(Ambient, 0, 255), >= 2 and <= 9 => Clamp(Pixels[register - 2], 0, 255), _ => Registers[register],
+        };
 
         public override void Write(int register, byte[] data)
         {
@@ -767,22 +575,15 @@ namespace UsbI2C
             {
                 int r = (register + i) & 0xFF;
                 byte b = data[i];
-                if (r == 0 && !AddressChange(b))
-                {
-                    if (b <= 31)
-                    {
-                        ServoPosition = b;
-                        Print("servo position = " + b);
-                    }
-                    else
-                        Print("servo position " + b + " out of range (0..31), ignored");
-                }
+                if (r == 0 && AddressChange(b))
+                    continue;
+                if (r == 0 && b <= 31)
+                    Print("servo position = " + (ServoPosition = b));
+                else if (r == 0)
+                    Print("servo position " + b + " out of range (0..31), ignored");
                 else if (r == 1)
-                {
-                    ServoRange = b;
-                    Print("servo range = " + b);
-                }
-                else if (r != 0)
+                    Print("servo range = " + (ServoRange = b));
+                else
                     base.Write(r, new byte[] { b });
             }
         }

@@ -18,7 +18,7 @@ namespace UsbI2C
 
         /// <summary>Adapter firmware revision, returned by adapter command 0x01.</summary>
         public byte Revision = 5;
-        /// <summary>When false, module actions are not written to the console (the Output event still fires).</summary>
+        /// <summary>When false, lines are not written to the console (the Output event still gets them).</summary>
         public bool EchoToConsole = true;
         /// <summary>Every line the device prints.</summary>
         public event Action<string> Output;
@@ -39,27 +39,22 @@ namespace UsbI2C
 
         UsbI2CDevice(string settingsPath)
         {
-            SettingsPath = settingsPath == null ? null : Path.GetFullPath(settingsPath);
-            if (SettingsPath == null)
+            if (settingsPath == null)
             {
                 foreach (string type in Module.Types)
                     Add(Module.Create(type));
+                return;
             }
-            else
-            {
-                _settingsTime = File.GetLastWriteTimeUtc(SettingsPath);
-                LoadSettings(true);
-            }
+            SettingsPath = Path.GetFullPath(settingsPath);
+            _settingsTime = File.GetLastWriteTimeUtc(SettingsPath);
+            LoadSettings(true);
         }
 
-        /// <summary>A device without a pseudo-terminal: feed it bytes with Process.</summary>
-        public static UsbI2CDevice Create(string settingsPath)
-        {
-            return new UsbI2CDevice(settingsPath);
-        }
+        /// <summary>A device without a pseudo-terminal: feed it bytes with Process. settingsPath null gives one module
+        /// of each type at its default address with built-in readings.</summary>
+        public static UsbI2CDevice Create(string settingsPath) => new UsbI2CDevice(settingsPath);
 
-        /// <summary>Opens a pseudo-terminal, links linkPath to its slave and serves the adapter protocol until disposed.
-        /// settingsPath null gives one module of each type with built-in readings.</summary>
+        /// <summary>Opens a pseudo-terminal, links linkPath to its slave and serves the adapter protocol until disposed.</summary>
         public static UsbI2CDevice Start(string linkPath, string settingsPath)
         {
             UsbI2CDevice device = new UsbI2CDevice(settingsPath);
@@ -77,29 +72,15 @@ namespace UsbI2C
             return device;
         }
 
-        public IList<Module> Modules
-        {
-            get { lock (_sync) return _modules.ToArray(); }
-        }
+        public IList<Module> Modules { get { lock (_sync) return _modules.ToArray(); } }
 
-        /// <summary>The module answering at this (even) address, or null.</summary>
-        public Module GetModule(byte address)
-        {
-            lock (_sync)
-                return _modules.Find(m => m.Address == (address & 0xFE));
-        }
+        /// <summary>The module answering at this address (its even write address), or null.</summary>
+        public Module GetModule(byte address) { lock (_sync) return _modules.Find(m => m.Address == (address & 0xFE)); }
 
-        public T GetModule<T>(byte address) where T : Module
-        {
-            return GetModule(address) as T;
-        }
+        public T GetModule<T>(byte address) where T : Module => GetModule(address) as T;
 
         /// <summary>The first module of the given class, or null.</summary>
-        public T GetModule<T>() where T : Module
-        {
-            lock (_sync)
-                return (T)_modules.Find(m => m is T);
-        }
+        public T GetModule<T>() where T : Module { lock (_sync) return (T)_modules.Find(m => m is T); }
 
         public void Add(Module module)
         {
@@ -114,27 +95,25 @@ namespace UsbI2C
         {
             if (EchoToConsole)
                 lock (Console.Out) Console.WriteLine(line);
-            Action<string> output = Output;
-            if (output != null)
-                output(line);
+            Output?.Invoke(line);
         }
 
-        #region Protocol
-        /// <summary>Takes bytes as they come from the serial line and returns the replies of the packets they complete.</summary>
+        internal static string Hex(byte[] data) => data.Length == 0 ? "" : "0x" + BitConverter.ToString(data).Replace("-", " 0x");
+
+        /// <summary>Takes bytes as they come from the serial line; returns the replies of the packets they complete.</summary>
         public byte[] Process(byte[] data, int count)
         {
             List<byte> replies = new List<byte>();
             lock (_sync)
             {
                 long now = _clock.ElapsedMilliseconds;
-                if (_input.Count > 0 && count > 0 && now - _lastInput > 500)
+                if (_input.Count > 0 && now - _lastInput > 500)
                 {
                     Print("UsbI2CDevice: dropped an incomplete packet: " + Hex(_input.ToArray()));
                     _input.Clear();
                 }
                 _lastInput = now;
-                for (int i = 0; i < count; i++)
-                    _input.Add(data[i]);
+                _input.AddRange(new ArraySegment<byte>(data, 0, count));
                 while (_input.Count > 0)
                 {
                     byte first = _input[0];
@@ -144,11 +123,7 @@ namespace UsbI2C
                         _input.RemoveAt(0);
                         continue;
                     }
-                    if (_input.Count < 4)
-                        break;
-                    int length = 4;
-                    if (first == I2CCommand && (_input[1] & 1) == 0)
-                        length += _input[3];
+                    int length = _input.Count < 4 ? 4 : first == I2CCommand && (_input[1] & 1) == 0 ? 4 + _input[3] : 4;
                     if (_input.Count < length)
                         break;
                     byte[] packet = _input.GetRange(0, length).ToArray();
@@ -159,40 +134,32 @@ namespace UsbI2C
             return replies.ToArray();
         }
 
-        public byte[] Process(params byte[] data)
-        {
-            return Process(data, data.Length);
-        }
+        public byte[] Process(params byte[] data) => Process(data, data.Length);
 
         byte[] HandleI2C(byte[] packet)
         {
             byte address = (byte)(packet[1] & 0xFE);
             int register = packet[2], count = packet[3];
+            Module module = address == 0 ? null : _modules.Find(m => m.Address == address);
             if ((packet[1] & 1) != 0)
             {
                 byte[] reply = new byte[count];
-                Module module = address == 0 ? null : _modules.Find(m => m.Address == address);
                 for (int i = 0; i < count; i++)
                     reply[i] = module == null ? (byte)0xFF : module.Read((register + i) & 0xFF);
                 return reply;
             }
-            byte[] data = new byte[count];
-            Array.Copy(packet, 4, data, 0, count);
+            byte[] data = packet[4..];
             if (address == 0)
-            {
                 foreach (Module m in _modules.ToArray())
+                {
                     if (m.ListensToGeneralCall)
                         m.Write(register, data);
-                return new byte[] { 1 };
-            }
-            Module target = _modules.Find(m => m.Address == address);
-            if (target == null)
-            {
+                }
+            else if (module != null)
+                module.Write(register, data);
+            else
                 Print(string.Format("UsbI2CDevice: no module at 0x{0:X2} for a write of register {1}: {2}", address, register, Hex(data)));
-                return new byte[] { 0 };
-            }
-            target.Write(register, data);
-            return new byte[] { 1 };
+            return new byte[] { (byte)(address == 0 || module != null ? 1 : 0) };
         }
 
         byte[] HandleAdapter(byte[] packet)
@@ -203,17 +170,7 @@ namespace UsbI2C
             return new byte[] { reply };
         }
 
-        internal static string Hex(byte[] data)
-        {
-            StringBuilder sb = new StringBuilder();
-            foreach (byte b in data)
-                sb.AppendFormat("{0}0x{1:X2}", sb.Length > 0 ? " " : "", b);
-            return sb.ToString();
-        }
-        #endregion
-
-        #region Settings
-        /// <summary>Reads the settings file again and applies the readings to the modules, matched by their order in the file.</summary>
+        /// <summary>Reads the settings file again and applies its readings to the modules, matched by their order in the file.</summary>
         public void ReloadSettings()
         {
             if (SettingsPath != null)
@@ -224,30 +181,24 @@ namespace UsbI2C
         {
             XmlDocument doc = new XmlDocument();
             doc.Load(SettingsPath);
-            XmlElement root = doc.DocumentElement;
             lock (_sync)
             {
-                Revision = (byte)Int(root, "revision", Revision);
+                Revision = (byte)Int(doc.DocumentElement, "revision", Revision);
                 int index = 0;
-                foreach (XmlNode node in root.ChildNodes)
+                foreach (XmlElement e in doc.DocumentElement.GetElementsByTagName("Module"))
                 {
-                    XmlElement e = node as XmlElement;
-                    if (e == null || e.Name != "Module")
-                        continue;
                     string type = e.GetAttribute("type").ToUpperInvariant();
+                    Module m = create ? Module.Create(type) : index < _modules.Count ? _modules[index] : null;
+                    if (create && m == null)
+                        throw new InvalidDataException(SettingsPath + ": unknown module type '" + type + "'");
                     if (create)
-                    {
-                        Module m = Module.Create(type);
-                        if (m == null)
-                            throw new InvalidDataException(SettingsPath + ": unknown module type '" + type + "'");
                         m.Address = (byte)Int(e, "address", m.Address);
+                    if (m != null && m.Type == type)
                         m.Load(e);
-                        Add(m);
-                    }
-                    else if (index < _modules.Count && _modules[index].Type == type)
-                        _modules[index].Load(e);
                     else
                         Print("UsbI2CDevice: settings reload: module " + index + " (" + type + ") does not match, skipped");
+                    if (create)
+                        Add(m);
                     index++;
                 }
             }
@@ -255,61 +206,31 @@ namespace UsbI2C
                 Print("UsbI2CDevice: settings reloaded from " + SettingsPath);
         }
 
-        void CheckSettings()
-        {
-            try
-            {
-                DateTime time = File.GetLastWriteTimeUtc(SettingsPath);
-                if (time == _settingsTime)
-                    return;
-                _settingsTime = time;
-                LoadSettings(false);
-            }
-            catch (Exception e)
-            {
-                Print("UsbI2CDevice: settings not reloaded: " + e.Message);
-            }
-        }
+        static int Number(string s) => s.StartsWith("0x", StringComparison.OrdinalIgnoreCase)
+            ? int.Parse(s.Substring(2), NumberStyles.HexNumber, CultureInfo.InvariantCulture)
+            : (int)Math.Round(double.Parse(s, CultureInfo.InvariantCulture));
 
-        /// <summary>An integer attribute, decimal or hex (0x..), or def when absent.</summary>
-        public static int Int(XmlElement e, string name, int def)
-        {
-            string s = e.GetAttribute(name).Trim();
-            if (s.Length == 0)
-                return def;
-            if (s.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
-                return int.Parse(s.Substring(2), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
-            return (int)Math.Round(double.Parse(s, CultureInfo.InvariantCulture));
-        }
+        /// <summary>An integer attribute, decimal or hex (0x..); def when absent.</summary>
+        public static int Int(XmlElement e, string name, int def) => e.HasAttribute(name) ? Number(e.GetAttribute(name).Trim()) : def;
 
-        public static double Double(XmlElement e, string name, double def)
-        {
-            string s = e.GetAttribute(name).Trim();
-            return s.Length == 0 ? def : double.Parse(s, CultureInfo.InvariantCulture);
-        }
+        public static double Double(XmlElement e, string name, double def) =>
+            e.HasAttribute(name) ? double.Parse(e.GetAttribute(name), CultureInfo.InvariantCulture) : def;
 
         /// <summary>A list of integers separated by spaces or commas, copied into values (absent: unchanged).</summary>
         public static void Ints(XmlElement e, string name, int[] values)
         {
-            string[] parts = e.GetAttribute(name).Split(new char[] { ' ', ',', '\t', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] parts = e.GetAttribute(name).Split(new[] { ' ', ',', '\t', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < parts.Length && i < values.Length; i++)
-                values[i] = parts[i].StartsWith("0x", StringComparison.OrdinalIgnoreCase)
-                    ? int.Parse(parts[i].Substring(2), NumberStyles.HexNumber, CultureInfo.InvariantCulture)
-                    : int.Parse(parts[i], CultureInfo.InvariantCulture);
+                values[i] = Number(parts[i]);
         }
-        #endregion
 
         #region Pseudo-terminal
         const string LibC = "libc";
-        const int O_RDWR = 2, O_NOCTTY = 0x100, O_NONBLOCK = 0x800, TCSANOW = 0, EINTR = 4, EAGAIN = 11;
+        const int O_RDWR = 2, O_NOCTTY = 0x100, O_NONBLOCK = 0x800, TCSANOW = 0;
         const short POLLIN = 1;
 
         [StructLayout(LayoutKind.Sequential)]
-        struct PollFd
-        {
-            public int fd;
-            public short events, revents;
-        }
+        struct PollFd { public int fd; public short events, revents; }
 
         [DllImport(LibC, SetLastError = true)] static extern int posix_openpt(int flags);
         [DllImport(LibC, SetLastError = true)] static extern int grantpt(int fd);
@@ -324,24 +245,23 @@ namespace UsbI2C
         [DllImport(LibC, SetLastError = true)] static extern IntPtr read(int fd, byte[] buf, UIntPtr count);
         [DllImport(LibC, SetLastError = true)] static extern IntPtr write(int fd, byte[] buf, UIntPtr count);
 
-        static void Check(int result, string what)
+        static int Check(int result, string what)
         {
             if (result < 0)
                 throw new IOException(what + " failed, errno " + Marshal.GetLastPInvokeError());
+            return result;
         }
 
         void OpenPty(string linkPath)
         {
-            _master = posix_openpt(O_RDWR | O_NOCTTY | O_NONBLOCK);
-            Check(_master, "posix_openpt");
+            _master = Check(posix_openpt(O_RDWR | O_NOCTTY | O_NONBLOCK), "posix_openpt");
             Check(grantpt(_master), "grantpt");
             Check(unlockpt(_master), "unlockpt");
             byte[] name = new byte[128];
             Check(ptsname_r(_master, name, (UIntPtr)name.Length), "ptsname");
             SlavePath = Encoding.ASCII.GetString(name, 0, Array.IndexOf(name, (byte)0));
             // Our own slave descriptor stays open so the master never reads EIO while the client closes and reopens.
-            _slave = open(SlavePath, O_RDWR | O_NOCTTY);
-            Check(_slave, "open " + SlavePath);
+            _slave = Check(open(SlavePath, O_RDWR | O_NOCTTY), "open " + SlavePath);
             byte[] termios = new byte[256];
             Check(tcgetattr(_slave, termios), "tcgetattr");
             cfmakeraw(termios);
@@ -366,21 +286,16 @@ namespace UsbI2C
             while (!_stop)
             {
                 PollFd pfd = new PollFd { fd = _master, events = POLLIN };
-                int r = poll(ref pfd, (UIntPtr)1, 20);
-                if (r > 0 && (pfd.revents & POLLIN) != 0)
+                int ready = poll(ref pfd, (UIntPtr)1, 20);
+                long n = ready > 0 && (pfd.revents & POLLIN) != 0 ? (long)read(_master, buffer, (UIntPtr)buffer.Length) : 0;
+                if (n > 0)
                 {
-                    long n = (long)read(_master, buffer, (UIntPtr)buffer.Length);
-                    if (n > 0)
-                    {
-                        byte[] reply = Process(buffer, (int)n);
-                        if (reply.Length > 0)
-                            WriteAll(reply);
-                    }
-                    else if (n < 0 && Marshal.GetLastPInvokeError() != EAGAIN && Marshal.GetLastPInvokeError() != EINTR)
-                        Thread.Sleep(20);
+                    byte[] reply = Process(buffer, (int)n);
+                    if (reply.Length > 0)
+                        WriteAll(reply);
                 }
-                else if (r > 0)
-                    Thread.Sleep(20); // hang-up or error without data: wait for the client
+                else if (ready > 0)
+                    Thread.Sleep(20); // hang-up, error or nothing read: wait for the client
                 long now = _clock.ElapsedMilliseconds;
                 if (now - lastTick >= 100)
                 {
@@ -397,13 +312,28 @@ namespace UsbI2C
             }
         }
 
+        void CheckSettings()
+        {
+            try
+            {
+                DateTime time = File.GetLastWriteTimeUtc(SettingsPath);
+                if (time != _settingsTime)
+                {
+                    _settingsTime = time;
+                    LoadSettings(false);
+                }
+            }
+            catch (Exception e)
+            {
+                Print("UsbI2CDevice: settings not reloaded: " + e.Message);
+            }
+        }
+
         void WriteAll(byte[] data)
         {
-            int done = 0, tries = 0;
-            while (done < data.Length && !_stop)
+            for (int done = 0, tries = 0; done < data.Length && !_stop; )
             {
-                byte[] rest = done == 0 ? data : data[done..];
-                long n = (long)write(_master, rest, (UIntPtr)rest.Length);
+                long n = (long)write(_master, data[done..], (UIntPtr)(data.Length - done));
                 if (n > 0)
                     done += (int)n;
                 else if (++tries > 100)
@@ -423,13 +353,9 @@ namespace UsbI2C
             if (_thread != null && _thread != Thread.CurrentThread)
                 _thread.Join();
             _thread = null;
-            if (LinkPath != null)
-            {
-                FileInfo link = new FileInfo(LinkPath);
-                if (link.LinkTarget == SlavePath)
-                    link.Delete();
-                LinkPath = null;
-            }
+            if (LinkPath != null && new FileInfo(LinkPath).LinkTarget == SlavePath)
+                File.Delete(LinkPath);
+            LinkPath = null;
             if (_slave >= 0)
                 close(_slave);
             if (_master >= 0)
