@@ -27,11 +27,11 @@ namespace Microsoft.Ccr.Core
         void Start(DispatcherQueue queue, Action done);
     }
 
+    // Only named by DispatcherQueue's constructor: every queue runs on the .NET thread pool.
     public class Dispatcher
     {
         public Dispatcher() { }
-        public Dispatcher(int threadCount, string name) { Name = name; }
-        public string Name { get; private set; }
+        public Dispatcher(int threadCount, string name) { }
     }
 
     public class DispatcherQueue
@@ -47,10 +47,9 @@ namespace Microsoft.Ccr.Core
         }
 
         public DispatcherQueue() : this("default", null) { }
-        public DispatcherQueue(string name, Dispatcher dispatcher) { Name = name; Dispatcher = dispatcher; }
+        public DispatcherQueue(string name, Dispatcher dispatcher) { Name = name; }
 
         public string Name { get; private set; }
-        public Dispatcher Dispatcher { get; private set; }
 
         public void Enqueue(ITask task) { Start(this, task, null); }
 
@@ -153,36 +152,24 @@ namespace Microsoft.Ccr.Core
         public static ITask ExecuteToCompletion(DispatcherQueue queue, ITask task) { return new CompletionTask(queue, task); }
 
         public static ReceiverTask Receive<T>(bool persist, Port<T> port, Handler<T> handler)
-        {
-            return new Arbiters.Receiver<T>(persist, port, handler, null);
-        }
+            => new Arbiters.Receiver<T>(persist, port, handler, null);
 
         public static ReceiverTask ReceiveWithIterator<T>(bool persist, Port<T> port, IteratorHandler<T> handler)
-        {
-            return new Arbiters.Receiver<T>(persist, port, null, handler);
-        }
+            => new Arbiters.Receiver<T>(persist, port, null, handler);
 
         public static ReceiverTask JoinedReceive<T0, T1>(bool persist, Port<T0> port0, Port<T1> port1, Handler<T0, T1> handler)
-        {
-            return new Arbiters.JoinReceiver<T0, T1>(persist, port0, port1, handler);
-        }
+            => new Arbiters.JoinReceiver<T0, T1>(persist, port0, port1, handler);
 
         public static ReceiverTask MultipleItemReceive<T>(bool persist, Port<T> port, int count, Handler<T[]> handler)
-        {
-            return new Arbiters.MultipleItemReceiver<T>(persist, port, count, handler);
-        }
+            => new Arbiters.MultipleItemReceiver<T>(persist, port, count, handler);
 
         public static Choice Choice(params ReceiverTask[] receivers) { return new Choice(receivers); }
 
         public static Choice Choice<T0, T1>(PortSet<T0, T1> portSet, Handler<T0> handler0, Handler<T1> handler1)
-        {
-            return new Choice(Receive(false, portSet.P0, handler0), Receive(false, portSet.P1, handler1));
-        }
+            => new Choice(Receive(false, portSet.P0, handler0), Receive(false, portSet.P1, handler1));
 
         public static Interleave Interleave(TeardownReceiverGroup teardown, ExclusiveReceiverGroup exclusive, ConcurrentReceiverGroup concurrent)
-        {
-            return new Interleave(teardown, exclusive, concurrent);
-        }
+            => new Interleave(teardown, exclusive, concurrent);
     }
 
     public class CcrServiceBase
