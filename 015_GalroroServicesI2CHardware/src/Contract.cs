@@ -10,7 +10,7 @@ namespace Galroro.Services.I2C.Hardware
 		/// <summary>
 		/// The DSS Service Contract Identifier
 		/// </summary>
-		public const string Identifier = "http://www.hardware-devices.example/2006/10/i2chardware.html";
+		public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/i2chardware.html";
 
 		#region Constructors
 		

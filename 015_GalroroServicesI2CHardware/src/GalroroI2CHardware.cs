@@ -621,7 +621,7 @@ namespace Galroro.Services.I2C.Hardware
                 {
                     // Keep the name given to the module already known at this address
                     newModule.Name = existing.Name;
-                    existing = newModule;
+                    _state.RecentModules[_state.RecentModules.IndexOf(existing)] = newModule;
                 }
                 else
                 {

@@ -229,7 +229,7 @@ namespace Galroro.Services.I2C.Hardware
 
             // The adapter command always carries exactly two parameter bytes; unused ones are
             // zero, and more than two data bytes send both as zero.
-            switch (galroroReadDataRequest.Data.Length)
+            switch (galroroReadDataRequest.Data == null ? 0 : galroroReadDataRequest.Data.Length)
             {
                 case 0:
                     command[2] = 0x00;

@@ -53,8 +53,14 @@ namespace Microsoft.Ccr.Core
 
         public void Enqueue(ITask task) { Start(this, task, null); }
 
+        volatile bool _disposed;
+
+        // A disposed queue runs no more tasks.
+        public void Dispose() { _disposed = true; }
+
         internal void Run(Action action)
         {
+            if (_disposed) return;
             ThreadPool.UnsafeQueueUserWorkItem(delegate
             {
                 try { action(); }

@@ -190,6 +190,13 @@ namespace Microsoft.Dss.Hosting
 			}
 		}
 
+		/// <summary>Stops every service's handlers (their queues run no more tasks).</summary>
+		public void Shutdown()
+		{
+			foreach (ServiceRecord r in Services) r.Service.Environment.TaskQueue.Dispose();
+			TaskQueue.Dispose();
+		}
+
 		public void Drop(ServiceRecord record)
 		{
 			lock (_lock) { _services.Remove(record); _directory.Remove(record); }

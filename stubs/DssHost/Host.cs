@@ -59,6 +59,7 @@ namespace DssHost
 		public void Dispose()
 		{
 			_listener.Close();
+			Node.Shutdown();
 		}
 
 		void Serve()
@@ -161,9 +162,11 @@ namespace DssHost
 			{
 				XmlDocument doc = new XmlDocument();
 				doc.LoadXml(text);
-				XmlRootAttribute root = new XmlRootAttribute(doc.DocumentElement.LocalName);
-				root.Namespace = doc.DocumentElement.NamespaceURI;
-				op.SetBody(new XmlSerializer(op.BodyType, root).Deserialize(new XmlNodeReader(doc.DocumentElement)));
+				// A body written without the contract's namespace is read as if it had it.
+				XmlTypeMapping mapping = new XmlReflectionImporter().ImportTypeMapping(op.BodyType);
+				XmlDocument body = new XmlDocument();
+				body.AppendChild(InNamespace(body, doc.DocumentElement, mapping.Namespace ?? "", mapping.ElementName));
+				op.SetBody(new XmlSerializer(op.BodyType).Deserialize(new XmlNodeReader(body.DocumentElement)));
 			}
 			entry.Port.PostUnknownType(op);
 			object reply = Replies.Wait(op.GetResponsePort(), 30000);
@@ -171,17 +174,31 @@ namespace DssHost
 			Write(context, status, "text/xml", reply == null ? "<Fault>no reply</Fault>" : ToXml(reply, null));
 		}
 
+		static XmlElement InNamespace(XmlDocument doc, XmlElement from, string ns, string name)
+		{
+			XmlElement to = doc.CreateElement(name ?? from.LocalName, from.NamespaceURI.Length > 0 ? from.NamespaceURI : ns);
+			foreach (XmlAttribute a in from.Attributes) to.SetAttribute(a.LocalName, a.NamespaceURI, a.Value);
+			foreach (XmlNode child in from.ChildNodes)
+			{
+				XmlElement e = child as XmlElement;
+				to.AppendChild(e != null ? InNamespace(doc, e, ns, null) : doc.ImportNode(child, true));
+			}
+			return to;
+		}
+
 		static string ToXml(object body, string transform)
 		{
-			StringBuilder sb = new StringBuilder();
+			MemoryStream stream = new MemoryStream();
 			XmlWriterSettings settings = new XmlWriterSettings();
 			settings.Indent = true;
-			using (XmlWriter w = XmlWriter.Create(sb, settings))
+			settings.Encoding = new UTF8Encoding(false);
+			using (XmlWriter w = XmlWriter.Create(stream, settings))
 			{
+				w.WriteStartDocument();
 				if (transform != null) w.WriteProcessingInstruction("xml-stylesheet", "type=\"text/xsl\" href=\"" + transform + "\"");
 				new XmlSerializer(body.GetType()).Serialize(w, body);
 			}
-			return sb.ToString();
+			return Encoding.UTF8.GetString(stream.ToArray());
 		}
 
 		static void Write(HttpListenerContext context, HttpStatusCode status, string type, string text)
