@@ -217,13 +217,13 @@ namespace Galroro.Services.CMPS03.Hardware
                     {
                         if ((parameters["EnablePolling"] ?? "off") == "on")
                         {
+                            _state.EnablePolling = true;
                             // Restart the loop only on an off-to-on change; posting while it
                             // already runs would start a second, parallel poll loop.
                             if (!prevState)
                             {
                                 _timerPort.Post(DateTime.Now);
                             }
-                            _state.EnablePolling = true;
                         }
                         else
                         {

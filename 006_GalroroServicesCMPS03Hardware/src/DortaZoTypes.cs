@@ -91,7 +91,7 @@ namespace Galroro.Services.CMPS03.Hardware
 
     public sealed class Contract
     {
-        public const string Identifier = "http://www.compass-hardware.example/2006/10/cmps03hardware.html";
+        public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/cmps03hardware.html";
     }
 
     #endregion

@@ -30,8 +30,6 @@ using System.IO;
 using System.Xml.Serialization;
 using Microsoft.Ccr.Adapters.Arbiter;
 using Microsoft.Ccr.Core;
-using Microsoft.Dss.Core.Structs;
-using Microsoft.Dss.ServiceModel.Dssp.Attributes;
 using Microsoft.Dss.Services.ContractManager;
 using Microsoft.Dss.Services.Constructor;
 using Microsoft.Dss.Services.Serializer;

@@ -125,6 +125,17 @@ namespace Galroro.Tests
 			}
 		}
 
+		[Fact]
+		public void FormStartsAServiceByItsContract()
+		{
+			using (Rig rig = new Rig())
+			{
+				Assert.Equal(HttpStatusCode.OK, rig.PostForm("/i2chardware", "ServiceContract", CMPS03HardwareTests.Contract).StatusCode);
+				Rig.Until(delegate { return rig.Node.FindByContract(CMPS03HardwareTests.Contract) != null; });
+				Assert.Contains("<I2CAddress>192</I2CAddress>", rig.Get("/cmps03hardware"));
+			}
+		}
+
 		static generic.ReadDataRequest Read(byte address, byte register, int count)
 		{
 			generic.ReadDataRequest r = new generic.ReadDataRequest();
