@@ -4,6 +4,7 @@ using xml=System.Xml;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Net;
 using Microsoft.Ccr.Core;
 using Microsoft.Ccr.Core.Arbiters;
@@ -256,12 +257,26 @@ namespace Galroro.Services.LCD03.Hardware
         [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
         public virtual IEnumerator<ITask> UpdateCustomCharHandler(UpdateCustomChar updateCustomChar)
         {
-            // Nothing is sent to the device; this reply only acknowledges the request.
+            // Command 27, the character code, then its eight pixel rows.
+            List<byte> data = new List<byte>(new byte[] { 27, updateCustomChar.Body.CharId });
+            data.AddRange(updateCustomChar.Body.Lines);
+            generici2c.WriteData write = new Generic.Protocols.I2C.Proxy.WriteData();
+            write.Body.I2CAddress = 0xC6;
+            write.Body.RegisterAddress = 0x00;
+            write.Body.Data = data.ToArray();
+            _i2cPort.Post(write);
+            yield return write.ResponsePort.Choice(
+                delegate(DefaultUpdateResponseType response)
+                {
+                },
+                delegate(Fault f)
+                {
+                }
+            );
             if (updateCustomChar.ResponsePort != null)
             {
                 updateCustomChar.ResponsePort.Post(DefaultUpdateResponseType.Instance);
             }
-            yield break;
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace Galroro.Services.LCD03.Hardware
         /// <summary>
         /// LCD03Hardware Contract Identifier
         /// </summary>
-        public const string Identifier = "http://www.displaymaker.example/2006/10/lcd03hardware.html";
+        public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/lcd03hardware.html";
     }
 
 

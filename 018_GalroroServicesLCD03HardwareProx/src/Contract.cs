@@ -20,7 +20,7 @@ public sealed class Contract
     /// contract of every message.
     /// </summary>
     [DataMember]
-    public const string Identifier = "http://www.lcd-maker.example/2006/10/lcd03hardware.html";
+    public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/lcd03hardware.html";
 	//	The available models for Lcd03HardwareProxy
     public static System.Collections.Generic.List<Microsoft.Dss.Services.ContractModel.ServiceSummary> ServiceModel()
     {

@@ -1,5 +1,4 @@
 using Microsoft.Dss.Services;
-using Submissions = Microsoft.Dss.Services.Submissions;
 using W3C.Soap;
 using Microsoft.Dss.Core;
 using Microsoft.Dss.Core.DsspHttp;

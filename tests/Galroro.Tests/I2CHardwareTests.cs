@@ -136,6 +136,22 @@ namespace Galroro.Tests
 			}
 		}
 
+		[Fact]
+		public void ScanStartsTheServiceOfEachModuleItRecognises()
+		{
+			using (Rig rig = new Rig())
+			{
+				rig.PostForm("/i2chardware", "StartHardwareServicesChange", "true", "StartHardwareServices", "on");
+				rig.PostForm("/i2chardware", "Scan", "Scan");
+				Rig.Until(delegate { return rig.Node.FindByContract(CMPS03HardwareTests.Contract) != null && rig.Node.FindByContract(LCD03HardwareTests.Contract) != null; }, 60000);
+				Rig.Until(delegate { return rig.Get("/i2chardware").Contains("<IsScanning>false</IsScanning>"); }, 60000);
+				string page = rig.Get("/i2chardware");
+				Assert.Contains("<ActiveService>cmps03hardware</ActiveService>", page);
+				Assert.Contains("<ActiveService>lcd03hardware</ActiveService>", page);
+				Assert.Contains("<BackLight>false</BackLight>", rig.Get("/lcd03hardware"));
+			}
+		}
+
 		static generic.ReadDataRequest Read(byte address, byte register, int count)
 		{
 			generic.ReadDataRequest r = new generic.ReadDataRequest();
