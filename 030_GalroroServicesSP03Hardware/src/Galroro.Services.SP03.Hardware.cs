@@ -75,6 +75,15 @@ namespace Galroro.Services.SP03.Hardware
             yield break;
         }
 
+        [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
+        public virtual IEnumerator<ITask> ReplaceHandler(Replace replace)
+        {
+            _state = replace.Body;
+            SaveState(_state);
+            replace.ResponsePort.Post(DefaultReplaceResponseType.Instance);
+            yield break;
+        }
+
         /// <summary>
         /// Returns current state (via HTTP...).
         /// </summary>
@@ -309,6 +318,13 @@ namespace Galroro.Services.SP03.Hardware
         [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
         public IEnumerator<ITask> HttpPostHandler(HttpPost httpPost)
         {
+            // The form waits on this service's own exclusive handlers, so it runs outside the interleave.
+            SpawnIterator(httpPost, HttpPostForm);
+            yield break;
+        }
+
+        IEnumerator<ITask> HttpPostForm(HttpPost httpPost)
+        {
             // Form data is read asynchronously. On failure, the error response is sent inside the
             // failure branch, and the null collection ends the handler.
             ReadFormData readRequestForm = new ReadFormData((HttpListenerRequest)httpPost.Body.Context.Request);
@@ -351,12 +367,12 @@ namespace Galroro.Services.SP03.Hardware
                 LogError((XmlQualifiedName)null, "Unable to perform post operation", fault);
             };
 
-            sayText = collection[SayText.Names.SayText];
-            phraseNumber = collection[SayPhrase.Names.SayPhrase];
-            sayPhrase = collection[SayPhrase.Names.SayPhraseBtn];
-            setVolume = collection[SetVolume.Names.SetVolume];
-            setPitch = collection[SetPitch.Names.SetPitch];
-            setRate = collection[SetRate.Names.SetRate];
+            sayText = collection["SayText"];
+            phraseNumber = collection["SayPhrase"];
+            sayPhrase = collection["SayPhraseBtn"];
+            setVolume = collection["SetVolume"];
+            setPitch = collection["SetPitch"];
+            setRate = collection["SetRate"];
 
             // Form fields are processed in a fixed order: volume, pitch and rate, then text, then
             // phrase. The settings change before the text that uses them is spoken.

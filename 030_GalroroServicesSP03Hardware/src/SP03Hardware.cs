@@ -2,13 +2,11 @@ using Microsoft.Ccr.Core;
 using Microsoft.Dss.Core;
 using Microsoft.Dss.Core.Attributes;
 using Microsoft.Dss.Core.DsspHttp;
-using Microsoft.Dss.Core.DsspTransform;
 using Microsoft.Dss.ServiceModel.Dssp;
 using System;
 using System.ComponentModel;
 using W3C.Soap;
 using xml = Microsoft.Dss.Core.DsspHttp;
-using xsl = Microsoft.Dss.Core.DsspTransform;
 
 namespace Galroro.Services.SP03.Hardware
 {
@@ -20,7 +18,7 @@ namespace Galroro.Services.SP03.Hardware
         /// <summary>
         /// DSS Contract Identifier for SP03Hardware
         /// </summary>
-        public const String Identifier = "http://www.speechboard.example/2006/10/sp03hardware.html";
+        public const String Identifier = "http://www.robot-electronics.co.uk/2006/10/sp03hardware.html";
     }
     /// <summary>
     /// SP03Hardware state

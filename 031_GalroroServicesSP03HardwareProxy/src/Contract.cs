@@ -14,7 +14,6 @@ namespace Galroro.Services.SP03.Hardware.Proxy {
     using Microsoft.Dss.Core;
     using Microsoft.Dss.Core.Attributes;
     using System;
-    using Microsoft.Dss.Core.Diagnostics;
     using Microsoft.Dss.Core.DsspHttp;
     using W3C.Soap;
     using submgr = Microsoft.Dss.Services.SubscriptionManager;
