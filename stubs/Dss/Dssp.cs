@@ -155,12 +155,15 @@ namespace Microsoft.Dss.ServiceModel.Dssp
 	public class DefaultDropResponseType { public static readonly DefaultDropResponseType Instance = new DefaultDropResponseType(); }
 
 	[DataContract]
-	public class SubscribeRequestType
+	public class SubscribeRequestType : Microsoft.Dss.Core.IDssSerializable, ICloneable
 	{
 		private string _subscriber;
 		private int _expiration;
 		private int _notificationCount;
 		private string[] _typeFilter;
+
+		public SubscribeRequestType() { }
+		public SubscribeRequestType(string subscriber) { _subscriber = subscriber; }
 
 		[DataMember]
 		public string Subscriber { get { return _subscriber; } set { _subscriber = value; } }
@@ -177,6 +180,32 @@ namespace Microsoft.Dss.ServiceModel.Dssp
 			target.Expiration = Expiration;
 			target.NotificationCount = NotificationCount;
 			target.TypeFilter = TypeFilter == null ? null : (string[])TypeFilter.Clone();
+		}
+
+		public virtual void CopyTo(Microsoft.Dss.Core.IDssSerializable target) { CopyTo((SubscribeRequestType)target); }
+
+		public virtual object Clone()
+		{
+			SubscribeRequestType clone = (SubscribeRequestType)Activator.CreateInstance(GetType());
+			CopyTo(clone);
+			return clone;
+		}
+
+		/// <summary>The subscriber (after a byte flag, 0 = null), expiration and notification count; the type filter is not sent.</summary>
+		public virtual void Serialize(System.IO.BinaryWriter writer)
+		{
+			writer.Write((byte)(_subscriber == null ? 0 : 1));
+			if (_subscriber != null) writer.Write(_subscriber);
+			writer.Write(_expiration);
+			writer.Write(_notificationCount);
+		}
+
+		public virtual object Deserialize(System.IO.BinaryReader reader)
+		{
+			_subscriber = reader.ReadByte() == 0 ? null : reader.ReadString();
+			_expiration = reader.ReadInt32();
+			_notificationCount = reader.ReadInt32();
+			return this;
 		}
 	}
 
