@@ -27,7 +27,7 @@ namespace Galroro.Services.GPIO14.ContactSensor.Proxy
         /// The DSS contract identifier
         ///</summary>
         [DataMember]
-        public const string Identifier = "http://www.devices.example/2006/10/gpio14contactsensor.html";
+        public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/gpio14contactsensor.html";
 
         ///<summary>
         ///Gets the service model assemblies

@@ -16,7 +16,7 @@ namespace Galroro.Services.GPIO14.Hardware
 		/// <summary>
 		/// The Dss Service contract identifier
 		/// </summary>
-		public const string Identifier = "http://www.hardware-vendor.example/2006/10/gpio14hardware.html";
+		public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/gpio14hardware.html";
 	}
 
 
@@ -177,9 +177,9 @@ namespace Galroro.Services.GPIO14.Hardware
 		private bool _enableAnalogue4Polling = false;
 
 		/// <summary>
-		/// This field is not initialised, so Sensors is null until it is assigned.
+		/// A state loaded without Sensors keeps this empty one.
 		/// </summary>
-		private GPIOState _sensors;
+		private GPIOState _sensors = new GPIOState();
 
 		/// <summary>
 		/// I2C address of disc

@@ -14,7 +14,7 @@ namespace Galroro.Services.GPIO14.Hardware
 {
 	[DisplayName("Galroro GPIO14Hardware")]
 	[Description("Controls a number of general purpose IO modules.")]
-	[Contract("http://schemas.gpio-hardware.example/2006/10/gpio14hardware.html")]
+	[Contract("http://www.robot-electronics.co.uk/2006/10/gpio14hardware.html")]
 	public class GalroroGPIO14Hardware : DsspServiceBase
 	{
 		/// <summary>
@@ -87,6 +87,7 @@ namespace Galroro.Services.GPIO14.Hardware
 			LogInfo("GPIO14Hardware service is waiting to connect to the device");
 			LogInfo(LogGroups.Console, "Service uri: " + this.ServiceInfo.HttpUri());
 
+			ConnectToGPIO14();
 			CompleteStartup();
 		}
 

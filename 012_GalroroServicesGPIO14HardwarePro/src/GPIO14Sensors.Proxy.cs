@@ -12,7 +12,7 @@ namespace Galroro.Services.GPIO14.Hardware.Proxy
     /// <summary>
     /// MySubscribeRequestType
     /// </summary>
-    [XmlRoot("MySubscribeRequestType", Namespace="http://www.devices.example/2006/10/gpio14hardware.html")]
+    [XmlRoot("MySubscribeRequestType", Namespace="http://www.robot-electronics.co.uk/2006/10/gpio14hardware.html")]
     [DataContract()]
     public class MySubscribeRequestType : Microsoft.Dss.ServiceModel.Dssp.SubscribeRequestType
     {
@@ -162,7 +162,7 @@ namespace Galroro.Services.GPIO14.Hardware.Proxy
     /// <summary>
     /// UpdateSensorsRequest
     /// </summary>
-    [XmlRoot("UpdateSensorsRequest", Namespace="http://www.devices.example/2006/10/gpio14hardware.html")]
+    [XmlRoot("UpdateSensorsRequest", Namespace="http://www.robot-electronics.co.uk/2006/10/gpio14hardware.html")]
     [DataContract()]
     public class UpdateSensorsRequest : System.ICloneable, IDssSerializable
     {
@@ -203,7 +203,7 @@ namespace Galroro.Services.GPIO14.Hardware.Proxy
     /// <summary>
     /// SensorValue
     /// </summary>
-    [XmlRoot("SensorValue", Namespace="http://www.devices.example/2006/10/gpio14hardware.html")]
+    [XmlRoot("SensorValue", Namespace="http://www.robot-electronics.co.uk/2006/10/gpio14hardware.html")]
     [DataContract()]
     public class SensorValue : System.ICloneable, IDssSerializable
     {
@@ -258,7 +258,7 @@ namespace Galroro.Services.GPIO14.Hardware.Proxy
     /// <summary>
     /// SensorDefinition
     /// </summary>
-    [XmlRoot("SensorDefinition", Namespace="http://www.devices.example/2006/10/gpio14hardware.html")]
+    [XmlRoot("SensorDefinition", Namespace="http://www.robot-electronics.co.uk/2006/10/gpio14hardware.html")]
     [DataContract()]
     public class SensorDefinition : System.ICloneable, IDssSerializable
     {
