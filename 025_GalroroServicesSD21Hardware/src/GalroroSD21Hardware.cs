@@ -331,6 +331,7 @@ namespace Galroro.Services.SD21.Hardware
                 yield break;
             }
             _state.Servos[setServoMin.Body.ServoIndex].Min = setServoMin.Body.Min;
+            SaveState(_state);
             if (setServoMin.ResponsePort != null)
             {
                 setServoMin.ResponsePort.Post(DefaultUpdateResponseType.Instance);
@@ -357,6 +358,7 @@ namespace Galroro.Services.SD21.Hardware
                 yield break;
             }
             _state.Servos[setServoMax.Body.ServoIndex].Max = setServoMax.Body.Max;
+            SaveState(_state);
             if (setServoMax.ResponsePort != null)
             {
                 setServoMax.ResponsePort.Post(DefaultUpdateResponseType.Instance);
@@ -383,6 +385,7 @@ namespace Galroro.Services.SD21.Hardware
                 yield break;
             }
             _state.Servos[setServoHome.Body.ServoIndex].Home = setServoHome.Body.Home;
+            SaveState(_state);
             if (setServoHome.ResponsePort != null)
             {
                 setServoHome.ResponsePort.Post(DefaultUpdateResponseType.Instance);

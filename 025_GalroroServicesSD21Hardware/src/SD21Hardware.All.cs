@@ -17,7 +17,7 @@ namespace Galroro.Services.SD21.Hardware
         /// <summary>
         /// The Dss contract identifer for the SD21 Hardware
         /// </summary>
-        public const String Identifier = "http://www.servo-hardware.example/2006/10/sd21hardware.html";
+        public const String Identifier = "http://www.robot-electronics.co.uk/2006/10/sd21hardware.html";
 
         /// <summary>
         /// Private Constructor (used to preveng creation of Contract instances). 

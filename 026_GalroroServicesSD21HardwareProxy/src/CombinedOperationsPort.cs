@@ -36,7 +36,7 @@ namespace Galroro.Services.SD21.Hardware.Proxy
 			// The contract identifier must match the one the service publishes, because DSS routes
 			// messages on it; if this string changes on one side only, requests and responses no
 			// longer bind to the service.
-			DssOperationsPortMetadata[] metadataPorts = { new DssOperationsPortMetadata(SD21HardwareOperations, "http://www.hardware-vendor.example/2006/10/sd21hardware.html", "SD21HardwareOperations", "") };
+			DssOperationsPortMetadata[] metadataPorts = { new DssOperationsPortMetadata(SD21HardwareOperations, "http://www.robot-electronics.co.uk/2006/10/sd21hardware.html", "SD21HardwareOperations", "") };
 			// Initialize must run only after SD21HardwareOperations is assigned, since the
 			// metadata entry holds that port instance; if the order is reversed, the combined port
 			// is registered against a null member.

@@ -10,9 +10,7 @@ namespace Galroro.Services.SD21.Hardware.Proxy
     using Microsoft.Dss.Core;
     using Microsoft.Dss.Core.DsspHttp;
     using Microsoft.Dss.Core.Attributes;
-    using Microsoft.Dss.Core.Serialization;
     
-    using dssphelper = Microsoft.Dss.ServiceModel.DsspServiceBase.DsspServiceBasePort;
     
     using PartnerType = Microsoft.Dss.ServiceModel.Dssp.PartnerType;
     using ServiceInfoType = Microsoft.Dss.ServiceModel.Dssp.ServiceInfoType;
