@@ -30,7 +30,7 @@ namespace Galroro.Services.SD21.Services
 
         static readonly string _root = "/sd21sonarpantilt";
         static readonly string _map = "/sd21sonarpantilt/map.png";
-        const string _transform = "/resources/SD21SonarPan/Galroro.Services.SD21.SonarPan.SD21SonarPan.xslt";
+        const string _transform = "/resources/SD21SonarPanTilt/Galroro.Services.SD21.Services.SD21SonarPanTilt.xslt";
 
         Interleave _mainInterleave;
 
@@ -44,7 +44,7 @@ namespace Galroro.Services.SD21.Services
 
         bool sonarConnected = false;
 
-        [ServicePort("/SD21SonarPan", AllowMultipleInstances = false)]
+        [ServicePort("/SD21SonarPanTilt", AllowMultipleInstances = false)]
         private SD21SonarPanTiltOperations _mainPort = new SD21SonarPanTiltOperations();
 
         public GalroroSD21SonarPanTilt(DsspServiceCreationPort creationPort)

@@ -17,7 +17,7 @@ namespace Galroro.Services.SD21.Services
         /// A well known URI is used as the unique identifier for the service. <br/>
         /// This URI is used in config files for service startup
         /// </summary>
-        public const string Identifier = "http://www.servo-maker.example/2006/10/sd21sonarpantilt.html";
+        public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/sd21sonarpantilt.html";
     }
 
 

@@ -193,7 +193,8 @@ namespace Galroro.Services.SD21.SonarPan
         /// <returns></returns>
         private IEnumerator<ITask> DirectoryInsertHandler(Insert insert)
         {
-            if (insert.Body.Record.Contract == @"http://schemas.microsoft.com/robotics/2006/06/sonar.html" && !insert.Body.Record.Service.Contains("sonarpan"))
+            // Neither this service's page nor its own generic sonar output (/sonar)
+            if (insert.Body.Record.Contract == @"http://schemas.microsoft.com/robotics/2006/06/sonar.html" && !insert.Body.Record.Service.Contains("sonarpan") && !insert.Body.Record.Service.EndsWith("/sonar"))
             {
                 LogInfo("See an insert of " + insert.Body.Record.Service);
                 _sonarPort = new GenericSensor.SonarOperations();
@@ -213,6 +214,7 @@ namespace Galroro.Services.SD21.SonarPan
                        delegate(GenericSensor.SonarState replace)
                        {
                            LogInfo("Received reply from " + replace.HardwareIdentifier);
+                           if (!_state.HardwareIdentifiers.Contains(replace.HardwareIdentifier)) return;
                            if (_state.Sonars.Count > 0)
                            {
                                int i = _state.Sonars.FindIndex(delegate(SonarBuffer sb) { return sb.State.HardwareIdentifier == replace.HardwareIdentifier; });
@@ -625,6 +627,13 @@ namespace Galroro.Services.SD21.SonarPan
         [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
         public IEnumerator<ITask> HttpPostHandler(HttpPost httpPost)
         {
+            // The form's operations are exclusive handlers of this service: wait for them outside this handler
+            SpawnIterator(httpPost, HttpPostFormHandler);
+            yield break;
+        }
+
+        private IEnumerator<ITask> HttpPostFormHandler(HttpPost httpPost)
+        {
             NameValueCollection collection = null;
             ReadFormData readForm = new ReadFormData(httpPost.Body.Context);
             _httpUtilities.Post(readForm);
@@ -647,7 +656,6 @@ namespace Galroro.Services.SD21.SonarPan
                 if (fault != null)
                 {
                     LogError(null, "Unable to read form data from the request", fault);
-                    httpPost.ResponsePort.Post(new HttpResponseType(HttpStatusCode.OK, _state, _transform));
                 }
                 else
                 {
@@ -777,9 +785,6 @@ namespace Galroro.Services.SD21.SonarPan
                             });
 
                     }
-                    //Send response to browser
-                    httpPost.ResponsePort.Post(new HttpResponseType(HttpStatusCode.OK, _state, _transform));
-                    
                 }
             }
             finally
@@ -969,12 +974,12 @@ namespace Galroro.Services.SD21.SonarPan
         [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
         public virtual IEnumerator<ITask> EnableHandler(Enable enable)
         {
-            _state.Enabled = enable.Body.Enabled;
-            if (enable.Body.Enabled)
+            if (enable.Body.Enabled && !_state.Enabled)
             {
                 // Start the pan if it wasn't already started
                 _internalPort.Post(new StartPan());
             }
+            _state.Enabled = enable.Body.Enabled;
             if (enable.ResponsePort != null)
             {
                 enable.ResponsePort.Post(DefaultUpdateResponseType.Instance);

@@ -399,4 +399,21 @@ namespace Galroro.Services.SD21.Services.Proxy {
                 base(body, responsePort) {
         }
     }
+    
+    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false)]
+    [Description("Internal message that ends a pan and start the next one")]
+    public class EndPan : Microsoft.Dss.ServiceModel.Dssp.Submit<EndPanRequest, PortSet<DefaultSubmitResponseType, Fault>> {
+        
+        public EndPan() : 
+                base() {
+        }
+        
+        public EndPan(EndPanRequest body) : 
+                base(body) {
+        }
+        
+        public EndPan(EndPanRequest body, PortSet<DefaultSubmitResponseType, Fault> responsePort) : 
+                base(body, responsePort) {
+        }
+    }
 }

@@ -9,9 +9,7 @@ namespace Galroro.Services.SD21.Services.Proxy
     using Microsoft.Dss.Core.DsspHttpUtilities;
     using System.Collections.Generic;
     using System.Xml.Serialization;
-    using Microsoft.Xml.Serialization.CodeGen;
     using System.ComponentModel;
-    using Microsoft.Dss.Serviceforwarder;
     
     
     /// <summary>

@@ -12,7 +12,7 @@ namespace Galroro.Services.SD21.SonarPan.Proxy
 	/// <summary>
 	/// EndPanRequest
 	/// </summary>
-	[XmlRoot("EndPanRequest", Namespace = "http://www.robotics.example/2006/10/sd21sonarpan.html")]
+	[XmlRoot("EndPanRequest", Namespace = "http://www.robot-electronics.co.uk/2006/10/sd21sonarpan.html")]
 	[Description("The body of the EndPan method")]
 	[DataContract()]
 	public class  EndPanRequest

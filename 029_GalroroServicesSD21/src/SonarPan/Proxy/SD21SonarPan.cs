@@ -26,7 +26,7 @@ namespace Galroro.Services.SD21.SonarPan.Proxy
         /// DSS Service Contract Identifier
         /// </summary>
         [DataMember]
-        public const string Identifier = "http://www.servo-sweep.example/2006/10/sd21sonarpan.html";
+        public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/sd21sonarpan.html";
     
         /// <summary>
         /// Gets the service model from the contract assembly.
@@ -75,7 +75,7 @@ namespace Galroro.Services.SD21.SonarPan.Proxy
     /// SD21SonarPan State
     /// </summary>
     [DataContract]
-    [XmlRoot(Namespace="http://www.servo-sweep.example/2006/10/sd21sonarpan.html")]
+    [XmlRoot(Namespace="http://www.robot-electronics.co.uk/2006/10/sd21sonarpan.html")]
     public class SD21SonarPanState : ICloneable, IDssSerializable
     {
         #region Fields
@@ -592,7 +592,7 @@ namespace Galroro.Services.SD21.SonarPan.Proxy
     #endregion
     #region Request Messages
     [DataContract]
-		[XmlRoot(Namespace="http://www.servo-sweep.example/2006/10/sd21sonarpan.html")]
+		[XmlRoot(Namespace="http://www.robot-electronics.co.uk/2006/10/sd21sonarpan.html")]
     [Description("Request body for the SetHardwareIdentifiers message")]
     public class SetHardwareIdentifiersRequest : ICloneable, IDssSerializable
     {
@@ -689,7 +689,7 @@ namespace Galroro.Services.SD21.SonarPan.Proxy
     #endregion
     #region Request Messages
     [DataContract]
-		[XmlRoot(Namespace="http://www.servo-sweep.example/2006/10/sd21sonarpan.html")]
+		[XmlRoot(Namespace="http://www.robot-electronics.co.uk/2006/10/sd21sonarpan.html")]
     [Description("Request body for the SetServoPose message")]
     public class SetServoPoseRequest : ICloneable, IDssSerializable
     {
@@ -751,7 +751,7 @@ namespace Galroro.Services.SD21.SonarPan.Proxy
     #region Request Messages
     [Description("Request body for the SetPanConfig message")]
     [DataContract]
-		[XmlRoot(Namespace="http://www.servo-sweep.example/2006/10/sd21sonarpan.html")]
+		[XmlRoot(Namespace="http://www.robot-electronics.co.uk/2006/10/sd21sonarpan.html")]
     public class SetPanConfigRequest : ICloneable, IDssSerializable
     {
         #region Fields
@@ -872,7 +872,7 @@ namespace Galroro.Services.SD21.SonarPan.Proxy
     #region Request Messages
     [Description("Request body for the Enable message")]
     [DataContract]
-		[XmlRoot(Namespace="http://www.servo-sweep.example/2006/10/sd21sonarpan.html")]
+		[XmlRoot(Namespace="http://www.robot-electronics.co.uk/2006/10/sd21sonarpan.html")]
     public class EnableRequest : ICloneable, IDssSerializable
     {
         #region Fields
@@ -933,7 +933,7 @@ namespace Galroro.Services.SD21.SonarPan.Proxy
     #region Request Messages
     [Description("Request body for the SetDrawScale message")]
     [DataContract]
-		[XmlRoot(Namespace="http://www.servo-sweep.example/2006/10/sd21sonarpan.html")]
+		[XmlRoot(Namespace="http://www.robot-electronics.co.uk/2006/10/sd21sonarpan.html")]
     public class SetDrawScaleRequest : ICloneable, IDssSerializable
     {
         #region Fields
@@ -993,7 +993,7 @@ namespace Galroro.Services.SD21.SonarPan.Proxy
     #endregion
     #region Partner Messages
     [DataContract]
-		[XmlRoot(Namespace="http://www.servo-sweep.example/2006/10/sd21sonarpan.html")]
+		[XmlRoot(Namespace="http://www.robot-electronics.co.uk/2006/10/sd21sonarpan.html")]
     public class SubscribeToSonars : ICloneable, IDssSerializable
     {
 

@@ -11,7 +11,7 @@ namespace Galroro.Services.SD21.SonarPan.Proxy
 	/// <summary>
 	/// SonarBuffer
 	/// </summary>
-	[XmlRoot("SonarBuffer", Namespace = "http://www.robotics.example/2006/10/sd21sonarpan.html")]
+	[XmlRoot("SonarBuffer", Namespace = "http://www.robot-electronics.co.uk/2006/10/sd21sonarpan.html")]
 	[DataContract()]
 	public class  SonarBuffer
 		: ICloneable, IDssSerializable

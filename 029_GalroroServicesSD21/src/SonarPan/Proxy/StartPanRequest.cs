@@ -12,7 +12,7 @@ namespace Galroro.Services.SD21.SonarPan.Proxy
 	/// <summary>
 	/// StartPanRequest
 	/// </summary>
-	[XmlRoot("StartPanRequest", Namespace = "http://www.robotics.example/2006/10/sd21sonarpan.html")]
+	[XmlRoot("StartPanRequest", Namespace = "http://www.robot-electronics.co.uk/2006/10/sd21sonarpan.html")]
 	[Description("The body of the StartPan method")]
 	[DataContract()]
 	public class  StartPanRequest
