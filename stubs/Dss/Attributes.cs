@@ -18,7 +18,7 @@ namespace Microsoft.Dss.Core.Attributes
 	[AttributeUsage(AttributeTargets.Constructor)]
 	public class DataMemberConstructorAttribute : Attribute { }
 
-	[AttributeUsage(AttributeTargets.Constructor)]
+	[AttributeUsage(AttributeTargets.Constructor | AttributeTargets.Parameter)]
 	public class ServiceConstructorAttribute : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]

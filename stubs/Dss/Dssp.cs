@@ -155,7 +155,7 @@ namespace Microsoft.Dss.ServiceModel.Dssp
 	public class DefaultDropResponseType { public static readonly DefaultDropResponseType Instance = new DefaultDropResponseType(); }
 
 	[DataContract]
-	public class SubscribeRequestType
+	public class SubscribeRequestType : Microsoft.Dss.Core.IDssSerializable, ICloneable
 	{
 		private string _subscriber;
 		private int _expiration;
@@ -171,12 +171,48 @@ namespace Microsoft.Dss.ServiceModel.Dssp
 		[DataMember]
 		public string[] TypeFilter { get { return _typeFilter; } set { _typeFilter = value; } }
 
-		public virtual void CopyTo(SubscribeRequestType target)
+		public SubscribeRequestType() { }
+		public SubscribeRequestType(string subscriber) { _subscriber = subscriber; }
+
+		public virtual void CopyTo(Microsoft.Dss.Core.IDssSerializable target)
 		{
-			target.Subscriber = Subscriber;
-			target.Expiration = Expiration;
-			target.NotificationCount = NotificationCount;
-			target.TypeFilter = TypeFilter == null ? null : (string[])TypeFilter.Clone();
+			SubscribeRequestType typed = (SubscribeRequestType)target;
+			typed.Subscriber = Subscriber;
+			typed.Expiration = Expiration;
+			typed.NotificationCount = NotificationCount;
+			typed.TypeFilter = TypeFilter == null ? null : (string[])TypeFilter.Clone();
+		}
+
+		public virtual object Clone()
+		{
+			SubscribeRequestType that = new SubscribeRequestType();
+			CopyTo(that);
+			return that;
+		}
+
+		/// <summary>The subscriber (flag, string), expiration, count, then the filter (flag, count, strings).</summary>
+		public virtual void Serialize(System.IO.BinaryWriter writer)
+		{
+			writer.Write(_subscriber != null);
+			if (_subscriber != null) writer.Write(_subscriber);
+			writer.Write(_expiration);
+			writer.Write(_notificationCount);
+			writer.Write(_typeFilter != null);
+			if (_typeFilter == null) return;
+			writer.Write(_typeFilter.Length);
+			foreach (string f in _typeFilter) writer.Write(f ?? "");
+		}
+
+		public virtual object Deserialize(System.IO.BinaryReader reader)
+		{
+			_subscriber = reader.ReadBoolean() ? reader.ReadString() : null;
+			_expiration = reader.ReadInt32();
+			_notificationCount = reader.ReadInt32();
+			_typeFilter = null;
+			if (!reader.ReadBoolean()) return this;
+			_typeFilter = new string[reader.ReadInt32()];
+			for (int i = 0; i < _typeFilter.Length; i++) _typeFilter[i] = reader.ReadString();
+			return this;
 		}
 	}
 

@@ -155,6 +155,13 @@ namespace Microsoft.Dss.ServiceModel.DsspServiceBase
 			submit.OperationName = notification.GetType().Name;
 			submgr.Post(submit);
 		}
+
+		protected void SendNotification<T>(SubscriptionManagerPort submgr, string subscriber, object body) where T : DsspOperation
+		{
+			Submit submit = new Submit(subscriber, DssNode.ActionOf(typeof(T)), body);
+			submit.OperationName = typeof(T).Name;
+			submgr.Post(submit);
+		}
 		#endregion
 
 		#region Default handlers

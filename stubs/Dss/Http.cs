@@ -15,26 +15,30 @@ using W3C.Soap;
 
 namespace Microsoft.Dss.Core.DsspHttp
 {
+	/// <summary>What the HTTP request types share: the request's context.</summary>
 	[DataContract]
-	public class HttpGetRequestType
+	public class HttpRequestType
 	{
 		public HttpListenerContext Context;
+	}
+
+	[DataContract]
+	public class HttpGetRequestType : HttpRequestType
+	{
 		public HttpGetRequestType() { }
 		public HttpGetRequestType(HttpListenerContext context) { Context = context; }
 	}
 
 	[DataContract]
-	public class HttpPostRequestType
+	public class HttpPostRequestType : HttpRequestType
 	{
-		public HttpListenerContext Context;
 		public HttpPostRequestType() { }
 		public HttpPostRequestType(HttpListenerContext context) { Context = context; }
 	}
 
 	[DataContract]
-	public class HttpQueryRequestType
+	public class HttpQueryRequestType : HttpRequestType
 	{
-		public HttpListenerContext Context;
 		public HttpQueryRequestType() { }
 		public HttpQueryRequestType(HttpListenerContext context) { Context = context; }
 	}

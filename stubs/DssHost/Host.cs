@@ -121,8 +121,14 @@ namespace DssHost
 		{
 			if (!DssNode.ElementTypes(entry.Port).Contains(op.GetType()))
 			{
-				Write(context, HttpStatusCode.MethodNotAllowed, "text/plain", entry.Path + " takes no " + op.GetType().Name);
-				return;
+				// a port without HttpGet answers a GET with its state from a DSSP Get
+				Type get = op is HttpGet ? DssNode.ElementTypes(entry.Port).Find(delegate(Type t) { return DssNode.ActionOf(t) == DsspActions.GetRequest; }) : null;
+				if (get == null)
+				{
+					Write(context, HttpStatusCode.MethodNotAllowed, "text/plain", entry.Path + " takes no " + op.GetType().Name);
+					return;
+				}
+				op = (DsspOperation)Activator.CreateInstance(get);
 			}
 			entry.Port.PostUnknownType(op);
 			System.Threading.Tasks.Task<object> next = Replies.Next(op.GetResponsePort());
@@ -132,6 +138,8 @@ namespace DssHost
 			}
 			object reply = next.IsCompleted ? next.Result : null;
 			HttpResponseType response = reply as HttpResponseType;
+			if (response == null && DssNode.ActionOf(op.GetType()) == DsspActions.GetRequest && !(reply is Fault) && reply != null)
+				response = new HttpResponseType(reply);
 			if (response == null)
 			{
 				Write(context, HttpStatusCode.InternalServerError, "text/xml", reply == null ? "<Fault>no reply</Fault>" : ToXml(reply, null));
