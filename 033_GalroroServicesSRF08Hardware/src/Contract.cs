@@ -25,6 +25,6 @@ namespace Galroro.Services.SRF08.Hardware
         /// The Dss Service Uniform Resource Identifier (URI)
         /// </summary>
         [DataMember]
-        public const string Identifier = "http://sensors.example/2006/10/srf08hardware.html";
+        public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/srf08hardware.html";
     }
 }

@@ -247,8 +247,13 @@ namespace Galroro.Services.SRF08.Hardware
             i = GetIndex(configureSensorPolling.Body.I2CAddress);
             if (i != -1)
             {
+                bool previousEnable = _state.Modules[i].EnablePolling;
                 _state.Modules[i].EnablePolling = configureSensorPolling.Body.EnablePolling;
                 _state.Modules[i].PollDelay = configureSensorPolling.Body.PollDelay;
+                if (_state.Modules[i].EnablePolling && !previousEnable)
+                {
+                    _moduleTimerPort.Post(new ModuleTimer(_state.Modules[i].I2CAddress, DateTime.Now));
+                }
 
                 //Make state persistent
                 SaveState(_state);
@@ -396,6 +401,7 @@ namespace Galroro.Services.SRF08.Hardware
                 // address for selective subscribers.
                 _submgrPort.Post(new Submit(_state, DsspActions.ReplaceRequest, addresses.ToArray()));
             }
+            sensorInput.ResponsePort.Post(new DefaultUpdateResponseType());
 
             yield break;
         }

@@ -36,6 +36,25 @@ namespace Galroro.Services.SRF08.Hardware.Proxy
     }
     
     /// <summary>
+    /// SRF08Hardware Get Operation
+    /// </summary>
+    [XmlType(IncludeInSchema=false)]
+    public class Get : Get<GetRequestType, PortSet<SRF08HardwareState, soap.Fault>>
+    {
+        public Get()
+        {
+        }
+        public Get(GetRequestType body) : 
+                base(body)
+        {
+        }
+        public Get(GetRequestType body, PortSet<SRF08HardwareState, soap.Fault> responsePort) : 
+                base(body, responsePort)
+        {
+        }
+    }
+    
+    /// <summary>
     /// SRF08Hardware Replace Operation
     /// </summary>
     [XmlType(IncludeInSchema=false)]
@@ -151,6 +170,25 @@ namespace Galroro.Services.SRF08.Hardware.Proxy
         {
         }
         public SelectiveSubscribe(MySubscribeRequestType body, PortSet<SubscribeResponseType, soap.Fault> responsePort) : 
+                base(body, responsePort)
+        {
+        }
+    }
+    
+    /// <summary>
+    /// SRF08Hardware Subscribe Operation
+    /// </summary>
+    [XmlType(IncludeInSchema=false)]
+    public class Subscribe : Subscribe<SubscribeRequestType, PortSet<SubscribeResponseType, soap.Fault>>
+    {
+        public Subscribe()
+        {
+        }
+        public Subscribe(SubscribeRequestType body) : 
+                base(body)
+        {
+        }
+        public Subscribe(SubscribeRequestType body, PortSet<SubscribeResponseType, soap.Fault> responsePort) : 
                 base(body, responsePort)
         {
         }

@@ -5,14 +5,11 @@ using System.Runtime.Serialization;
 using System.Xml;
 using System.Xml.Serialization;
 using W3C.Soap;
-using xml = W3C.Xml;
 using dss = Microsoft.Dss;
 using dssp = Microsoft.Dss.Core.DsspHttp;
-using dssc = Microsoft.Dss.Core.Constants;
 using dssd = Microsoft.Dss.Core.DsspHttpUtilities;
 using dssa = Microsoft.Dss.Core.Attributes;
 using dst = Microsoft.Dss.ServiceModel.Dssp;
-using ds = Microsoft.Dss.ServiceModel.Dssp.Structs;
 
 
 namespace Galroro.Services.SRF08.Hardware.Proxy

@@ -5,7 +5,6 @@ using Microsoft.Ccr.Core;
 using Microsoft.Dss.Core;
 using Microsoft.Dss.Core.Attributes;
 using Microsoft.Dss.Core.DsspHttp;
-using Microsoft.Dss.Core.Structs;
 using Microsoft.Dss.ServiceModel.Dssp;
 using Microsoft.Dss.ServiceModel.DsspServiceBase;
 using Microsoft.Dss.Services.Constructor;
@@ -48,7 +47,7 @@ namespace Galroro.Services.SRF08.SonarAsBumper
     {
     }
 
-    [Contract("http://www.sonar-vendor.example/2006/10/srf08sonarasbumper.html")]
+    [Contract(Contract.Identifier)]
     [System.ComponentModel.Description("Exposes the SRF08 as a generic bumper.")]
     [System.ComponentModel.DisplayName("Galroro SRF08SonarAsBumper")]
     public class GalroroSRF08SonarAsBumper : DsspServiceBase
