@@ -23,10 +23,10 @@ namespace Galroro.Tests
 		public readonly DssHost.Host Host;
 		public readonly HttpClient Http = new HttpClient();
 
-		/// <summary>Starts the device and a node with the bus service and the given services.</summary>
-		public Rig(params string[] contracts) : this(null, contracts) { }
+		/// <summary>Starts the device and a node with the bus service.</summary>
+		public Rig() : this(null) { }
 
-		/// <summary>comPort: what the stored bus settings name (null: the device's link).</summary>
+		/// <summary>Starts the device and a node with the bus service and the given services; comPort: what the stored bus settings name (null: the device's link).</summary>
 		public Rig(string comPort, params string[] contracts)
 		{
 			Root = Path.Combine(Path.GetTempPath(), "galroro-" + Guid.NewGuid().ToString("N"));
