@@ -155,7 +155,7 @@ namespace Microsoft.Dss.ServiceModel.Dssp
 	public class DefaultDropResponseType { public static readonly DefaultDropResponseType Instance = new DefaultDropResponseType(); }
 
 	[DataContract]
-	public class SubscribeRequestType
+	public class SubscribeRequestType : Microsoft.Dss.Core.IDssSerializable
 	{
 		private string _subscriber;
 		private int _expiration;
@@ -171,12 +171,44 @@ namespace Microsoft.Dss.ServiceModel.Dssp
 		[DataMember]
 		public string[] TypeFilter { get { return _typeFilter; } set { _typeFilter = value; } }
 
+		public SubscribeRequestType() { }
+		public SubscribeRequestType(string subscriber) { _subscriber = subscriber; }
+
 		public virtual void CopyTo(SubscribeRequestType target)
 		{
 			target.Subscriber = Subscriber;
 			target.Expiration = Expiration;
 			target.NotificationCount = NotificationCount;
 			target.TypeFilter = TypeFilter == null ? null : (string[])TypeFilter.Clone();
+		}
+
+		public virtual void CopyTo(Microsoft.Dss.Core.IDssSerializable target) { CopyTo((SubscribeRequestType)target); }
+
+		public virtual object Clone()
+		{
+			SubscribeRequestType clone = (SubscribeRequestType)Activator.CreateInstance(GetType());
+			CopyTo(clone);
+			return clone;
+		}
+
+		public virtual void Serialize(System.IO.BinaryWriter writer)
+		{
+			writer.Write(Subscriber ?? "");
+			writer.Write(Expiration);
+			writer.Write(NotificationCount);
+			writer.Write(TypeFilter == null ? -1 : TypeFilter.Length);
+			if (TypeFilter != null) foreach (string t in TypeFilter) writer.Write(t);
+		}
+
+		public virtual object Deserialize(System.IO.BinaryReader reader)
+		{
+			Subscriber = reader.ReadString();
+			Expiration = reader.ReadInt32();
+			NotificationCount = reader.ReadInt32();
+			int count = reader.ReadInt32();
+			TypeFilter = count < 0 ? null : new string[count];
+			for (int i = 0; i < count; i++) TypeFilter[i] = reader.ReadString();
+			return this;
 		}
 	}
 
