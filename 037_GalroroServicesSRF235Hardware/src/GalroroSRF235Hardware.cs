@@ -169,8 +169,14 @@ namespace Galroro.Services.SRF235.Hardware
             // An address not listed in state is faulted back to the sender and nothing is saved.
             if (index != -1)
             {
+                bool originalPolling = _state.Modules[index].EnablePolling;
                 _state.Modules[index].EnablePolling = configureSensorPolling.Body.EnablePolling;
                 _state.Modules[index].PollDelay = configureSensorPolling.Body.PollDelay;
+                // As in the web form, an off-to-on change starts a new timer chain.
+                if (_state.Modules[index].EnablePolling && !originalPolling)
+                {
+                    _timerPort.Post(new ModuleTimer(_state.Modules[index].I2CAddress, DateTime.Now));
+                }
                 SaveState(_state);
                 configureSensorPolling.ResponsePort.Post(DefaultUpdateResponseType.Instance);
             }
@@ -194,9 +200,10 @@ namespace Galroro.Services.SRF235.Hardware
             int index = GetIndex(sensorInput.Body.I2CAddress);
             if (index != -1)
             {
-                // The whole entry is replaced, including range, timestamp and settings. The lookup
-                // was by address, so the index stays valid.
-                _state.Modules[index] = sensorInput.Body;
+                // Only the reading is taken: the body is a copy made when the poll began, and its
+                // settings may since have been changed by ConfigureSensorPolling or the web form.
+                _state.Modules[index].Range = sensorInput.Body.Range;
+                _state.Modules[index].Timestamp = sensorInput.Body.Timestamp;
 
                 List<string> list = new List<string>();
                 
@@ -209,6 +216,7 @@ namespace Galroro.Services.SRF235.Hardware
                 // The tag is this module's address only, so selective subscribers receive updates
                 // just for the modules they asked for.
                 subMgrPort.Post(new Submit(_state, DsspActions.ReplaceRequest, list.ToArray()));
+                sensorInput.ResponsePort.Post(DefaultUpdateResponseType.Instance);
             }
 
             yield break;
@@ -284,8 +292,8 @@ namespace Galroro.Services.SRF235.Hardware
         IEnumerator<ITask> TimerHandler(ModuleTimer moduleTimer)
         {
             // Each enabled module has its own chain of timer messages. When polling is off or the
-            // address is no longer in state, no new timeout is armed and the chain ends. Start and
-            // the web form are the places that begin a new one.
+            // address is no longer in state, no new timeout is armed and the chain ends. Start, the
+            // web form and ConfigureSensorPolling are the places that begin a new one.
             int i = GetIndex(moduleTimer.I2CAddress);
             // Only poll known sensors that have polling enabled
             if (i != -1 && _state.Modules[i].EnablePolling)

@@ -18,7 +18,7 @@ namespace Galroro.Services.SRF235.Hardware.Proxy
     public sealed class Contract
     {
         [DataMember]
-        public const string Identifier = "http://www.rangefinder.example/2006/10/srf235hardware.html";
+        public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/srf235hardware.html";
         /// <summary>
         /// Gets the service model
         /// </summary>
@@ -67,7 +67,7 @@ namespace Galroro.Services.SRF235.Hardware.Proxy
     /// SRF235Hardware State
     /// </summary>
     [DataContractAttribute]
-    [XmlRoot("SRF235HardwareState", Namespace="http://www.rangefinder.example/2006/10/srf235hardware.html")]
+    [XmlRoot("SRF235HardwareState", Namespace="http://www.robot-electronics.co.uk/2006/10/srf235hardware.html")]
     public class SRF235HardwareState : ICloneable, IDssSerializable
     {
         private System.Collections.Generic.List<Module> _modules;
@@ -175,7 +175,7 @@ namespace Galroro.Services.SRF235.Hardware.Proxy
     /// <summary>
     /// Body of the ConfigureSensorPolling method
     /// </summary>
-    [XmlRoot("ConfigureSensorPollingRequest", Namespace="http://www.rangefinder.example/2006/10/srf235hardware.html")]
+    [XmlRoot("ConfigureSensorPollingRequest", Namespace="http://www.robot-electronics.co.uk/2006/10/srf235hardware.html")]
     [DataContractAttribute]
     [Description("Body of the ConfigureSensorPolling method")]
     public class ConfigureSensorPollingRequest : ICloneable, IDssSerializable
@@ -245,7 +245,7 @@ namespace Galroro.Services.SRF235.Hardware.Proxy
     /// <summary>
     /// Module
     /// </summary>
-    [XmlRoot("Module", Namespace="http://www.rangefinder.example/2006/10/srf235hardware.html")]
+    [XmlRoot("Module", Namespace="http://www.robot-electronics.co.uk/2006/10/srf235hardware.html")]
     [DataContractAttribute]
     [DataMemberConstructorAttribute]
     public class Module : ICloneable, IDssSerializable
@@ -355,7 +355,7 @@ namespace Galroro.Services.SRF235.Hardware.Proxy
     /// <summary>
     /// Body of the ChangeI2CAddress method
     /// </summary>
-    [XmlRoot("ChangeI2CAddressRequest", Namespace="http://www.rangefinder.example/2006/10/srf235hardware.html")]
+    [XmlRoot("ChangeI2CAddressRequest", Namespace="http://www.robot-electronics.co.uk/2006/10/srf235hardware.html")]
     [DataContractAttribute]
     [Description("Body of the ChangeI2CAddress method")]
     public class ChangeI2CAddressRequest : ICloneable, IDssSerializable
@@ -413,7 +413,7 @@ namespace Galroro.Services.SRF235.Hardware.Proxy
     /// <summary>
     /// Use this subscribe service type to add custom subscription fields
     /// </summary>
-    [XmlRoot("MySubscribeRequestType", Namespace="http://www.rangefinder.example/2006/10/srf235hardware.html")]
+    [XmlRoot("MySubscribeRequestType", Namespace="http://www.robot-electronics.co.uk/2006/10/srf235hardware.html")]
     [DataContractAttribute]
     public class MySubscribeRequestType : SubscribeRequestType
     {
@@ -504,7 +504,7 @@ namespace Galroro.Services.SRF235.Hardware.Proxy
     /// <summary>
     /// ModuleTimer
     /// </summary>
-    [XmlRoot("ModuleTimer", Namespace="http://www.rangefinder.example/2006/10/srf235hardware.html")]
+    [XmlRoot("ModuleTimer", Namespace="http://www.robot-electronics.co.uk/2006/10/srf235hardware.html")]
     [DataContractAttribute]
     public class ModuleTimer : ICloneable, IDssSerializable
     {
@@ -562,7 +562,7 @@ namespace Galroro.Services.SRF235.Hardware.Proxy
     /// <summary>
     /// The body of the Poll Sensor method
     /// </summary>
-    [XmlRoot("PollSensorRequest", Namespace="http://www.rangefinder.example/2006/10/srf235hardware.html")]
+    [XmlRoot("PollSensorRequest", Namespace="http://www.robot-electronics.co.uk/2006/10/srf235hardware.html")]
     [DataContractAttribute]
     [Description("The body of the Poll Sensor method")]
     public class PollSensorRequest : ICloneable, IDssSerializable
@@ -604,7 +604,7 @@ namespace Galroro.Services.SRF235.Hardware.Proxy
     /// <summary>
     /// The body of the PollAll method
     /// </summary>
-    [XmlRoot("PollAllRequest", Namespace="http://www.rangefinder.example/2006/10/srf235hardware.html")]
+    [XmlRoot("PollAllRequest", Namespace="http://www.robot-electronics.co.uk/2006/10/srf235hardware.html")]
     [DataContractAttribute]
     [Description("The body of the PollAll method")]
     public class PollAllRequest : ICloneable, IDssSerializable
@@ -646,7 +646,7 @@ namespace Galroro.Services.SRF235.Hardware.Proxy
     /// <summary>
     /// The body of the AllSensorInput method
     /// </summary>
-    [XmlRoot("AllSensorInputRequest", Namespace="http://www.rangefinder.example/2006/10/srf235hardware.html")]
+    [XmlRoot("AllSensorInputRequest", Namespace="http://www.robot-electronics.co.uk/2006/10/srf235hardware.html")]
     [DataContractAttribute]
     [Description("The body of the AllSensorInput method")]
     public class AllSensorInputRequest : ICloneable, IDssSerializable

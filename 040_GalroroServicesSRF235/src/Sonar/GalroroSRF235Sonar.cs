@@ -1,6 +1,5 @@
 using System;
 using W3C.Soap;
-using Microsoft.Dss.Serializer;
 using Microsoft.Dss.Core;
 using Microsoft.Dss.Core.Attributes;
 using Microsoft.Dss.Core.DsspHttp;
@@ -27,7 +26,7 @@ namespace Galroro.Services.SRF235.Sonar
     /// </summary>
     [DisplayName("Galroro SRF235Sonar")]
     [Description("Exposes the SRF235 as a generic sonar.")]
-    [Contract("http://www.sensorworks.example/2006/10/srf235sonar.html")]
+    [Contract(Contract.Identifier)]
     [AlternateContract("http://schemas.microsoft.com/robotics/2006/06/sonar.html")]
     public class GalroroSRF235Sonar : DsspServiceBase
     {

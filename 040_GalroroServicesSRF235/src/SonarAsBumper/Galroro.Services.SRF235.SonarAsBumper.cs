@@ -7,9 +7,8 @@ using Microsoft.Dss.Core.Attributes;
 using Microsoft.Dss.Core.DsspHttp;
 using Microsoft.Dss.ServiceModel.Dssp;
 using Microsoft.Dss.ServiceModel.DsspServiceBase;
-using Microsoft.Dss.Runtime;
 
-using soapfaults = W3C.Soap.Fault;
+using soapfaults = W3C.Soap;
 
 using submgr = Microsoft.Dss.Services.SubscriptionManager;
 using bumpery = Microsoft.Robotics.Services.ContactSensor.Proxy;
@@ -111,6 +110,7 @@ namespace Galroro.Services.SRF235.SonarAsBumper
                         new ConcurrentReceiverGroup
                         (
                             Arbiter.ReceiveWithIterator<bumpery.Get>(true, _bumperPort, GetHandler),
+                            Arbiter.Receive<HttpGet>(true, _bumperPort, DefaultHttpGetHandler),
                             Arbiter.Receive<DsspDefaultLookup>(true, _bumperPort, DefaultLookupHandler)
                         )
                 )
@@ -165,7 +165,7 @@ namespace Galroro.Services.SRF235.SonarAsBumper
 
                         // establish a receiver on the Notification port to process notifications
                         Activate(
-                            Arbiter.Receive(
+                            Arbiter.Receive<srf235_t.Replace>(
                                 true,
                                 _notificationPort,
                                 SensorNotificationHandler

@@ -1,5 +1,4 @@
 using W3C.Soap;
-using Microsoft.Dss.Serializer;
 using Microsoft.Dss.Core;
 using Microsoft.Dss.Core.Attributes;
 using Microsoft.Dss.Core.DsspHttp;
