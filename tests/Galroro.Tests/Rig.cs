@@ -41,7 +41,12 @@ namespace Galroro.Tests
 			List<string> all = new List<string>();
 			all.Add(BusContract);
 			all.AddRange(contracts);
-			Host = DssHost.Host.Start(Interlocked.Increment(ref _nextPort), Root, all.ToArray());
+			// a port that another test run holds is skipped
+			while (Host == null)
+			{
+				try { Host = DssHost.Host.Start(Interlocked.Increment(ref _nextPort), Root, all.ToArray()); }
+				catch (System.Net.HttpListenerException) { }
+			}
 		}
 
 		public DssNode Node { get { return Host.Node; } }
