@@ -91,7 +91,7 @@ namespace Galroro.Tests
 			using (Rig rig = new Rig())
 			{
 				Assert.Equal(HttpStatusCode.OK, rig.PostForm("/i2chardware", "Scan", "Scan").StatusCode);
-				Rig.Until(delegate { return rig.Get("/i2chardware").Contains("SRF10/235"); }, 60000);
+				Rig.Until(delegate { return rig.Get("/i2chardware").Contains("<ModuleTypeName>SRF10/235</ModuleTypeName>"); }, 60000);
 				Rig.Until(delegate { return rig.Get("/i2chardware").Contains("<IsScanning>false</IsScanning>"); }, 60000);
 				string page = rig.Get("/i2chardware");
 				page = page.Substring(page.IndexOf("<RecentModules>"), page.IndexOf("</RecentModules>") - page.IndexOf("<RecentModules>"));
