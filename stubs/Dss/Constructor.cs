@@ -28,6 +28,8 @@ namespace Microsoft.Dss.Services.Constructor
 		public Create() { }
 		public Create(ServiceInfoType body) : base(body) { }
 		public Create(ServiceInfoType body, DsspResponsePort<CreateResponse> responsePort) : base(body, responsePort) { }
+		/// <summary>As generated proxies call it: a DsspResponsePort passed as its PortSet.</summary>
+		public Create(ServiceInfoType body, PortSet<CreateResponse, Fault> responsePort) : base(body, (DsspResponsePort<CreateResponse>)responsePort) { }
 	}
 
 	public class ConstructorPort : PortSet<Create> { }

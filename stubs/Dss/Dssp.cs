@@ -155,12 +155,15 @@ namespace Microsoft.Dss.ServiceModel.Dssp
 	public class DefaultDropResponseType { public static readonly DefaultDropResponseType Instance = new DefaultDropResponseType(); }
 
 	[DataContract]
-	public class SubscribeRequestType
+	public class SubscribeRequestType : Microsoft.Dss.Core.IDssSerializable
 	{
 		private string _subscriber;
 		private int _expiration;
 		private int _notificationCount;
 		private string[] _typeFilter;
+
+		public SubscribeRequestType() { }
+		public SubscribeRequestType(string subscriber) { _subscriber = subscriber; }
 
 		[DataMember]
 		public string Subscriber { get { return _subscriber; } set { _subscriber = value; } }
@@ -171,12 +174,35 @@ namespace Microsoft.Dss.ServiceModel.Dssp
 		[DataMember]
 		public string[] TypeFilter { get { return _typeFilter; } set { _typeFilter = value; } }
 
-		public virtual void CopyTo(SubscribeRequestType target)
+		public virtual void CopyTo(Microsoft.Dss.Core.IDssSerializable target)
 		{
-			target.Subscriber = Subscriber;
-			target.Expiration = Expiration;
-			target.NotificationCount = NotificationCount;
-			target.TypeFilter = TypeFilter == null ? null : (string[])TypeFilter.Clone();
+			SubscribeRequestType t = (SubscribeRequestType)target;
+			t.Subscriber = Subscriber;
+			t.Expiration = Expiration;
+			t.NotificationCount = NotificationCount;
+			t.TypeFilter = TypeFilter == null ? null : (string[])TypeFilter.Clone();
+		}
+
+		public virtual object Clone()
+		{
+			SubscribeRequestType r = new SubscribeRequestType();
+			CopyTo(r);
+			return r;
+		}
+
+		public virtual void Serialize(System.IO.BinaryWriter writer)
+		{
+			writer.Write(Subscriber ?? "");
+			writer.Write(Expiration);
+			writer.Write(NotificationCount);
+		}
+
+		public virtual object Deserialize(System.IO.BinaryReader reader)
+		{
+			Subscriber = reader.ReadString();
+			Expiration = reader.ReadInt32();
+			NotificationCount = reader.ReadInt32();
+			return this;
 		}
 	}
 
