@@ -105,8 +105,8 @@ namespace Galroro.Services.TPA81.Hardware
         [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
         public virtual IEnumerator<ITask> ReplaceHandler(Replace replace)
         {
-            // The replacing state is taken as given. Existing timer chains continue and find their
-            // module by address at their next tick.
+            // The replacing state is taken as given. Existing timer chains continue with the
+            // module at their index.
             _state = replace.Body;
 
             List<string> arguments = new List<string>();
@@ -413,8 +413,7 @@ namespace Galroro.Services.TPA81.Hardware
         public virtual IEnumerator<ITask> SetServoPositionHandler(SetServoPosition ssp)
         {
             int i = GetIndex(ssp.Body.I2CAddress);
-            // An unknown address gets no reply on any port, so a caller waiting on the response
-            // does not receive one.
+            // An unknown address is answered with a fault.
             if (i != -1)
             {
                 // Register 0 holds the servo position, and register 1 below holds the range.
@@ -438,6 +437,10 @@ namespace Galroro.Services.TPA81.Hardware
                         if (ssp.ResponsePort != null)
                             ssp.ResponsePort.Post(f);
                     });
+            }
+            else if (ssp.ResponsePort != null)
+            {
+                ssp.ResponsePort.Post(W3C.Soap.Fault.FromCodeSubcodeReason(W3C.Soap.FaultCodes.Sender, DsspFaultCodes.UnknownEntry, "Unknown I2C Address"));
             }
 
             yield break;
@@ -474,6 +477,10 @@ namespace Galroro.Services.TPA81.Hardware
                         if (ssr.ResponsePort != null)
                             ssr.ResponsePort.Post(f);
                     });
+            }
+            else if (ssr.ResponsePort != null)
+            {
+                ssr.ResponsePort.Post(W3C.Soap.Fault.FromCodeSubcodeReason(W3C.Soap.FaultCodes.Sender, DsspFaultCodes.UnknownEntry, "Unknown I2C Address"));
             }
 
             yield break;
@@ -559,10 +566,10 @@ namespace Galroro.Services.TPA81.Hardware
                     Activate(Arbiter.Receive(false, TimeoutPort(_state.Configs[index].PollDelay),
                            delegate(DateTime time)
                            {
-                               // The tick carries the address rather than the index, so an address
-                               // change or state replacement is looked up again at the next tick.
-                               // Unknown addresses are dropped.
-                               _timerPort.Post(new ModuleTimer(mt.I2CAddress, time));
+                               // The tick carries the module's address as it is when the tick
+                               // fires, so the chain follows an address change or a replaced
+                               // module at its index. Unknown addresses are dropped.
+                               _timerPort.Post(new ModuleTimer(_state.Modules[index].I2CAddress, time));
                            }));
                 }
             }

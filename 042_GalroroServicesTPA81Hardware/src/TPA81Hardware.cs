@@ -11,7 +11,7 @@ namespace Galroro.Services.TPA81.Hardware
 {
 	public sealed class Contract
 	{
-		public const string Identifier = "http://www.sensorvendor.example/2006/10/tpa81hardware.html";
+		public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/tpa81hardware.html";
 	}
 	/// <summary>
 	/// The TPA81 Service State

@@ -36,7 +36,6 @@ namespace Galroro.Services.TPA81.Hardware.Proxy
     using Microsoft.Dss.Services.Constructor;
     using Microsoft.Dss.ServiceModel.Dssp;
     using Microsoft.Dss.ServiceModel.DsspServiceBase;
-    using contractdir = Microsoft.Dss.Services.ContractDirectory.Proxy;
 
     using DssHttp = Microsoft.Dss.Core.DsspHttp;
 

@@ -181,6 +181,9 @@ namespace Galroro.Services.TPA81.Map
 
                         for (int y = 0; y < mod.Pixels.Length; y++)
                         {
+                            // Update the corresponding value in the polarmap
+                            sm.PolarMaps[y].Readings[tpaPos] = mod.Pixels[y];
+
                             // Reset the max temp stuff if we've found something hotter
                             if (mod.Pixels[y] >= sm.MaxTemp)
                             {
@@ -218,9 +221,6 @@ namespace Galroro.Services.TPA81.Map
                                 sm.MaxTempVPos = maxY;
                                 UpdateMaxTempAngle(sm);
                             }
-
-                            // Update the corresponding value in the polarmap
-                            sm.PolarMaps[y].Readings[tpaPos] = mod.Pixels[y];
                         }
 
                         // Only the first map with a matching address is updated, so a duplicate

@@ -21,7 +21,7 @@ namespace Galroro.Services.TPA81.Map.Proxy
         /// key the constructor uses to find the service, so changing it breaks both.
         /// </summary>
         [DataMember]
-        public const string Identifier = "http://www.sensors.example/2006/10/tpa81map.html";
+        public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/tpa81map.html";
 
         /// <summary>
         /// Service Model

@@ -3,13 +3,8 @@ using System.Collections.Generic;
 using Microsoft.Dss.Core.Transforms;
 using Microsoft.Dss.Core.Attributes;
 
-using dss = Microsoft.Dss.Ports;
-using soap = Microsoft.Dss.Protocols.Soap.Y2005.Cf2005;
-using dssServices = Microsoft.Dss.Services.ServiceModel.Dssp;
 using xml = System.Xml;
 using Microsoft.Dss.Core.DsspHttp;
-using Microsoft.Dss.ServiceModel.Diagnostics;
-using Microsoft.Transformations;
 
 using Galroro.Services.TPA81.Map.Proxy;
 using Galroro.Services.TPA81.Map;
