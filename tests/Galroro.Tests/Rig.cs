@@ -18,7 +18,6 @@ namespace Galroro.Tests
 	public sealed class Rig : IDisposable
 	{
 		public const string BusContract = "http://www.robot-electronics.co.uk/2006/10/i2chardware.html";
-		static int _nextPort = 50100;
 		public readonly string Root;
 		public readonly UsbI2CDevice Device;
 		public readonly DssHost.Host Host;
@@ -41,7 +40,17 @@ namespace Galroro.Tests
 			List<string> all = new List<string>();
 			all.Add(BusContract);
 			all.AddRange(contracts);
-			Host = DssHost.Host.Start(Interlocked.Increment(ref _nextPort), Root, all.ToArray());
+			Host = DssHost.Host.Start(FreePort(), Root, all.ToArray());
+		}
+
+		/// <summary>A port that no one listens on (other test runs may share the machine).</summary>
+		static int FreePort()
+		{
+			System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			l.Start();
+			int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+			l.Stop();
+			return port;
 		}
 
 		public DssNode Node { get { return Host.Node; } }
