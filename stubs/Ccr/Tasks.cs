@@ -174,6 +174,9 @@ namespace Microsoft.Ccr.Core
         public static Choice Choice<T0, T1>(PortSet<T0, T1> portSet, Handler<T0> handler0, Handler<T1> handler1)
             => new Choice(Receive(false, portSet.P0, handler0), Receive(false, portSet.P1, handler1));
 
+        public static Choice Choice<T0, T1, T2>(PortSet<T0, T1, T2> portSet, Handler<T0> handler0, Handler<T1> handler1, Handler<T2> handler2)
+            => new Choice(Receive(false, portSet.P0, handler0), Receive(false, portSet.P1, handler1), Receive(false, portSet.P2, handler2));
+
         public static Interleave Interleave(TeardownReceiverGroup teardown, ExclusiveReceiverGroup exclusive, ConcurrentReceiverGroup concurrent)
             => new Interleave(teardown, exclusive, concurrent);
     }
@@ -187,14 +190,12 @@ namespace Microsoft.Ccr.Core
 
         protected void Activate(params ITask[] tasks) { Arbiter.Activate(TaskQueue, tasks); }
 
-        // A fresh port that gets DateTime.Now once, after the given time.
+        // A fresh port that gets DateTime.Now once, from a timer, after the given time (at least a
+        // millisecond, so that a zero time too fires after the caller has gone on).
         protected Port<DateTime> TimeoutPort(int milliseconds)
         {
             Port<DateTime> port = new Port<DateTime>();
-            if (milliseconds <= 0)
-                port.Post(DateTime.Now);
-            else
-                System.Threading.Tasks.Task.Delay(milliseconds).ContinueWith(delegate { port.Post(DateTime.Now); });
+            System.Threading.Tasks.Task.Delay(Math.Max(1, milliseconds)).ContinueWith(delegate { port.Post(DateTime.Now); });
             return port;
         }
 

@@ -15,7 +15,7 @@ namespace Microsoft.Dss.Core.Attributes
 		public string Name;
 	}
 
-	[AttributeUsage(AttributeTargets.Constructor)]
+	[AttributeUsage(AttributeTargets.Constructor | AttributeTargets.Class)]
 	public class DataMemberConstructorAttribute : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Constructor)]

@@ -155,7 +155,7 @@ namespace Microsoft.Dss.ServiceModel.Dssp
 	public class DefaultDropResponseType { public static readonly DefaultDropResponseType Instance = new DefaultDropResponseType(); }
 
 	[DataContract]
-	public class SubscribeRequestType
+	public class SubscribeRequestType : Microsoft.Dss.Core.IDssSerializable, ICloneable
 	{
 		private string _subscriber;
 		private int _expiration;
@@ -171,12 +171,44 @@ namespace Microsoft.Dss.ServiceModel.Dssp
 		[DataMember]
 		public string[] TypeFilter { get { return _typeFilter; } set { _typeFilter = value; } }
 
-		public virtual void CopyTo(SubscribeRequestType target)
+		public SubscribeRequestType() { }
+		public SubscribeRequestType(string subscriber) { _subscriber = subscriber; }
+
+		public virtual void CopyTo(Microsoft.Dss.Core.IDssSerializable copyTarget)
 		{
+			SubscribeRequestType target = (SubscribeRequestType)copyTarget;
 			target.Subscriber = Subscriber;
 			target.Expiration = Expiration;
 			target.NotificationCount = NotificationCount;
 			target.TypeFilter = TypeFilter == null ? null : (string[])TypeFilter.Clone();
+		}
+
+		public virtual object Clone()
+		{
+			SubscribeRequestType target = new SubscribeRequestType();
+			CopyTo(target);
+			return target;
+		}
+
+		public virtual void Serialize(System.IO.BinaryWriter writer)
+		{
+			writer.Write(_subscriber ?? "");
+			writer.Write(_expiration);
+			writer.Write(_notificationCount);
+			writer.Write(_typeFilter == null ? -1 : _typeFilter.Length);
+			if (_typeFilter != null)
+				foreach (string f in _typeFilter) writer.Write(f ?? "");
+		}
+
+		public virtual object Deserialize(System.IO.BinaryReader reader)
+		{
+			_subscriber = reader.ReadString();
+			_expiration = reader.ReadInt32();
+			_notificationCount = reader.ReadInt32();
+			int n = reader.ReadInt32();
+			_typeFilter = n < 0 ? null : new string[n];
+			for (int i = 0; i < n; i++) _typeFilter[i] = reader.ReadString();
+			return this;
 		}
 	}
 

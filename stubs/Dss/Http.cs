@@ -82,6 +82,8 @@ namespace Microsoft.Dss.Core.DsspHttpUtilities
 	{
 		public readonly HttpListenerRequest Request;
 		public PortSet<NameValueCollection, Exception> ResultPort = new PortSet<NameValueCollection, Exception>();
+		/// <summary>The same result, for callers that wait for it with a Fault branch too.</summary>
+		public PortSet<NameValueCollection, Exception, Fault> ResponsePort = new PortSet<NameValueCollection, Exception, Fault>();
 		public ReadFormData(HttpListenerContext context) { Request = context == null ? null : context.Request; }
 		public ReadFormData(HttpListenerRequest request) { Request = request; }
 		public ReadFormData(HttpPost post) : this(post.Body.Context) { }
@@ -133,11 +135,14 @@ namespace Microsoft.Dss.Core.DsspHttpUtilities
 				{
 					text = reader.ReadToEnd();
 				}
-				read.ResultPort.Post(HttpUtility.ParseQueryString(text));
+				NameValueCollection form = HttpUtility.ParseQueryString(text);
+				read.ResultPort.Post(form);
+				read.ResponsePort.Post(form);
 			}
 			catch (Exception e)
 			{
 				read.ResultPort.Post(e);
+				read.ResponsePort.Post(e);
 			}
 		}
 

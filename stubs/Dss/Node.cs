@@ -365,13 +365,20 @@ namespace Microsoft.Dss.Hosting
 			return f == null ? null : f.GetValue(service);
 		}
 
-		/// <summary>The XSLT named by the state field's [ServiceState(StateTransform)], if any.</summary>
+		/// <summary>The XSLT named by the state field's [ServiceState(StateTransform)], if any: a resource
+		/// name of the service's mounted assembly is given as its /resources/ path.</summary>
 		public string StateTransformOf(DsspServiceBase service)
 		{
 			foreach (FieldInfo f in AllFields(service.GetType()))
 			{
 				ServiceStateAttribute a = f.GetCustomAttribute<ServiceStateAttribute>();
-				if (a != null && a.StateTransform != null) return a.StateTransform;
+				if (a == null || a.StateTransform == null) continue;
+				lock (_lock)
+				{
+					foreach (KeyValuePair<string, Assembly> m in _mounts)
+						if (m.Value == service.GetType().Assembly && !a.StateTransform.StartsWith("/")) return "/resources/" + m.Key + "/" + a.StateTransform;
+				}
+				return a.StateTransform;
 			}
 			return null;
 		}

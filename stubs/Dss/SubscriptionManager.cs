@@ -88,6 +88,15 @@ namespace Microsoft.Dss.Services.SubscriptionManager
 
 	public class SubscriptionManagerPort : PortSet<InsertSubscription, DeleteSubscription, Submit> { }
 
+	/// <summary>The subscription manager service, as partners name its contract.</summary>
+	public static class SubscriptionManagerService
+	{
+		public sealed class Contract
+		{
+			public const string Identifier = Microsoft.Dss.Services.SubscriptionManager.Contract.Identifier;
+		}
+	}
+
 	/// <summary>The subscription manager behind one SubscriptionManagerPort.</summary>
 	public class SubscriptionManager
 	{

@@ -41,7 +41,12 @@ namespace Galroro.Tests
 			List<string> all = new List<string>();
 			all.Add(BusContract);
 			all.AddRange(contracts);
-			Host = DssHost.Host.Start(Interlocked.Increment(ref _nextPort), Root, all.ToArray());
+			// a port that another run (another worktree's tests) holds: take the next one
+			for (int tries = 0; Host == null; tries++)
+			{
+				try { Host = DssHost.Host.Start(Interlocked.Increment(ref _nextPort), Root, all.ToArray()); }
+				catch (System.Net.HttpListenerException) { if (tries == 20) throw; }
+			}
 		}
 
 		public DssNode Node { get { return Host.Node; } }
