@@ -3,13 +3,11 @@ using Microsoft.Dss.ServiceModel.Dssp;
 using Microsoft.Dss.ServiceModel.DsspServiceBase;
 using Microsoft.Ccr.Core;
 using dssp = Microsoft.Dss.ServiceModel.Dssp;
-using dssphelp = Microsoft.Dss.ServiceModel.DsspHelpers;
 using W3C.Soap;
 using Microsoft.Dss.Services.SubscriptionManager;
 using System;
 using System.Collections.Generic;
-using Replace = Microsoft.Dss.ServiceModel.Dssp.ReplaceOperation;
-using Get = Microsoft.Dss.ServiceModel.Dssp.GetOperation;
+using System.ComponentModel;
 using Galroro.Services.MD23.Hardware;
 using Generic.Protocols.I2C.Proxy;
 using System.Globalization;
@@ -533,6 +531,7 @@ namespace Galroro.Services.MD23.Hardware
             // does the job of setting the device state.
             if (setAutomaticSpeed.Body.Enabled == this._state.AutomaticSpeed)
             {
+                setAutomaticSpeed.ResponsePort.Post(DefaultUpdateResponseType.Instance);
                 yield break;
             }
             const byte autoSpeedOn = 49; // 1 in ASCII
@@ -575,6 +574,7 @@ namespace Galroro.Services.MD23.Hardware
             // does the job of setting the device state.
             if (setAutomaticMotorTimeout.Body.Enabled == this._state.AutomaticMotorTimeout)
             {
+                setAutomaticMotorTimeout.ResponsePort.Post(DefaultUpdateResponseType.Instance);
                 yield break;
             }
             const byte autoTimeoutOn = 51; // 3 in ASCII
@@ -807,7 +807,14 @@ namespace Galroro.Services.MD23.Hardware
         /// <param name="httpPost"></param>
         /// <returns></returns>
         [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
-        public IEnumerator<ITask> HttpPostHandler(Microsoft.Dss.Core.DsspHttp.HttpPost httpPost)
+        public void HttpPostHandler(Microsoft.Dss.Core.DsspHttp.HttpPost httpPost)
+        {
+            // The form's requests go to this service's own exclusive handlers and are waited for,
+            // so the waiting runs outside the interleave.
+            SpawnIterator(httpPost, HttpPostIterator);
+        }
+
+        IEnumerator<ITask> HttpPostIterator(Microsoft.Dss.Core.DsspHttp.HttpPost httpPost)
         {
             // take action based on the fields sent by the form and redisplay the xslt
             Microsoft.Dss.Core.DsspHttpUtilities.ReadFormData formData =

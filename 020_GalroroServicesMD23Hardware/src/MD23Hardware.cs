@@ -17,7 +17,7 @@ namespace Galroro.Services.MD23.Hardware
 	public sealed class Contract
 	{
 		[DataMember]
-		public const string Identifier = "http://www.motor-boards.example/2006/10/md23hardware.html";
+		public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/md23hardware.html";
 	}
 
 	#region MainPort

@@ -25,7 +25,7 @@ namespace Galroro.Services.MD23.Hardware.Proxy
         /// Unique Service Contract Identifier
         /// </summary>
 		[DataMember]
-        public const string Identifier = "http://www.motor-boards.example/2006/10/md23hardware.html";
+        public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/md23hardware.html";
 
         /// <summary>
         /// Returns the service model for this contract

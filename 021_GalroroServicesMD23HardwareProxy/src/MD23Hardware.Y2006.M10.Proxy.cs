@@ -40,6 +40,52 @@ namespace Galroro.Services.MD23.Hardware.Proxy {
     }
     
     /// <summary>
+    /// MD23Hardware Get operation
+    /// </summary>
+    [XmlType(IncludeInSchema = false)]
+    public class Get : Microsoft.Dss.ServiceModel.Dssp.Get<Microsoft.Dss.ServiceModel.Dssp.GetRequestType, PortSet<MD23HardwareState, Fault>>
+    {
+        public Get()
+        {
+        }
+        
+        public Get(Microsoft.Dss.ServiceModel.Dssp.GetRequestType body)
+            : 
+                base(body)
+        {
+        }
+        
+        public Get(Microsoft.Dss.ServiceModel.Dssp.GetRequestType body, PortSet<MD23HardwareState, Fault> responsePort)
+            : 
+                base(body, responsePort)
+        {
+        }
+    }
+
+    /// <summary>
+    /// MD23Hardware plain Subscribe operation
+    /// </summary>
+    [XmlType(IncludeInSchema = false)]
+    public class Subscribe : Microsoft.Dss.ServiceModel.Dssp.Subscribe<Microsoft.Dss.ServiceModel.Dssp.SubscribeRequestType, PortSet<Microsoft.Dss.ServiceModel.Dssp.SubscribeResponseType, Fault>>
+    {
+        public Subscribe()
+        {
+        }
+        
+        public Subscribe(Microsoft.Dss.ServiceModel.Dssp.SubscribeRequestType body)
+            : 
+                base(body)
+        {
+        }
+        
+        public Subscribe(Microsoft.Dss.ServiceModel.Dssp.SubscribeRequestType body, PortSet<Microsoft.Dss.ServiceModel.Dssp.SubscribeResponseType, Fault> responsePort)
+            : 
+                base(body, responsePort)
+        {
+        }
+    }
+
+    /// <summary>
     /// MD23Hardware Replace operation
     /// </summary>
     [XmlType(IncludeInSchema = false)]

@@ -14,14 +14,9 @@ namespace Dss.Transforms.TransformMD23Hardware
 	{
 		/// <summary>
 		/// One shared proxy instance is kept for each request type whose transform copies no
-		/// members. The service-to-proxy transforms for SetAutomaticMotorTimeout, AllStop,
-		/// ResetEncoders and PollDevice return this same object on every call. Anything written to
-		/// it is therefore seen by every later caller of that transform.
-		/// </summary>
-		static dssproto.SetAutomaticMotorTimeoutRequest _instance_Galroro_Services_MD23_Hardware_Proxy_SetAutomaticMotorTimeoutRequest = new dssproto.SetAutomaticMotorTimeoutRequest();
-		/// <summary>
-		/// Shared AllStop proxy instance, returned on every service-to-proxy conversion. It must
-		/// stay unmodified for the same reason as the timeout request above.
+		/// members. The service-to-proxy transforms for AllStop, ResetEncoders and PollDevice
+		/// return this same object on every call. Anything written to it is therefore seen by
+		/// every later caller of that transform.
 		/// </summary>
 		static dssproto.AllStopRequest _instance_Galroro_Services_MD23_Hardware_Proxy_AllStopRequest = new dssproto.AllStopRequest();
 		/// <summary>
@@ -228,25 +223,20 @@ namespace Dss.Transforms.TransformMD23Hardware
 			return result;
 		}
 		
-		/// <summary>
-		/// No member of the incoming request is copied, and the argument is not even cast. A new
-		/// empty service request is built on every call, unlike the reverse direction, which hands
-		/// out one shared object.
-		/// </summary>
 		public static object Transform_Galroro_Services_MD23_Hardware_Proxy_SetAutomaticMotorTimeoutRequest_TO_Galroro_Services_MD23_Hardware_SetAutomaticMotorTimeoutRequest(object transformFrom)
 		{
 			global::Galroro.Services.MD23.Hardware.SetAutomaticMotorTimeoutRequest result = new global::Galroro.Services.MD23.Hardware.SetAutomaticMotorTimeoutRequest();
+			global::Galroro.Services.MD23.Hardware.Proxy.SetAutomaticMotorTimeoutRequest resultFrom = transformFrom as global::Galroro.Services.MD23.Hardware.Proxy.SetAutomaticMotorTimeoutRequest;
+			result.Enabled = resultFrom.Enabled;
 			return result;
 		}
 		
-		/// <summary>
-		/// The argument is never read, and the shared static instance comes back instead of a copy.
-		/// If members are ever added to this request, this must build a new object and copy them.
-		/// Otherwise every caller would receive the same empty values.
-		/// </summary>
-		public static object Transform_Galroro_Services_MD23_Hardware_SetAutomaticMotorTimeoutRequest_TO_Galroro_Services_MD23_Hardware_Proxy_SetAutomaticMotorTimeoutRequest(object ignore)
+		public static object Transform_Galroro_Services_MD23_Hardware_SetAutomaticMotorTimeoutRequest_TO_Galroro_Services_MD23_Hardware_Proxy_SetAutomaticMotorTimeoutRequest(object transformFrom)
 		{
-			return _instance_Galroro_Services_MD23_Hardware_Proxy_SetAutomaticMotorTimeoutRequest;
+			global::Galroro.Services.MD23.Hardware.Proxy.SetAutomaticMotorTimeoutRequest result = new global::Galroro.Services.MD23.Hardware.Proxy.SetAutomaticMotorTimeoutRequest();
+			global::Galroro.Services.MD23.Hardware.SetAutomaticMotorTimeoutRequest resultFrom = transformFrom as global::Galroro.Services.MD23.Hardware.SetAutomaticMotorTimeoutRequest;
+			result.Enabled = resultFrom.Enabled;
+			return result;
 		}
 		
 		/// <summary>

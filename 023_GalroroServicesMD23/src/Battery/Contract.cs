@@ -8,6 +8,6 @@ namespace Galroro.Services.MD23.Battery
         /// Contract identifier for the battery service; it must match the one its proxies were
         /// generated against.
         /// </summary>
-        public const string Identifier = "http://www.md23.example/2006/10/md23battery.html";
+        public const string Identifier = "http://www.robot-electronics.co.uk/2006/10/md23battery.html";
     }
 }

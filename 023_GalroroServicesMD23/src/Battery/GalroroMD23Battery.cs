@@ -92,6 +92,7 @@ namespace Galroro.Services.MD23.Battery
 
             // Activate receivers for service operations.
             _mainInterleave = base.ActivateDsspOperationHandlers();
+            SubscribeToMD23Hardware();
 
             // Publish the service to the local Node Directory
             base.DirectoryInsert();
@@ -215,6 +216,7 @@ namespace Galroro.Services.MD23.Battery
         /// </summary>
         /// <param name="subscribe"></param>
         /// <returns></returns>
+        [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
         public IEnumerator<ITask> SubscribeHandler(battery.Subscribe subscribe)
         {
             // After the subscription succeeds, only the new subscriber is sent the full current

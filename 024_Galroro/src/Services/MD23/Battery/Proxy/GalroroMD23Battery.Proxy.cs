@@ -16,13 +16,11 @@ namespace Galroro.Services.MD23.Battery.Proxy
     using System.Diagnostics.CodeAnalysis;
     using System.IO;
     using System.Resources;
-    using System.Runtime.Serialization;
     using System.Xml.Serialization;
 
     using Microsoft.Dss.Core;
     using Microsoft.Dss.Core.Attributes;
     using Microsoft.Dss.Core.DsspHttp;
-    using Microsoft.Dss.Core.Structs;
     using Microsoft.Dss.Services.ContractManager;
     using Microsoft.Dss.Services.ContractModel;
     using Microsoft.Dss.Services.Serializer;
