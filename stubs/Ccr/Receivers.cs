@@ -236,16 +236,20 @@ namespace Microsoft.Ccr.Core
                     else _exclusive = false;
                 }
                 if (r.Kind == 2) { if (Done != null) Done(); }
-                else NotifyAll();
+                else NotifyAll(r.Kind != 0);
             }
 
-            // Exclusive and teardown receivers are offered the free claim before concurrent ones.
-            internal void NotifyAll()
+            internal void NotifyAll() { NotifyAll(false); }
+
+            // Exclusive and teardown receivers are offered the free claim before concurrent ones,
+            // except after an exclusive handler: then the waiting concurrent ones go first, so that
+            // neither kind starves while the other keeps coming.
+            void NotifyAll(bool concurrentFirst)
             {
                 List<ReceiverTask> all;
                 lock (Lock) { if (Torn) return; all = new List<ReceiverTask>(Receivers); }
-                foreach (ReceiverTask r in all) if (r.Kind != 0) r.Notify();
-                foreach (ReceiverTask r in all) if (r.Kind == 0) r.Notify();
+                foreach (ReceiverTask r in all) if ((r.Kind == 0) == concurrentFirst) r.Notify();
+                foreach (ReceiverTask r in all) if ((r.Kind == 0) != concurrentFirst) r.Notify();
             }
         }
     }

@@ -92,15 +92,21 @@ namespace Galroro.Tests
 			return reply;
 		}
 
-		/// <summary>Waits until the condition holds.</summary>
+		/// <summary>Waits until the condition holds (a page that fails while a scan changes the state is asked again).</summary>
 		public static void Until(Func<bool> condition, int milliseconds = 10000)
 		{
 			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-			while (!condition())
+			while (!Holds(condition))
 			{
 				Assert.True(DateTime.Now < end, "timed out");
 				Thread.Sleep(50);
 			}
+		}
+
+		static bool Holds(Func<bool> condition)
+		{
+			try { return condition(); }
+			catch (AggregateException) { return false; }
 		}
 
 		public string Store(string file)

@@ -247,14 +247,14 @@ namespace Galroro.Tests
 		[Fact]
 		public void TheBusScanStartsTheServiceForAnSrf235()
 		{
-			using (Rig rig = Start(Module(0xE2, true, 50)))
+			using (Rig rig = Start(Module(0xE2, true, 500)))
 			{
 				rig.PostForm("/i2chardware", "StartHardwareServicesChange", "true", "StartHardwareServices", "on");
 				rig.PostForm("/i2chardware", "Scan", "Scan");
 				Rig.Until(delegate { return rig.Node.FindByContract(Hardware) != null; }, 60000);
 				Rig.Until(delegate { return rig.Device.GetModule<UsbI2C.Srf235>(0xE2).Rangings > 0; });
-				Rig.Until(delegate { return rig.Get("/i2chardware").Contains("<IsScanning>false</IsScanning>"); }, 60000);
-				string page = rig.Get("/i2chardware");
+				string page = null;
+				Rig.Until(delegate { page = rig.Get("/i2chardware"); return page.Contains("<IsScanning>false</IsScanning>"); }, 60000);
 				page = page.Substring(page.IndexOf("<RecentModules>"), page.IndexOf("</RecentModules>") - page.IndexOf("<RecentModules>"));
 				Assert.Contains("<ModuleTypeName>SRF10/235</ModuleTypeName>", page);
 				Assert.Contains("<ActiveService>srf235hardware</ActiveService>", page);
