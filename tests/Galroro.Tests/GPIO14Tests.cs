@@ -91,7 +91,7 @@ namespace Galroro.Tests
 				rig.PostForm("/i2chardware", "Scan", "Scan");
 				Rig.Until(delegate { return rig.Node.FindByContract(Hardware) != null; }, 60000);
 				Rig.Until(delegate { return rig.Get("/gpio14hardware").Contains("<BIT_B_3>true</BIT_B_3>"); });
-				Assert.Contains("<ActiveService>gpio14hardware</ActiveService>", rig.Get("/i2chardware"));
+				Rig.Until(delegate { return rig.Get("/i2chardware").Contains("<ActiveService>gpio14hardware</ActiveService>"); });
 			}
 		}
 

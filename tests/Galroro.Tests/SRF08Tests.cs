@@ -214,7 +214,7 @@ namespace Galroro.Tests
 				rig.PostForm("/i2chardware", "Scan", "Scan");
 				Rig.Until(delegate { return rig.Node.FindByContract(Hardware) != null; }, 60000);
 				Rig.Until(delegate { return rig.Get("/srf08hardware").Contains("<Range>57</Range>"); });
-				Assert.Contains("<ActiveService>srf08hardware</ActiveService>", rig.Get("/i2chardware"));
+				Rig.Until(delegate { return rig.Get("/i2chardware").Contains("<ActiveService>srf08hardware</ActiveService>"); });
 			}
 		}
 
