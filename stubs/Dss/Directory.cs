@@ -55,7 +55,7 @@ namespace Microsoft.Dss.Services.Directory
 				l.Port = s.NotificationPort;
 				lock (_listeners) { _listeners[node].Add(l); }
 				s.ResponsePort.Post(new SubscribeResponseType());
-				foreach (ServiceRecord r in node.Directory_) Send(node, l, r);
+				foreach (ServiceRecord r in node.DirectoryRecords) Send(node, l, r);
 			}));
 		}
 

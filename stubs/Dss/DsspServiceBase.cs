@@ -166,7 +166,7 @@ namespace Microsoft.Dss.ServiceModel.DsspServiceBase
 		#endregion
 
 		#region Default handlers
-		protected void DefaultLookupHandler(DsspDefaultLookup lookup)
+		protected internal void DefaultLookupHandler(DsspDefaultLookup lookup)
 		{
 			LookupResponse response = new LookupResponse();
 			response.Contract = Record.Contract;
@@ -174,18 +174,13 @@ namespace Microsoft.Dss.ServiceModel.DsspServiceBase
 			lookup.ResponsePort.Post(response);
 		}
 
-		protected void DefaultDropHandler(DsspDefaultDrop drop)
+		protected internal void DefaultDropHandler(DsspDefaultDrop drop)
 		{
 			_node.Drop(Record);
 			drop.ResponsePort.Post(DefaultDropResponseType.Instance);
 		}
 
-		protected void DefaultGetHandler(DsspOperation get)
-		{
-			get.GetResponsePort().PostUnknownType(_node.StateOf(this));
-		}
-
-		protected void DefaultHttpGetHandler(HttpGet get)
+		protected internal void DefaultHttpGetHandler(HttpGet get)
 		{
 			get.ResponsePort.Post(new HttpResponseType(System.Net.HttpStatusCode.OK, _node.StateOf(this)));
 		}

@@ -423,7 +423,7 @@ namespace Microsoft.Dss.Hosting
 				{
 					if (handled.Exists(delegate(Type h) { return h == opType; })) continue;
 					if (opType == typeof(DsspDefaultDrop))
-						teardown.Add(Arbiter.Receive<DsspDefaultDrop>(false, (Port<DsspDefaultDrop>)PortOf(record.Main.Port, opType), delegate(DsspDefaultDrop d) { Drop(record); d.ResponsePort.Post(DefaultDropResponseType.Instance); }));
+						teardown.Add(Arbiter.Receive<DsspDefaultDrop>(false, (Port<DsspDefaultDrop>)PortOf(record.Main.Port, opType), service.DefaultDropHandler));
 					else if (opType == typeof(DsspDefaultLookup) || opType == typeof(HttpGet) || IsA(opType, typeof(Get<,>)))
 						concurrent.Add((ReceiverTask)typeof(DssNode).GetMethod("MakeDefault", BindingFlags.NonPublic | BindingFlags.Instance)
 							.MakeGenericMethod(opType).Invoke(this, new object[] { service, record.Main.Port }));
@@ -448,14 +448,9 @@ namespace Microsoft.Dss.Hosting
 			{
 				DsspOperation op = (DsspOperation)(object)item;
 				if (op is DsspDefaultLookup)
-				{
-					LookupResponse response = new LookupResponse();
-					response.Contract = service.Record.Contract;
-					response.Service = service.Record.Uri;
-					op.GetResponsePort().PostUnknownType(response);
-				}
+					service.DefaultLookupHandler((DsspDefaultLookup)op);
 				else if (op is HttpGet)
-					op.GetResponsePort().PostUnknownType(new HttpResponseType(System.Net.HttpStatusCode.OK, StateOf(service)));
+					service.DefaultHttpGetHandler((HttpGet)op);
 				else
 					op.GetResponsePort().PostUnknownType(StateOf(service));
 			});
@@ -579,14 +574,6 @@ namespace Microsoft.Dss.Hosting
 			if (sourceBody != null) sourceBody.Subscriber = uri;
 		}
 
-		/// <summary>A subscriber (of the host's own, e.g. a test) that takes notifications on a port of its own.</summary>
-		public string AddSubscriber(IPort notificationPort)
-		{
-			string uri = BaseUri + "/subscriber/" + Guid.NewGuid().ToString("N");
-			lock (_lock) { _subscribers[uri] = notificationPort; }
-			return uri;
-		}
-
 		/// <summary>Delivers a notification to a subscriber as the operation of its notification port that fits the action and the body.</summary>
 		public bool Notify(string subscriber, string action, string operationName, object body)
 		{
@@ -610,7 +597,7 @@ namespace Microsoft.Dss.Hosting
 			return true;
 		}
 
-		/// <summary>Brings a value to the wanted type: as it is, through a registered transform, or member by member.</summary>
+		/// <summary>Brings a value to the wanted type: as it is, or through a registered transform.</summary>
 		public static object Convert(object value, Type wanted)
 		{
 			if (value == null || wanted.IsInstanceOfType(value)) return value;
@@ -631,7 +618,7 @@ namespace Microsoft.Dss.Hosting
 			Microsoft.Dss.Services.Directory.DirectoryService.Inserted(this, record);
 		}
 
-		public ServiceRecord[] Directory_ { get { lock (_lock) { return _directory.ToArray(); } } }
+		public ServiceRecord[] DirectoryRecords { get { lock (_lock) { return _directory.ToArray(); } } }
 
 		internal void Mount(string path, Assembly assembly)
 		{
