@@ -297,6 +297,17 @@ namespace Galroro.Tests
 		}
 
 		[Fact]
+		public void SonarPanFilesTheSonarsReadingOnItsDefaults()
+		{
+			// the default module (224) is the device's SRF08 at 0xE0, 57 cm away
+			using (Rig rig = new Rig(null, "http://www.robot-electronics.co.uk/2006/10/sd21hardware.html", Hardware, Sonar, "http://www.robot-electronics.co.uk/2006/10/sd21sonarpan.html"))
+			{
+				Rig.Until(delegate { return rig.Get("/sd21sonarpan/raw").Contains("<int>57</int>"); }, 30000);
+				Assert.Contains("<AngularResolution>15</AngularResolution>", rig.Get("/srf235sonar"));
+			}
+		}
+
+		[Fact]
 		public void SonarAsBumperIsPressedWithinItsThreshold()
 		{
 			// the bumper's default sensor (0xE0) is not listed: it subscribes once its state names 0xE2

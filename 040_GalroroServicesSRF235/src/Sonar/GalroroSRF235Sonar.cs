@@ -81,6 +81,7 @@ namespace Galroro.Services.SRF235.Sonar
                 _state.HardwareIdentifier = 224; //default i2c address
                 _state.MaxDistance = 1.2; //in meters
                 _state.AngularRange = 15.0; //in degrees			
+                _state.AngularResolution = 15.0; //in degrees
 
                 // Saving the defaults lets a later start load them through the initial state
                 // partner.
