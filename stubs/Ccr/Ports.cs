@@ -1,6 +1,6 @@
 // Stand-in for Microsoft's CCR library (Microsoft.Ccr.Core), written from the project's callers.
-// Ports queue posted items in order; receivers attached to a port are told after each post and
-// take items under the port's lock.
+// Ports queue posted items in order, each stamped with its place in the order of all posts;
+// receivers attached to a port are told after each post and take items under the port's lock.
 using System;
 using System.Collections.Generic;
 
@@ -26,6 +26,7 @@ namespace Microsoft.Ccr.Core
     {
         readonly object _lock = new object();
         readonly LinkedList<T> _items = new LinkedList<T>();
+        readonly LinkedList<long> _stamps = new LinkedList<long>();
         readonly List<ReceiverTask> _receivers = new List<ReceiverTask>();
 
         public void Post(T item)
@@ -34,6 +35,7 @@ namespace Microsoft.Ccr.Core
             lock (_lock)
             {
                 _items.AddLast(item);
+                _stamps.AddLast(System.Threading.Interlocked.Increment(ref PortSet.Posted));
                 receivers = _receivers.Count == 0 ? null : _receivers.ToArray();
             }
             if (receivers != null)
@@ -44,14 +46,25 @@ namespace Microsoft.Ccr.Core
         // Takes the oldest item, if any.
         public bool Test(out T item)
         {
+            long stamp;
+            return Test(out item, out stamp);
+        }
+
+        internal bool Test(out T item, out long stamp)
+        {
             lock (_lock)
             {
-                if (_items.Count == 0) { item = default(T); return false; }
+                if (_items.Count == 0) { item = default(T); stamp = long.MaxValue; return false; }
                 item = _items.First.Value;
+                stamp = _stamps.First.Value;
                 _items.RemoveFirst();
+                _stamps.RemoveFirst();
                 return true;
             }
         }
+
+        // The stamp of the oldest item: long.MaxValue when there is none.
+        internal long Oldest { get { lock (_lock) return _stamps.Count == 0 ? long.MaxValue : _stamps.First.Value; } }
 
         public int ItemCount { get { lock (_lock) return _items.Count; } }
 
@@ -72,7 +85,7 @@ namespace Microsoft.Ccr.Core
 
         internal void Attach(ReceiverTask r) { lock (_lock) _receivers.Add(r); }
         internal void Detach(ReceiverTask r) { lock (_lock) _receivers.Remove(r); }
-        internal void PutBack(T item) { lock (_lock) _items.AddFirst(item); }
+        internal void PutBack(T item, long stamp) { lock (_lock) { _items.AddFirst(item); _stamps.AddFirst(stamp); } }
 
         // Takes exactly count items, or none when fewer are queued.
         internal T[] TestMany(int count)
@@ -81,7 +94,7 @@ namespace Microsoft.Ccr.Core
             {
                 if (_items.Count < count) return null;
                 T[] result = new T[count];
-                for (int i = 0; i < count; i++) { result[i] = _items.First.Value; _items.RemoveFirst(); }
+                for (int i = 0; i < count; i++) { result[i] = _items.First.Value; _items.RemoveFirst(); _stamps.RemoveFirst(); }
                 return result;
             }
         }
@@ -91,6 +104,8 @@ namespace Microsoft.Ccr.Core
     // port whose type it is assignable to.
     public class PortSet : IPortSet
     {
+        // How many items have been posted to any port: the stamp of the latest.
+        internal static long Posted;
         readonly IPort[] _ports;
 
         public PortSet(params IPort[] ports) { _ports = ports; }

@@ -41,6 +41,9 @@ namespace Microsoft.Ccr.Core
         // Takes the item(s) this receiver needs from its port(s) and returns the work to run with
         // them (the work calls its argument when done), or null when they are not there.
         internal abstract Action<Action> Take();
+        // The stamp of the post that would let this receiver fire: long.MaxValue when it cannot.
+        internal abstract long Oldest();
+        internal long Waiting { get { return _fired ? long.MaxValue : Oldest(); } }
 
         // Called after every post to one of its ports, and whenever its arbiter may let it run.
         internal void Notify()
@@ -90,6 +93,7 @@ namespace Microsoft.Ccr.Core
         internal override void Attach() { _port.Attach(this); }
         internal override void Detach() { _port.Detach(this); }
         internal override Action<Action> Take() { return _port.ItemCount > 0 ? Work(delegate { }) : null; }
+        internal override long Oldest() { return _port.Oldest; }
     }
 
     // The first branch to get its items wins; the others are withdrawn at once.
@@ -138,7 +142,8 @@ namespace Microsoft.Ccr.Core
     public class ConcurrentReceiverGroup : ReceiverGroup { public ConcurrentReceiverGroup(params ReceiverTask[] receivers) : base(receivers) { } }
 
     // Concurrent handlers may overlap; an exclusive or teardown handler runs alone. A claim lasts
-    // until the handler's iterator has ended. Items wait in their ports while the claim is busy.
+    // until the handler's iterator has ended. Items wait in their ports while the claim is busy,
+    // and the exclusive and teardown ones get it in the order they were posted.
     public class Interleave : ITask, IStartable
     {
         readonly Claims _claims;
@@ -214,7 +219,12 @@ namespace Microsoft.Ccr.Core
             internal override bool MayRun(ReceiverTask r)
             {
                 if (Torn || _exclusive) return false;
-                return r.Kind == 0 || _concurrent == 0;
+                if (r.Kind == 0) return true;
+                if (_concurrent > 0) return false;
+                long mine = r.Waiting;
+                foreach (ReceiverTask x in Receivers)
+                    if (x.Kind != 0 && x != r && x.Waiting < mine) return false;
+                return true;
             }
 
             internal override void Claim(ReceiverTask r)
@@ -278,6 +288,8 @@ namespace Microsoft.Ccr.Core.Arbiters
             DispatcherQueue queue = Queue;
             return delegate(Action done) { Iterators.Run(queue, delegate { return _iterator(item); }, done); };
         }
+
+        internal override long Oldest() { return _port.Oldest; }
     }
 
     // Fires when both ports hold an item, taking one from each.
@@ -297,10 +309,14 @@ namespace Microsoft.Ccr.Core.Arbiters
         {
             T0 a;
             T1 b;
-            if (_port0.ItemCount == 0 || _port1.ItemCount == 0 || !_port0.Test(out a)) return null;
-            if (!_port1.Test(out b)) { _port0.PutBack(a); return null; }
+            long stamp;
+            if (_port0.ItemCount == 0 || _port1.ItemCount == 0 || !_port0.Test(out a, out stamp)) return null;
+            if (!_port1.Test(out b)) { _port0.PutBack(a, stamp); return null; }
             return Work(delegate { _handler(a, b); });
         }
+
+        // A join is ready when its later item arrives.
+        internal override long Oldest() { return Math.Max(_port0.Oldest, _port1.Oldest); }
     }
 
     // Fires when the port holds count items, taking them all at once.
@@ -322,5 +338,7 @@ namespace Microsoft.Ccr.Core.Arbiters
             if (items == null) return null;
             return Work(delegate { _handler(items); });
         }
+
+        internal override long Oldest() { return _port.ItemCount >= _count ? _port.Oldest : long.MaxValue; }
     }
 }

@@ -504,21 +504,24 @@ namespace Microsoft.Dss.Hosting
 		/// <summary>
 		/// A new port of the proxy type: each operation posted on it reaches the target's operation
 		/// of the same class name, its body through the registered transforms, and each reply comes
-		/// back the same way. A subscribe also registers its notification port.
+		/// back the same way. A subscribe also registers its notification port. Operations reach the
+		/// target in the order they were posted.
 		/// </summary>
 		public IPortSet Connect(Type portType, ServicePortEntry target)
 		{
 			IPortSet proxy = (IPortSet)Activator.CreateInstance(portType);
+			List<ReceiverTask> forwards = new List<ReceiverTask>();
 			foreach (Type t in ElementTypes(proxy))
 			{
-				typeof(DssNode).GetMethod("Listen", BindingFlags.NonPublic | BindingFlags.Instance).MakeGenericMethod(t).Invoke(this, new object[] { proxy, target });
+				forwards.Add((ReceiverTask)typeof(DssNode).GetMethod("Listen", BindingFlags.NonPublic | BindingFlags.Instance).MakeGenericMethod(t).Invoke(this, new object[] { proxy, target }));
 			}
+			Arbiter.Activate(TaskQueue, new Interleave(new ExclusiveReceiverGroup(forwards.ToArray()), new ConcurrentReceiverGroup()));
 			return proxy;
 		}
 
-		void Listen<T>(IPortSet proxy, ServicePortEntry target)
+		ReceiverTask Listen<T>(IPortSet proxy, ServicePortEntry target)
 		{
-			Arbiter.Activate(TaskQueue, Arbiter.Receive<T>(true, (Port<T>)PortOf(proxy, typeof(T)), delegate(T op) { Forward(op, target); }));
+			return Arbiter.Receive<T>(true, (Port<T>)PortOf(proxy, typeof(T)), delegate(T op) { Forward(op, target); });
 		}
 
 		void Forward(object item, ServicePortEntry target)

@@ -160,6 +160,39 @@ namespace Galroro.Tests
 			}
 		}
 
+		[Fact]
+		public void EachPollReadsEveryAnalogueInputItsOwnValue()
+		{
+			using (Rig rig = new Rig())
+			{
+				File.WriteAllText(Path.Combine(rig.Root, "store/Galroro.Services.GPIO14.Hardware.xml"),
+					"<StateType><I2CAddress>64</I2CAddress><PollDelay>2000</PollDelay><EnableDigitalPolling>false</EnableDigitalPolling><EnableAnalogue0Polling>false</EnableAnalogue0Polling>"
+					+ "<EnableAnalogue1Polling>true</EnableAnalogue1Polling><EnableAnalogue2Polling>true</EnableAnalogue2Polling><EnableAnalogue3Polling>true</EnableAnalogue3Polling><EnableAnalogue4Polling>true</EnableAnalogue4Polling></StateType>");
+				rig.Node.CreateService(new ServiceInfoType(Hardware));
+				gpio.GPIO14Operations port = rig.Node.Connect<gpio.GPIO14Operations>(Hardware), notified = new gpio.GPIO14Operations();
+				Assert.IsType<SubscribeResponseType>(Rig.Reply(port.Subscribe(null, notified)));
+				Port<gpio.Replace> polls = notified;
+
+				// every poll (five here) sends the whole state; the state sent on subscribing may be unread
+				int right = 0;
+				Rig.Until(delegate
+				{
+					gpio.Replace r;
+					while (polls.Test(out r))
+					{
+						gpio.GPIOState s = r.Body.Sensors;
+						if (s.AN_1 == 0 && s.AN_2 == 0 && s.AN_3 == 0 && s.AN_4 == 0) continue;
+						Assert.Equal(new int[] { 250, 512, 768, 1023 }, new int[] { s.AN_1, s.AN_2, s.AN_3, s.AN_4 });
+						right++;
+					}
+					return right >= 10;
+				}, 60000);
+				string page = rig.Get("/gpio14hardware");
+				Assert.Contains("<AN_1>250</AN_1>", page);
+				Assert.Contains("<AN_4>1023</AN_4>", page);
+			}
+		}
+
 		/// <summary>Takes the notifications that have come; true when one of them matches.</summary>
 		static bool Seen(Port<gpio.Replace> port, Predicate<gpio.GPIOState> match)
 		{
