@@ -302,7 +302,12 @@ namespace Galroro.Tests
 			// the default module (224) is the device's SRF08 at 0xE0, 57 cm away
 			using (Rig rig = new Rig(null, "http://www.robot-electronics.co.uk/2006/10/sd21hardware.html", Hardware, Sonar, "http://www.robot-electronics.co.uk/2006/10/sd21sonarpan.html"))
 			{
-				Rig.Until(delegate { return rig.Get("/sd21sonarpan/raw").Contains("<int>57</int>"); }, 30000);
+				// the buffer files the reading, and the pan's own SonarState (before its Sonars) carries it
+				Rig.Until(delegate
+				{
+					string raw = rig.Get("/sd21sonarpan/raw");
+					return raw.Contains("<int>57</int>") && raw.Substring(0, raw.IndexOf("<Sonars")).Contains("<DistanceMeasurement>0.57</DistanceMeasurement>");
+				}, 30000);
 				Assert.Contains("<AngularResolution>15</AngularResolution>", rig.Get("/srf235sonar"));
 			}
 		}

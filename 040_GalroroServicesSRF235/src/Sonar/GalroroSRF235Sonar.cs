@@ -82,6 +82,7 @@ namespace Galroro.Services.SRF235.Sonar
                 _state.MaxDistance = 1.2; //in meters
                 _state.AngularRange = 15.0; //in degrees			
                 _state.AngularResolution = 15.0; //in degrees
+                _state.Pose = new Microsoft.Robotics.PhysicalModel.Proxy.Pose();
 
                 // Saving the defaults lets a later start load them through the initial state
                 // partner.
