@@ -185,7 +185,7 @@ namespace DssHost
 		static XmlElement InNamespace(XmlDocument doc, XmlElement from, string ns, string name)
 		{
 			XmlElement to = doc.CreateElement(name ?? from.LocalName, from.NamespaceURI.Length > 0 ? from.NamespaceURI : ns);
-			foreach (XmlAttribute a in from.Attributes) to.SetAttribute(a.LocalName, a.NamespaceURI, a.Value);
+			foreach (XmlAttribute a in from.Attributes) to.SetAttributeNode((XmlAttribute)doc.ImportNode(a, true));
 			foreach (XmlNode child in from.ChildNodes)
 			{
 				XmlElement e = child as XmlElement;
