@@ -87,7 +87,13 @@ namespace Galroro.Services.CMPS03.Hardware
         {
             // The whole state is swapped, so a replacement without polling settings turns polling
             // on at 1000 ms at address 0xC0.
+            bool prevState = _state.EnablePolling;
             _state = replace.Body;
+
+            if (_state.EnablePolling && !prevState)
+            {
+                _timerPort.Post(DateTime.Now);
+            }
 
             if (null != replace.ResponsePort)
                 replace.ResponsePort.Post(DefaultReplaceResponseType.Instance);
