@@ -77,11 +77,13 @@ namespace Galroro.Services.CMPS03.Hardware
 
         public object Clone()
         {
-            // Only the timestamp and reading are carried over; the address, polling flag and poll
-            // delay of the copy fall back to the field defaults (0xC0, true, 1000 ms).
+            // The timestamp, reading, address, polling flag and poll delay are all carried over.
             CMPS03HardwareState newState = new CMPS03HardwareState(
                 this._timstamp,
                 this._reading);
+            newState._i2cAddress = this._i2cAddress;
+            newState._enablePolling = this._enablePolling;
+            newState._pollDelay = this._pollDelay;
             return newState;
         }
     }
