@@ -1213,9 +1213,8 @@ namespace Galroro.Services.GPIO14.Hardware
         public object Clone()
         {
             // The new object starts with all inputs at 0 or false. The setters then flag every
-            // input whose value differs from that default. For example, if this AN_0 is 512, the
-            // clone has AN_0_CHANGED true even when this object's flag is false. CHANGED flags are
-            // not copied.
+            // input whose value differs from that default, so the CHANGED flags are copied
+            // afterwards to match this object.
             GPIOState state = new GPIOState();
 
             state.Timestamp = Timestamp;
@@ -1238,6 +1237,26 @@ namespace Galroro.Services.GPIO14.Hardware
             state.BIT_B_5 = BIT_B_5;
             state.BIT_B_6 = BIT_B_6;
             state.BIT_B_7 = BIT_B_7;
+
+            state.AN_0_CHANGED = AN_0_CHANGED;
+            state.AN_1_CHANGED = AN_1_CHANGED;
+            state.AN_2_CHANGED = AN_2_CHANGED;
+            state.AN_3_CHANGED = AN_3_CHANGED;
+            state.AN_4_CHANGED = AN_4_CHANGED;
+            state.BIT_A_0_CHANGED = BIT_A_0_CHANGED;
+            state.BIT_A_1_CHANGED = BIT_A_1_CHANGED;
+            state.BIT_A_2_CHANGED = BIT_A_2_CHANGED;
+            state.BIT_A_3_CHANGED = BIT_A_3_CHANGED;
+            state.BIT_A_4_CHANGED = BIT_A_4_CHANGED;
+            state.BIT_A_5_CHANGED = BIT_A_5_CHANGED;
+            state.BIT_A_6_CHANGED = BIT_A_6_CHANGED;
+            state.BIT_A_7_CHANGED = BIT_A_7_CHANGED;
+            state.BIT_B_0_CHANGED = BIT_B_0_CHANGED;
+            state.BIT_B_2_CHANGED = BIT_B_2_CHANGED;
+            state.BIT_B_3_CHANGED = BIT_B_3_CHANGED;
+            state.BIT_B_5_CHANGED = BIT_B_5_CHANGED;
+            state.BIT_B_6_CHANGED = BIT_B_6_CHANGED;
+            state.BIT_B_7_CHANGED = BIT_B_7_CHANGED;
 
             return state;
         }
