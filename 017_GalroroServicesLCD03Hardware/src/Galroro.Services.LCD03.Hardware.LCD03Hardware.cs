@@ -195,16 +195,25 @@ namespace Galroro.Services.LCD03.Hardware
             write.Body.RegisterAddress = 0x00;
             write.Body.Data = data.ToArray();
             _i2cPort.Post(write);
-            // Both outcomes are ignored, so the state below is updated and success is reported
-            // even when the I2C write faults.
+            // A fault from the I2C write is passed back to the caller and the state is left as it was.
+            Fault writeFault = null;
             yield return write.ResponsePort.Choice(
                 delegate(DefaultUpdateResponseType response)
                 {
                 },
                 delegate(Fault f)
                 {
+                    writeFault = f;
                 }
             );
+            if (writeFault != null)
+            {
+                if (updateDisplayText.ResponsePort != null)
+                {
+                    updateDisplayText.ResponsePort.Post(writeFault);
+                }
+                yield break;
+            }
             // The stored text is the raw request text with its escape pairs, not the bytes that
             // were sent.
             _state.DisplayText = updateDisplayText.Body.Text;
@@ -232,16 +241,26 @@ namespace Galroro.Services.LCD03.Hardware
             // One command byte switches the light, one value for on and another for off.
             write.Body.Data = updateBackLight.Body.On ? new byte[]{0x13} : new byte[]{0x14};
             _i2cPort.Post(write);
+            Fault writeFault = null;
             yield return write.ResponsePort.Choice(
                 delegate(DefaultUpdateResponseType response)
                 {
                 },
                 delegate(Fault f)
                 {
+                    writeFault = f;
                 }
             );
-            // Recorded after the write returns, whatever the outcome, so the state follows the
-            // request and not confirmed hardware.
+            if (writeFault != null)
+            {
+                if (updateBackLight.ResponsePort != null)
+                {
+                    updateBackLight.ResponsePort.Post(writeFault);
+                }
+                yield break;
+            }
+            // Recorded after the write succeeds, so the state follows the request as accepted by
+            // the I2C service.
             _state.BackLight = updateBackLight.Body.On;
             if (updateBackLight.ResponsePort != null)
             {
@@ -265,14 +284,24 @@ namespace Galroro.Services.LCD03.Hardware
             write.Body.RegisterAddress = 0x00;
             write.Body.Data = data.ToArray();
             _i2cPort.Post(write);
+            Fault writeFault = null;
             yield return write.ResponsePort.Choice(
                 delegate(DefaultUpdateResponseType response)
                 {
                 },
                 delegate(Fault f)
                 {
+                    writeFault = f;
                 }
             );
+            if (writeFault != null)
+            {
+                if (updateCustomChar.ResponsePort != null)
+                {
+                    updateCustomChar.ResponsePort.Post(writeFault);
+                }
+                yield break;
+            }
             if (updateCustomChar.ResponsePort != null)
             {
                 updateCustomChar.ResponsePort.Post(DefaultUpdateResponseType.Instance);

@@ -100,13 +100,21 @@ namespace Galroro.Tests
 		}
 
 		[Fact]
-		public void AFailedWriteIsStillAcknowledgedAndKept()
+		public void AFailedWriteIsAFaultAndNotKept()
 		{
 			using (Rig rig = new Rig("/nonexistent/port", Contract))
 			{
 				LCD03HardwareOperations lcd = rig.Node.Connect<LCD03HardwareOperations>(Contract);
-				Assert.IsType<DefaultUpdateResponseType>(Rig.Reply(lcd.UpdateDisplayText(Text("lost"))));
-				Assert.Equal("lost", ((LCD03HardwareState)Rig.Reply(lcd.Get())).DisplayText);
+				Assert.IsType<W3C.Soap.Fault>(Rig.Reply(lcd.UpdateDisplayText(Text("lost"))));
+				UpdateBackLightRequest on = new UpdateBackLightRequest();
+				on.On = true;
+				Assert.IsType<W3C.Soap.Fault>(Rig.Reply(lcd.UpdateBackLight(on)));
+				UpdateCustomCharRequest c = new UpdateCustomCharRequest();
+				c.Lines = new byte[8];
+				Assert.IsType<W3C.Soap.Fault>(Rig.Reply(lcd.UpdateCustomChar(c)));
+				LCD03HardwareState state = (LCD03HardwareState)Rig.Reply(lcd.Get());
+				Assert.NotEqual("lost", state.DisplayText);
+				Assert.False(state.BackLight);
 			}
 		}
 	}
