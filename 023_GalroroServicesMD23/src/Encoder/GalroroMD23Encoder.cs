@@ -195,9 +195,12 @@ namespace Galroro.Services.MD23.Encoder
         {
             // Replacement is accepted only before a hardware subscription exists. A second
             // subscription would add another notification receiver. When it is refused or the
-            // state is invalid, no response is posted.
+            // state is invalid, a fault is posted.
             if (_subscribed)
+            {
                 LogError("Already subscribed");
+                replace.ResponsePort.Post(Fault.FromException(new InvalidOperationException("Already subscribed")));
+            }
             else if (ValidState(replace.Body))
             {
                 // The new state is saved and answered before subscribing, so the subscription uses
@@ -208,7 +211,10 @@ namespace Galroro.Services.MD23.Encoder
                 this.SubscribeToMD23Hardware();
             }
             else
+            {
                 LogError("Invalid State for replacement");
+                replace.ResponsePort.Post(Fault.FromException(new ArgumentException("Invalid State for replacement")));
+            }
             yield break;
         }
 
