@@ -161,16 +161,22 @@ namespace Galroro.Services.SD21.Hardware
                 new ReadFormData(httpPost.Body.Context);
 
             _httpUtilities.Post(readFormData);
-            Activate(Arbiter.Choice(
+            yield return Arbiter.Choice(
                 readFormData.ResultPort,
                 delegate(NameValueCollection parameters)
                 {
                     if (!String.IsNullOrEmpty(parameters["key"]))
                     {
                         string[] split = parameters["key"].Split(new char[] { '-' });
-                        int servoNumber = int.Parse(split[1]);
+                        int servoNumber;
+                        int amount;
+                        if (split.Length < 2 || !int.TryParse(split[1], out servoNumber) ||
+                            !int.TryParse(parameters["value"], out amount))
+                        {
+                            HttpPostFailure(httpPost, "Could not parse form");
+                            return;
+                        }
                         string updateOperation = split[0];
-                        int amount = int.Parse(parameters["value"]);
 
                         if (!IsValidServoIndex(servoNumber))
                         {
@@ -183,7 +189,6 @@ namespace Galroro.Services.SD21.Hardware
                             case "Position":
                                 SetServoPosition set = new SetServoPosition(servoNumber, amount);
                                 _mainPort.Post(set);
-                                _state.Servos[servoNumber].Position = amount;
                                 break;
                             case "Min":
                                 SetServoMin setMin = new SetServoMin(servoNumber, amount);
@@ -203,7 +208,6 @@ namespace Galroro.Services.SD21.Hardware
                             case "Speed":
                                 SetServoSpeed setSpeed = new SetServoSpeed(servoNumber, amount);
                                 _mainPort.Post(setSpeed);
-                                _state.Servos[servoNumber].Speed = (byte)amount;
                                 break;
                             default:
                                 break;
@@ -217,7 +221,7 @@ namespace Galroro.Services.SD21.Hardware
                 {
                     HttpPostFailure(httpPost, "Could not parse form");
                     LogError(Failure.Message);
-                }));
+                });
             yield break;
         }
         #endregion Http Handlers
