@@ -44,6 +44,8 @@ namespace Galroro.Services.SD21.Services
 
         bool sonarConnected = false;
 
+        int _panGeneration = 0;
+
         [ServicePort("/SD21SonarPanTilt", AllowMultipleInstances = false)]
         private SD21SonarPanTiltOperations _mainPort = new SD21SonarPanTiltOperations();
 
@@ -99,7 +101,7 @@ namespace Galroro.Services.SD21.Services
         [ServiceHandler(ServiceHandlerBehavior.Concurrent)]
         public IEnumerator<ITask> HttpGetHandler(HttpGet httpGet)
         {
-            string uri = httpGet.Body.Context.Request.Url.AbsolutePath;
+            string uri = httpGet.Body.Context.Request.Url.AbsolutePath.ToLowerInvariant();
             if (uri == _map)
             {
                 Stream stream = GenerateMap();
@@ -323,11 +325,15 @@ namespace Galroro.Services.SD21.Services
                     },
                     delegate(W3C.Soap.Fault f) { });
                 
+                int panGeneration = ++_panGeneration;
                 Activate(Arbiter.Receive<DateTime>(false,
                     TimeoutPort(_state.PanTime),
                     delegate(DateTime time)
                     {
-                        _mainPort.Post(new EndPan());
+                        if (panGeneration == _panGeneration)
+                        {
+                            _mainPort.Post(new EndPan());
+                        }
                     }
                 ));
                 
