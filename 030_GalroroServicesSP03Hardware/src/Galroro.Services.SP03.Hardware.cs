@@ -378,12 +378,10 @@ namespace Galroro.Services.SP03.Hardware
             // phrase. The settings change before the text that uses them is spoken.
             if (setVolume!= null)
             {
-                // The state is written here before the request is validated, and it is not saved.
-                // If the handler faults, the out-of-range value stays in memory. Convert.ToInt32
-                // throws on text that is not a number.
-                this._state.Volume = Convert.ToInt32(setVolume);
+                // The value is passed to the exclusive handler, which validates and stores it.
+                // Convert.ToInt32 throws on text that is not a number.
                 SetVolume volumeRequest = new SetVolume();
-                volumeRequest.Body.Volume = this._state.Volume;
+                volumeRequest.Body.Volume = Convert.ToInt32(setVolume);
                 _mainPort.Post(volumeRequest);
                 updateResultPort = volumeRequest.ResponsePort;
                 // Each request is awaited before the next field is handled, so exclusive handlers
@@ -394,9 +392,8 @@ namespace Galroro.Services.SP03.Hardware
             
             if (setPitch != null)
             {
-                this._state.Pitch = Convert.ToInt32(setPitch);
                 SetPitch pitchRequest = new SetPitch();
-                pitchRequest.Body.Pitch = this._state.Pitch;
+                pitchRequest.Body.Pitch = Convert.ToInt32(setPitch);
                 _mainPort.Post(pitchRequest);
                 updateResultPort = pitchRequest.ResponsePort;
                 yield return Arbiter.Choice(updateResultPort, delegate(DefaultUpdateResponseType success) { }, faultHandler);
@@ -404,9 +401,8 @@ namespace Galroro.Services.SP03.Hardware
 
             if (setRate != null)
             {
-                this._state.Rate = Convert.ToInt32(setRate);
                 SetRate rateRequest = new SetRate();
-                rateRequest.Body.Rate = this._state.Rate;
+                rateRequest.Body.Rate = Convert.ToInt32(setRate);
                 _mainPort.Post(rateRequest);
                 updateResultPort = rateRequest.ResponsePort;
                 yield return Arbiter.Choice(updateResultPort, delegate(DefaultUpdateResponseType success) { }, faultHandler);
@@ -416,7 +412,6 @@ namespace Galroro.Services.SP03.Hardware
 
             if (sayText != null)
             {
-                this._state.SpeechText = sayText;
                 SayText textRequest = new SayText();
                 textRequest.Body.SpeechText = sayText;
                 _mainPort.Post(textRequest);
