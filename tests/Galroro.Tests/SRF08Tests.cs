@@ -261,12 +261,12 @@ namespace Galroro.Tests
 			}
 			using (Rig rig = new Rig(null, Sonar))
 			{
-				// subscribed: a replace is refused without a reply
+				// subscribed: a replace is refused with a fault
 				sonar.SonarOperations port = rig.Node.Connect<sonar.SonarOperations>(sonar.Contract.Identifier);
 				Rig.Until(delegate { return rig.Get("/srf08sonar").Contains("<DistanceMeasurement>0.57"); });
 				sonar.Replace replace = new sonar.Replace(new sonar.SonarState());
 				port.Post(replace);
-				Assert.Null(Replies.Wait(replace.ResponsePort, 500));
+				Assert.IsType<Fault>(Rig.Reply(replace.ResponsePort));
 				Assert.Contains("<HardwareIdentifier>224</HardwareIdentifier>", rig.Get("/srf08sonar"));
 			}
 		}

@@ -216,10 +216,11 @@ namespace Galroro.Services.SRF08.Sonar
 		[ServiceHandler(ServiceHandlerBehavior.Exclusive)]
 		public IEnumerator<ITask> ReplaceHandler(Replace replace)
 		{
-			// While a hardware subscription is active, a Replace only logs an error and posts no
-			// response, so the sender gets no reply.
+			// While a hardware subscription is active, a Replace logs an error and the sender
+			// receives a fault.
 			if (_subscribed) {
 				LogError("SRF08Sonar Already subscribed");
+				replace.ResponsePort.Post(W3C.Soap.Fault.FromException(new InvalidOperationException("SRF08Sonar Already subscribed")));
 			} else {				
 				// The response is posted before resubscribing, so the new state, including
 				// HardwareIdentifier, is in place when SubscribeToSRF08 builds its address filter.
