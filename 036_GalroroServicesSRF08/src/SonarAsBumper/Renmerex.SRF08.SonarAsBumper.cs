@@ -267,6 +267,7 @@ namespace Galroro.Services.SRF08.SonarAsBumper
             if (_subscribed)
             {
                 LogError("Already subscribed");
+                replace.ResponsePort.Post(Fault.FromException(new Exception("Already subscribed")));
             }
             else if (ValidState(replace.Body))
             {
@@ -275,9 +276,10 @@ namespace Galroro.Services.SRF08.SonarAsBumper
                 // with the new sensor list by index.
                 List<int> distanceBack = _state.DistanceMeasurements;
                 List<int> thresholdsBack = _state.Thresholds;
-                // This cast only succeeds when the body is really a SRF08SonarAsBumperState; a
-                // plain ContactSensorArrayState throws here.
-                _state = (SRF08SonarAsBumperState)replace.Body;
+                // A fresh SRF08SonarAsBumperState takes the incoming sensor list, so a plain
+                // ContactSensorArrayState is accepted.
+                _state = new SRF08SonarAsBumperState();
+                _state.Sensors = replace.Body.Sensors;
                 _state.DistanceMeasurements = distanceBack;
                 _state.Thresholds = thresholdsBack;
                 SaveState(_state);
@@ -287,6 +289,7 @@ namespace Galroro.Services.SRF08.SonarAsBumper
             else
             {
                 LogError("Invalid State");
+                replace.ResponsePort.Post(Fault.FromException(new Exception("Invalid State")));
             }
             yield break;
         }
