@@ -213,7 +213,7 @@ namespace Galroro.Services.SRF235.SonarAsBumper
                 /////////////////////////////////////////////////
                 // Determine boolean value
 
-                bool pressed = ((_state.DistanceMeasurements[i] != 0) && (_state.DistanceMeasurements[i] <= _state.Thresholds[i])) ? true : false;
+                bool pressed = ((_state.DistanceMeasurements[i] > 0) && (_state.DistanceMeasurements[i] <= _state.Thresholds[i])) ? true : false;
 
                 // only send out update when new value is different from old
                 bool changed = (_state.Sensors[i].Pressed != pressed);
@@ -300,11 +300,11 @@ namespace Galroro.Services.SRF235.SonarAsBumper
         /// <returns></returns>
         public IEnumerator<ITask> ReplaceHandler(bumpery.Replace replace)
         {
-            // Unlike the main-port Replace, this path only logs rejections and sends nothing back
-            // on the response port.
+            // Rejections are logged and a fault is posted on the response port.
             if (_subscribed)
             {
                 LogError("Already subscribed");
+                replace.ResponsePort.Post(soapfaults.Fault.FromException(new Exception("Already subscribed")));
             }
             else if (ValidState(replace.Body))
             {
@@ -314,9 +314,15 @@ namespace Galroro.Services.SRF235.SonarAsBumper
                 List<int> samples = _state.DistanceMeasurements;
                 List<int> thresholds = _state.Thresholds;
 
-                // This cast assumes the incoming body is actually the service's own state type; a
-                // plain contact sensor array state fails here at run time.
-                _state = (SRF235SonarAsBumperState)replace.Body;
+                // The incoming body may be the service's own state type or a plain contact sensor
+                // array state; in the latter case only its Sensors are taken.
+                SRF235SonarAsBumperState newState = replace.Body as SRF235SonarAsBumperState;
+                if (newState == null)
+                {
+                    newState = new SRF235SonarAsBumperState();
+                    newState.Sensors = replace.Body.Sensors;
+                }
+                _state = newState;
                 _state.DistanceMeasurements = samples;
                 _state.Thresholds = thresholds;
 
@@ -329,6 +335,7 @@ namespace Galroro.Services.SRF235.SonarAsBumper
             else
             {
                 LogError("Invalid State");
+                replace.ResponsePort.Post(soapfaults.Fault.FromException(new Exception("Invalid State")));
             }
 
             yield break;
