@@ -137,10 +137,10 @@ namespace Galroro.Services.TPA81.Hardware
 		/// </summary>
 		public object Clone()
 		{
-			// Fields are copied one by one; AmbientTemperature is not among them, so a clone
-			// always starts with ambient 0.
+			// Fields are copied one by one.
 			Module m = new Module();
 			m.I2CAddress = I2CAddress;
+			m.AmbientTemperature = AmbientTemperature;
 			m.LastContact = LastContact;
 			// Assigns the same array reference, so the clone and the source share one pixel
 			// buffer; writing a pixel through either one changes both.
