@@ -214,10 +214,10 @@ namespace Galroro.Services.SRF08.SonarAsBumper
                 {
                     _state.DistanceMeasurements[i] = relevantReading.Range;
                 }
-                // A sensor counts as pressed only when its reading is nonzero and at or below its
-                // threshold, so -1 from a missing module also reads as pressed; with a threshold
+                // A sensor counts as pressed only when its reading is above zero and at or below its
+                // threshold, so -1 from a missing module does not press; with a threshold
                 // of 20, a range of 15 presses, while 0 or 25 releases.
-                bool pressed = !(_state.DistanceMeasurements[i] == 0x00 || _state.DistanceMeasurements[i] > _state.Thresholds[i]);
+                bool pressed = !(_state.DistanceMeasurements[i] <= 0x00 || _state.DistanceMeasurements[i] > _state.Thresholds[i]);
                 bool change = (_state.Sensors[i].Pressed != pressed);
                 _state.Sensors[i].Pressed = pressed;
                 // Subscribers get one update per sensor whose pressed state flipped, not one per
