@@ -259,7 +259,7 @@ namespace Galroro.Services.SD21.SonarPan
         public IEnumerator<ITask> HttpGetHandler(HttpGet httpGet)
         {
             Stream mapStream = null;
-            string absPathString = httpGet.Body.Context.Request.Url.AbsolutePath;
+            string absPathString = httpGet.Body.Context.Request.Url.AbsolutePath.ToLowerInvariant();
             if (absPathString.Contains(_mapPathRoot))
             {
                 int mapStringStart = _mapPathRoot.Length;
