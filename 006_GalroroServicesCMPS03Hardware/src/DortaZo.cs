@@ -211,7 +211,7 @@ namespace Galroro.Services.CMPS03.Hardware
             ReadFormData readFormData = new ReadFormData(httpPost.Body.Context);
             _httpUtilities.Post(readFormData);
 
-            Activate(Arbiter.Choice(
+            yield return Arbiter.Choice(
                 readFormData.ResultPort,
                 delegate(System.Collections.Specialized.NameValueCollection parameters)
                 {
@@ -258,7 +258,7 @@ namespace Galroro.Services.CMPS03.Hardware
                     HttpPostFailure(httpPost, "Could not parse form");
                     LogError(Failure.Message);
                 }
-            ));
+            );
             yield break;
         }
 

@@ -235,7 +235,7 @@ namespace Galroro.Services.I2C.Hardware
         {
             ReadFormData readForm = new ReadFormData(httpPost.Body.Context);
             _httpUtilities.Post(readForm);
-            Activate(Arbiter.Choice(readForm.ResultPort,
+            yield return Arbiter.Choice(readForm.ResultPort,
                 delegate(System.Collections.Specialized.NameValueCollection parameters)     // success handler
                 {
                     for (int i = 0; i < parameters.Count; i++)
@@ -296,8 +296,7 @@ namespace Galroro.Services.I2C.Hardware
                 {
                     HttpPostFailure(httpPost, "Could not parse form");
                     LogError(Failure.Message);
-                })
-             );
+                });
             yield break;
         }
         #endregion

@@ -434,7 +434,7 @@ namespace Galroro.Services.SRF235.Hardware
             _httpUtilities.Post(readRequest);
 
             // Wait for the request to be read or an error
-            Activate(Arbiter.Choice(readRequest.ResultPort,
+            yield return Arbiter.Choice(readRequest.ResultPort,
                 delegate(NameValueCollection parameters)
                 {
                     // Check for I2CAddress
@@ -516,7 +516,7 @@ namespace Galroro.Services.SRF235.Hardware
                     HttpPostFailure(httpPost, "Could not parse form");
                     LogError(Failure.Message);
                 }
-            ));
+            );
 
             yield break;
         }

@@ -138,7 +138,7 @@ namespace Galroro.Services.TPA81.Hardware
             ReadFormData readFormData = new ReadFormData(httpPost.Body.Context);
 
             _httpUtilities.Post(readFormData);
-            Activate(Arbiter.Choice(readFormData.ResultPort,
+            yield return Arbiter.Choice(readFormData.ResultPort,
             delegate(NameValueCollection parameters)
             {
                 if (!String.IsNullOrEmpty(parameters["I2CAddress"]) && byte.TryParse(parameters["I2CAddress"], out byte i2cAddress))
@@ -284,7 +284,7 @@ namespace Galroro.Services.TPA81.Hardware
                 // Form parse errors reply with ExpectationFailed and are also logged.
                 HttpPostFailure(httpPost, "Could not parse form");
                 LogError(Failure.Message);
-            }));
+            });
             yield break;
         }
         private void HttpPostSuccess(HttpPost httpPost)

@@ -151,7 +151,7 @@ namespace Galroro.Services.SD21.Services
         {
             ReadFormData readForm = new ReadFormData(httpPost.Body.Context);
             _httpUtilities.Post(readForm);
-            Activate(Arbiter.Choice(
+            yield return Arbiter.Choice(
                 readForm.ResultPort, 
                 delegate(NameValueCollection parameters)
                 {
@@ -233,7 +233,7 @@ namespace Galroro.Services.SD21.Services
                     HttpPostFailure(httpPost, "Could not parse form");
                     LogError(Failure.Message);
                 }
-                ));
+                );
             yield break;
         }
 
