@@ -45,6 +45,12 @@ namespace Galroro.Tests
 				Assert.Contains("<EnablePolling>false</EnablePolling>", state);
 				Assert.Contains("<PollDelay>250</PollDelay>", state);
 				Assert.Contains("<Reading>7</Reading>", state);
+
+				// polling back on: the stopped loop starts again
+				Thread.Sleep(1200);
+				rig.Device.GetModule<UsbI2C.Cmps03>(0xC0).Bearing = 90;
+				rig.Soap("/cmps03hardware", "Replace", "<CMPS03HardwareState><I2CAddress>192</I2CAddress><EnablePolling>true</EnablePolling><PollDelay>250</PollDelay></CMPS03HardwareState>");
+				Rig.Until(delegate { return Get(rig).Contains("<Reading>90</Reading>"); }, 3000);
 			}
 		}
 

@@ -256,6 +256,9 @@ namespace Galroro.Tests
 				Rig.Reply(hardware.SetMotorPower(1, 28));
 				Assert.True(((encoder.UpdateTickCount)Rig.Reply(plain)).Body.Count > 0);
 				Assert.True(((encoder.UpdateTickCount)Rig.Reply(reliable)).Body.Count > 0);
+				replace = new encoder.Replace(state);
+				port.Post(replace);
+				Assert.IsType<Fault>(Rig.Reply(replace.ResponsePort));
 				Rig.Reply(hardware.SetMotorPower(1, 128));
 				UsbI2C.Md23 md23 = Md23(rig);
 				Rig.Until(delegate { return Get(port).CurrentReading == md23.Encoder2; });

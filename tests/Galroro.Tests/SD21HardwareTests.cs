@@ -115,6 +115,7 @@ namespace Galroro.Tests
 				Stored(rig, "<Min>1200</Min>");
 
 				Assert.Equal(HttpStatusCode.ExpectationFailed, rig.PostForm("/sd21hardware", "key", "Home-21", "value", "1500").StatusCode);
+				Assert.Equal(HttpStatusCode.ExpectationFailed, rig.PostForm("/sd21hardware", "key", "Home-5", "value", "").StatusCode);
 			}
 		}
 

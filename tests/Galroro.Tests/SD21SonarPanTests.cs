@@ -114,6 +114,7 @@ namespace Galroro.Tests
 				string readings = raw.Substring(raw.IndexOf("<DistanceMeasurements>"), raw.IndexOf("</DistanceMeasurements>") - raw.IndexOf("<DistanceMeasurements>"));
 				Assert.Equal(18, readings.Split("<int>").Length - 1);
 				Assert.Contains("Galroro.Services.SD21.SonarPan.SD21SonarPan.xslt", rig.Get("/sd21sonarpan"));
+				Assert.Contains("Galroro.Services.SD21.SonarPan.SD21SonarPan.xslt", rig.Get("/SD21SonarPan"));
 				Assert.Contains("map{position() - 1}.png", rig.Get("/resources/SD21SonarPan/Galroro.Services.SD21.SonarPan.SD21SonarPan.xslt"));
 
 				byte[] map = rig.Http.GetByteArrayAsync(rig.Url("/sd21sonarpan/map0.png")).Result;
@@ -278,6 +279,7 @@ namespace Galroro.Tests
 				Assert.DoesNotContain("xml-stylesheet", raw);
 				Assert.Contains("<HardwareIdentifier>224</HardwareIdentifier>", raw);
 				Assert.Contains("Galroro.Services.SD21.Services.SD21SonarPanTilt.xslt", rig.Get("/sd21sonarpantilt"));
+				Assert.Contains("Galroro.Services.SD21.Services.SD21SonarPanTilt.xslt", rig.Get("/SD21SonarPanTilt"));
 				Assert.Contains("map.png", rig.Get("/resources/SD21SonarPanTilt/Galroro.Services.SD21.Services.SD21SonarPanTilt.xslt"));
 				byte[] map = rig.Http.GetByteArrayAsync(rig.Url("/sd21sonarpantilt/map.png")).Result;
 				Assert.Equal("89-50-4E-47", BitConverter.ToString(map, 0, 4));

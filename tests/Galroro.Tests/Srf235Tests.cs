@@ -354,12 +354,36 @@ namespace Galroro.Tests
 			using (Rig rig = Start(Module(0xE2, true, 50), Hardware, Bumper))
 			{
 				bumper.SRF235SonarAsBumperOperations port = rig.Node.Connect<bumper.SRF235SonarAsBumperOperations>(Bumper);
+				contact.ContactSensorArrayOperations bumpers = rig.Node.Connect<contact.ContactSensorArrayOperations>(ContactSensor);
 				Assert.Null(Replies.Wait(port.Replace(BumperState(0xE3, 20)), 500));
+				Assert.IsType<Fault>(Rig.Reply(ContactReplace(bumpers, 0xE3)));
 				Assert.IsType<DefaultReplaceResponseType>(Rig.Reply(port.Replace(BumperState(0xE2, 20))));
 				Rig.Until(delegate { return rig.Get("/srf235bumper").Contains("<int>35</int>"); });
 				Assert.Null(Replies.Wait(port.Replace(BumperState(0xE4, 20)), 500));
+				Assert.IsType<Fault>(Rig.Reply(ContactReplace(bumpers, 0xE4)));
 				Assert.Contains("<HardwareIdentifier>226</HardwareIdentifier>", rig.Get("/srf235bumper"));
 			}
+		}
+
+		[Fact]
+		public void SonarAsBumperTakesAContactSensorStateThroughTheGenericPort()
+		{
+			using (Rig rig = Start(Module(0xE2, true, 50), Hardware, Bumper))
+			{
+				contact.ContactSensorArrayOperations bumpers = rig.Node.Connect<contact.ContactSensorArrayOperations>(ContactSensor);
+				Assert.IsType<DefaultReplaceResponseType>(Rig.Reply(ContactReplace(bumpers, 0xE2)));
+				Rig.Until(delegate { return rig.Get("/srf235bumper").Contains("<int>35</int>"); });
+			}
+		}
+
+		/// <summary>Replaces the bumper's sensors through the generic contact sensor port with a plain state naming one address.</summary>
+		static IPortSet ContactReplace(contact.ContactSensorArrayOperations port, int address)
+		{
+			contact.ContactSensorArrayState state = new contact.ContactSensorArrayState();
+			state.Sensors = BumperState(address, 20).Sensors;
+			contact.Replace replace = new contact.Replace(state);
+			port.Post(replace);
+			return replace.ResponsePort;
 		}
 
 		static bumper.SRF235SonarAsBumperState BumperState(int address, int threshold)
