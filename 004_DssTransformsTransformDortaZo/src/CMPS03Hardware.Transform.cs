@@ -5,7 +5,7 @@ using Galroro.Services.CMPS03.Hardware;
 using Galroro.Services.CMPS03.Hardware.Proxy;
 
 
-namespace Dss.Transforms.TransformDortaZo
+namespace Dss.Transforms.TransformCMPS03Hardware
 {
     public class Transforms : TransformBase
     {

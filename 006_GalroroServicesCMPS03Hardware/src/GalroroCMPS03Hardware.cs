@@ -20,7 +20,7 @@ namespace Galroro.Services.CMPS03.Hardware
     [DisplayName("Galroro CMPS03Hardware")]
     [Description("Controls a CMPS03 field sensor electronic compass")]
     [Contract(Contract.Identifier)]
-    public class DortaZo : DsspServiceBase
+    public class GalroroCMPS03Hardware : DsspServiceBase
     {
         [InitialStatePartner(Optional = true, ServiceUri = @"store\Galroro.Services.CMPS03.Hardware.xml")]
         [ServiceState(StateTransform = @"Galroro.Services.CMPS03.Hardware.CMPS03Hardware.xslt")]
@@ -39,7 +39,7 @@ namespace Galroro.Services.CMPS03.Hardware
         private Port<DateTime> _timerPort = new Port<DateTime>();
 
         
-        public DortaZo(DsspServiceCreationPort creationPort)
+        public GalroroCMPS03Hardware(DsspServiceCreationPort creationPort)
             : base(creationPort)
         {
         }
