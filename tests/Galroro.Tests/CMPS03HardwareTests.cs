@@ -1,4 +1,4 @@
-// The CMPS03 compass service (006) from the host: its poll loop, PollSensor, Replace and the page's form.
+// The CMPS03 compass service from the host: its poll loop, PollSensor, Replace and the page's form.
 using System;
 using System.Net;
 using System.Net.Http;

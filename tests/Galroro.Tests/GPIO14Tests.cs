@@ -1,5 +1,5 @@
-// The GPIO14 input board (011, its proxy 012 and transform 013) and the GPIO14 contact sensor
-// (014, proxy 001) from the host: polling, notifications, the bus scan, and a change of an input
+// The GPIO14 input board (with its proxy and transform) and the GPIO14 contact sensor
+// (with its proxy) from the host: polling, notifications, the bus scan, and a change of an input
 // on the device reaching the contact sensor's subscribers.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The bus service (015) from the host: its stored port, the generic I2C contract as partners use
+// The bus service from the host: its stored port, the generic I2C contract as partners use
 // it, the adapter command, Get/Replace and the page's form.
 using System;
 using System.Net;

@@ -1,4 +1,4 @@
-// The LCD03 display service (017) from the host: text, backlight and custom characters through its proxy as a
+// The LCD03 display service from the host: text, backlight and custom characters through its proxy as a
 // partner sends them, Get and the page's form.
 using System;
 using Galroro.Services.LCD03.Hardware.Proxy;

@@ -1,4 +1,4 @@
-// The MD23 motor controller (020-024) from the host: its hardware service as partners and the page
+// The MD23 motor controller from the host: its hardware service as partners and the page
 // use it, the bus scan that starts it, and the battery, encoder and motor services on top of it.
 using System;
 using System.Net;

@@ -1,4 +1,4 @@
-// The SD21 servo controller's hardware service (025) through its proxy (026) and transform (027):
+// The SD21 servo controller's hardware service through its proxy and transform:
 // servo moves and speeds on the device, limits kept and saved, revision and battery at start,
 // the state and the page's form, and the bus scan that starts it.
 using System.Net;

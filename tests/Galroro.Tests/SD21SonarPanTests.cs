@@ -1,5 +1,5 @@
-// The SD21 sonar pan (028 GalroroSD21SonarPan) and pan-tilt (028 GalroroSD21SonarPanTilt) services
-// through their proxies (029) and transform (005): the sweep through the SD21 service, the generic
+// The SD21 sonar pan (GalroroSD21SonarPan) and pan-tilt (GalroroSD21SonarPanTilt) services
+// through their proxies and transform: the sweep through the SD21 service, the generic
 // sonars they listen to (a test sonar below), their pages, raw states and maps, their operations and
 // forms, and the pan's own generic sonar output.
 using System;

@@ -1,4 +1,4 @@
-// The SP03 speech board service (030) from the host: text and phrases through its proxy as a
+// The SP03 speech board service from the host: text and phrases through its proxy as a
 // partner, the voice settings and their store file, Get/Replace, the page and its form, the scan.
 using System;
 using System.Net;

@@ -1,5 +1,5 @@
-// The SRF08 sonar (033 hardware service, 034 proxy, 035 transform) and its sonar, light sensor and
-// sonar-as-bumper services (036), from the host, through the bus service to the device.
+// The SRF08 sonar (hardware service, proxy, transform) and its sonar, light sensor and
+// sonar-as-bumper services, from the host, through the bus service to the device.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// The SRF235 sonar services (037 hardware, 040 sonar and sonar-as-bumper) from the host: polling
+// The SRF235 sonar services (hardware, sonar and sonar-as-bumper) from the host: polling
 // through the bus service, notifications, the address change, the page's form, the bus scan, and
 // the generic sonar and contact sensor on top of the hardware service.
 using System;

@@ -1,5 +1,5 @@
-// The TPA81 thermal sensor (042) and its heat map (045) from the host: polling and panning, the
-// notifications and operations a partner uses through the proxy (043), the page form, the bus
+// The TPA81 thermal sensor and its heat map from the host: polling and panning, the
+// notifications and operations a partner uses through the proxy, the page form, the bus
 // scan, and the map built from the hardware's notifications.
 using System;
 using System.Diagnostics;
