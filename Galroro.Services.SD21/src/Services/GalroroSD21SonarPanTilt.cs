@@ -174,30 +174,26 @@ namespace Galroro.Services.SD21.Services
                     else
                     {
                         int integerParameter;
-                        int minIntegerParameter;
-                        int maxIntegerParameter;
-                        int IntegerMostnegativeParameter;
                         double doubleParameter;
-                        double doubleMostnegativeParameter;
-                        if (!string.IsNullOrEmpty(parameters["DrawScale"]) && double.TryParse(parameters["DrawScale"], out doubleMostnegativeParameter))
+                        if (!string.IsNullOrEmpty(parameters["DrawScale"]) && double.TryParse(parameters["DrawScale"], out doubleParameter))
                         {
-                            _state.DrawScale = Math.Max(doubleMostnegativeParameter, 0.25);
+                            _state.DrawScale = Math.Max(doubleParameter, 0.25);
                         }
                         else if (!string.IsNullOrEmpty(parameters["PanTime"]) && int.TryParse(parameters["PanTime"], out integerParameter))
                         {
                             _state.PanTime = integerParameter;
                         }
-                        else if (!string.IsNullOrEmpty(parameters["PanMin"]) && int.TryParse(parameters["PanMin"], out minIntegerParameter))
+                        else if (!string.IsNullOrEmpty(parameters["PanMin"]) && int.TryParse(parameters["PanMin"], out integerParameter))
                         {
-                            _state.PanMin = minIntegerParameter;
+                            _state.PanMin = integerParameter;
                         }
-                        else if (!string.IsNullOrEmpty(parameters["PanMax"]) && int.TryParse(parameters["PanMax"], out maxIntegerParameter))
+                        else if (!string.IsNullOrEmpty(parameters["PanMax"]) && int.TryParse(parameters["PanMax"], out integerParameter))
                         {
-                            _state.PanMax = maxIntegerParameter;
+                            _state.PanMax = integerParameter;
                         }
-                        else if (!string.IsNullOrEmpty(parameters["TiltMin"]) && int.TryParse(parameters["TiltMin"], out IntegerMostnegativeParameter))
+                        else if (!string.IsNullOrEmpty(parameters["TiltMin"]) && int.TryParse(parameters["TiltMin"], out integerParameter))
                         {
-                            _state.TiltMin = IntegerMostnegativeParameter;
+                            _state.TiltMin = integerParameter;
                         }
                         else if (!string.IsNullOrEmpty(parameters["TiltMax"]) && int.TryParse(parameters["TiltMax"], out integerParameter))
                         {
@@ -215,13 +211,13 @@ namespace Galroro.Services.SD21.Services
                             _state.DistanceMeasurements = new int[CalculateNumSegments()];
                             _state.Timestamps = new DateTime[_state.DistanceMeasurements.Length];
                         }
-                        else if (!string.IsNullOrEmpty(parameters["PanServoChannel"]) && int.TryParse(parameters["PanServoChannel"], out minIntegerParameter))
+                        else if (!string.IsNullOrEmpty(parameters["PanServoChannel"]) && int.TryParse(parameters["PanServoChannel"], out integerParameter))
                         {
-                            _state.PanServoChannel = minIntegerParameter;
+                            _state.PanServoChannel = integerParameter;
                         }
-                        else if (!string.IsNullOrEmpty(parameters["TiltServoChannel"]) && int.TryParse(parameters["TiltServoChannel"], out maxIntegerParameter))
+                        else if (!string.IsNullOrEmpty(parameters["TiltServoChannel"]) && int.TryParse(parameters["TiltServoChannel"], out integerParameter))
                         {
-                            _state.TiltServoChannel = maxIntegerParameter;
+                            _state.TiltServoChannel = integerParameter;
                         }
                     }
                     
