@@ -32,8 +32,8 @@ namespace Galroro.Services.SRF235.Hardware
     {
         private const byte RANGE_CM_COMMAND =     0x51;  // Command to get a range reading in cm
 
-        private const byte COMMAND_REGISTER =     (byte)0x00;
-        private const byte RANGE_HIGH =           (byte)0x02;
+        private const byte COMMAND_REGISTER =     0x00;
+        private const byte RANGE_HIGH =           0x02;
 
         //Control Port
         [ServicePort("/SRF235Hardware", AllowMultipleInstances=false)]

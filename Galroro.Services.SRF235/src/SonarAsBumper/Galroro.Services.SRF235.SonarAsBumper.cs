@@ -11,7 +11,7 @@ using Microsoft.Dss.ServiceModel.DsspServiceBase;
 using soapfaults = W3C.Soap;
 
 using submgr = Microsoft.Dss.Services.SubscriptionManager;
-using bumpery = Microsoft.Robotics.Services.ContactSensor.Proxy;
+using bumper = Microsoft.Robotics.Services.ContactSensor.Proxy;
 
 using srf235_t = Galroro.Services.SRF235.Hardware.Proxy;
 
@@ -37,7 +37,7 @@ namespace Galroro.Services.SRF235.SonarAsBumper
         [AlternateServicePort("/SRF235Bumper", 
             AllowMultipleInstances = true, 
             AlternateContract = Microsoft.Robotics.Services.ContactSensor.Proxy.Contract.Identifier)]
-        private bumpery.ContactSensorArrayOperations _bumperPort = new bumpery.ContactSensorArrayOperations();
+        private bumper.ContactSensorArrayOperations _bumperPort = new bumper.ContactSensorArrayOperations();
 
         [Partner("SRF235Hardware", 
             Contract = srf235_t.Contract.Identifier, 
@@ -103,13 +103,13 @@ namespace Galroro.Services.SRF235.SonarAsBumper
                         ),
                         new ExclusiveReceiverGroup
                         (
-                            Arbiter.ReceiveWithIterator<bumpery.Replace>(true, _bumperPort, ReplaceHandler),
-                            Arbiter.ReceiveWithIterator<bumpery.Subscribe>(true, _bumperPort, SubscribeHandler),
-                            Arbiter.ReceiveWithIterator<bumpery.ReliableSubscribe>(true, _bumperPort, ReliableSubscribeHandler)
+                            Arbiter.ReceiveWithIterator<bumper.Replace>(true, _bumperPort, ReplaceHandler),
+                            Arbiter.ReceiveWithIterator<bumper.Subscribe>(true, _bumperPort, SubscribeHandler),
+                            Arbiter.ReceiveWithIterator<bumper.ReliableSubscribe>(true, _bumperPort, ReliableSubscribeHandler)
                         ),
                         new ConcurrentReceiverGroup
                         (
-                            Arbiter.ReceiveWithIterator<bumpery.Get>(true, _bumperPort, GetHandler),
+                            Arbiter.ReceiveWithIterator<bumper.Get>(true, _bumperPort, GetHandler),
                             Arbiter.Receive<HttpGet>(true, _bumperPort, DefaultHttpGetHandler),
                             Arbiter.Receive<DsspDefaultLookup>(true, _bumperPort, DefaultLookupHandler)
                         )
@@ -287,7 +287,7 @@ namespace Galroro.Services.SRF235.SonarAsBumper
         /// </summary>
         /// <param name="get"></param>
         /// <returns></returns>
-        public IEnumerator<ITask> GetHandler(bumpery.Get get)
+        public IEnumerator<ITask> GetHandler(bumper.Get get)
         {
             get.ResponsePort.Post(_state);
             yield break;
@@ -298,7 +298,7 @@ namespace Galroro.Services.SRF235.SonarAsBumper
         /// </summary>
         /// <param name="replace"></param>
         /// <returns></returns>
-        public IEnumerator<ITask> ReplaceHandler(bumpery.Replace replace)
+        public IEnumerator<ITask> ReplaceHandler(bumper.Replace replace)
         {
             // Rejections are logged and a fault is posted on the response port.
             if (_subscribed)
@@ -341,7 +341,7 @@ namespace Galroro.Services.SRF235.SonarAsBumper
             yield break;
         }
 
-        public IEnumerator<ITask> SubscribeHandler(bumpery.Subscribe subscribe)
+        public IEnumerator<ITask> SubscribeHandler(bumper.Subscribe subscribe)
         {
             yield return Arbiter.Choice(
                 SubscribeHelper(_subMgrPort, subscribe.Body, subscribe.ResponsePort),
@@ -359,7 +359,7 @@ namespace Galroro.Services.SRF235.SonarAsBumper
             );
         }
 
-        public IEnumerator<ITask> ReliableSubscribeHandler(bumpery.ReliableSubscribe subscribe)
+        public IEnumerator<ITask> ReliableSubscribeHandler(bumper.ReliableSubscribe subscribe)
         {
             yield return Arbiter.Choice(
                 SubscribeHelper(_subMgrPort, subscribe.Body, subscribe.ResponsePort),
@@ -393,7 +393,7 @@ namespace Galroro.Services.SRF235.SonarAsBumper
                     // Valid addresses are even values from 0xE0 to 0xFE, which gives 16 possible
                     // addresses, for example 0xE0, 0xE2 and so on up to 0xFE. An empty Sensors
                     // list passes.
-                    if ((sensor.HardwareIdentifier < (int)0xE0)
+                    if ((sensor.HardwareIdentifier < 0xE0)
                             || (sensor.HardwareIdentifier > 0xFE)
                             || ((sensor.HardwareIdentifier % 2) != 0)
                         )
@@ -414,14 +414,14 @@ namespace Galroro.Services.SRF235.SonarAsBumper
         /// </summary>
         /// <param name="state">state under concern</param>
         /// <returns>true if valid i2c addresses</returns>
-        static bool ValidState(bumpery.ContactSensorArrayState state)
+        static bool ValidState(bumper.ContactSensorArrayState state)
         {
             if (state != null
                 && state.Sensors != null)
             {
                 foreach (Microsoft.Robotics.Services.ContactSensor.Proxy.ContactSensor sensor in state.Sensors)
                 {
-                    if (!((sensor.HardwareIdentifier >= (int)0xE0)
+                    if (!((sensor.HardwareIdentifier >= 0xE0)
                         && (sensor.HardwareIdentifier <= 0xFE)
                         && (sensor.HardwareIdentifier % 2) == 0))
                     {
