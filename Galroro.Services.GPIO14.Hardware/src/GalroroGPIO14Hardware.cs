@@ -54,6 +54,10 @@ namespace Galroro.Services.GPIO14.Hardware
 		// with update requests.
 		private Int32 RequestPending = 0;
 
+		// Counts the polling chains that Replace has started. A tick still pending from an older
+		// chain sees a newer count and ends that chain.
+		private Int32 TimerGeneration = 0;
+
 		/// <summary>
 		/// Default Service Constructor
 		/// </summary>
@@ -409,6 +413,7 @@ namespace Galroro.Services.GPIO14.Hardware
 				|| _state.EnableAnalogue3Polling
 				|| _state.EnableAnalogue4Polling)
 			{
+				Int32 generation = TimerGeneration;
 
 				UpdateSensors u = new UpdateSensors();
 				_hardwarePort.Post(u);
@@ -431,10 +436,15 @@ namespace Galroro.Services.GPIO14.Hardware
 				}));
 
 				// The next tick is scheduled only while at least one polling flag is set. Once all
-				// flags are cleared the timer chain stops and nothing restarts it, even if a later
-				// Replace turns polling back on.
+				// flags are cleared the timer chain stops, until a Replace turns polling back on.
 				Activate(Arbiter.Receive(false, TimeoutPort(_state.PollDelay),
-					delegate(DateTime time) { _timerPort.Post(time); }));
+					delegate(DateTime time)
+					{
+						if (generation == TimerGeneration)
+						{
+							_timerPort.Post(time);
+						}
+					}));
 			}
 		}
 
@@ -509,8 +519,26 @@ namespace Galroro.Services.GPIO14.Hardware
 		{
 			// Replace swaps the whole state, including I2CAddress, PollDelay and the polling
 			// flags, and persists it.
+			bool polling = _state.EnableDigitalPolling
+				|| _state.EnableAnalogue0Polling
+				|| _state.EnableAnalogue1Polling
+				|| _state.EnableAnalogue2Polling
+				|| _state.EnableAnalogue3Polling
+				|| _state.EnableAnalogue4Polling;
 			_state = replace.Body;
 			base.SaveState(_state);
+			// Polling turned on from off starts a new chain; one whose tick is still pending
+			// ends at that tick.
+			if (!polling && (_state.EnableDigitalPolling
+				|| _state.EnableAnalogue0Polling
+				|| _state.EnableAnalogue1Polling
+				|| _state.EnableAnalogue2Polling
+				|| _state.EnableAnalogue3Polling
+				|| _state.EnableAnalogue4Polling))
+			{
+				TimerGeneration++;
+				_timerPort.Post(DateTime.Now);
+			}
 			if (replace.ResponsePort != null)
 			{
 				replace.ResponsePort.Post(DefaultReplaceResponseType.Instance);

@@ -83,6 +83,36 @@ namespace Galroro.Tests
 		}
 
 		[Fact]
+		public void ReplaceTurnsStoppedPollingBackOn()
+		{
+			using (Rig rig = new Rig(null, Hardware))
+			{
+				Rig.Until(delegate { return rig.Get("/gpio14hardware").Contains("<AN_0>100</AN_0>"); });
+				gpio.GPIO14Operations port = rig.Node.Connect<gpio.GPIO14Operations>(Hardware);
+				gpio.Get get = new gpio.Get();
+				port.Post(get);
+				gpio.StateType state = (gpio.StateType)Rig.Reply(get.ResponsePort);
+				state.PollDelay = 200;
+				state.EnableDigitalPolling = false;
+				state.EnableAnalogue0Polling = false;
+				gpio.Replace replace = new gpio.Replace();
+				replace.Body = state;
+				port.Post(replace);
+				Rig.Reply(replace.ResponsePort);
+				// the tick pending from the default delay of 2000 ms ends the chain
+				System.Threading.Thread.Sleep(2500);
+
+				rig.Device.GetModule<UsbI2C.Gpio14>(0x40).Analogue[0] = 300;
+				state.EnableAnalogue0Polling = true;
+				replace = new gpio.Replace();
+				replace.Body = state;
+				port.Post(replace);
+				Rig.Reply(replace.ResponsePort);
+				Rig.Until(delegate { return rig.Get("/gpio14hardware").Contains("<AN_0>300</AN_0>"); });
+			}
+		}
+
+		[Fact]
 		public void BusScanStartsTheGPIO14Service()
 		{
 			using (Rig rig = new Rig())
