@@ -48,6 +48,12 @@ namespace Galroro.Services.TPA81.Hardware
 
         Port<ModuleTimer> _timerPort = new Port<ModuleTimer>();
 
+        /// <summary>
+        /// The current timer chain of each module index. Starting a chain counts it up, so a tick
+        /// still pending from an older chain of that module ends the older chain.
+        /// </summary>
+        Dictionary<int, int> _timerGenerations = new Dictionary<int, int>();
+
         DsspHttpUtilitiesPort _httpUtilities = new DsspHttpUtilitiesPort();
 
         /// <summary>
@@ -106,8 +112,18 @@ namespace Galroro.Services.TPA81.Hardware
         public virtual IEnumerator<ITask> ReplaceHandler(Replace replace)
         {
             // The replacing state is taken as given. Existing timer chains continue with the
-            // module at their index.
+            // module at their index; a module with panning or polling on and no chain at its index
+            // before gets a new one.
+            TPA81State previous = _state;
             _state = replace.Body;
+            for (int i = 0; i < _state.Modules.Length; i++)
+            {
+                bool hadTimer = i < previous.Modules.Length && (previous.Configs[i].EnablePanning || previous.Configs[i].EnablePolling);
+                if ((_state.Configs[i].EnablePanning || _state.Configs[i].EnablePolling) && !hadTimer)
+                {
+                    StartTimer(i);
+                }
+            }
 
             List<string> arguments = new List<string>();
             foreach (Module m in _state.Modules)
@@ -149,8 +165,9 @@ namespace Galroro.Services.TPA81.Hardware
                     if (i != -1)
                     {
                         // Records whether a timer chain is already running for this module before
-                        // the form changes the flags. A new ModuleTimer is posted only on an
-                        // off-to-on transition, so two chains never drive the same module.
+                        // the form changes the flags. A new chain is started only on an off-to-on
+                        // transition, and it ends one whose tick is still pending, so two chains
+                        // never drive the same module.
                         bool hadTimer = _state.Configs[i].EnablePanning || _state.Configs[i].EnablePolling;
 
                         // A checkbox is sent only when it is ticked, so the matching Change field
@@ -239,7 +256,7 @@ namespace Galroro.Services.TPA81.Hardware
                         // at its next tick.
                         if((_state.Configs[i].EnablePanning || _state.Configs[i].EnablePolling) && !hadTimer)
                         {
-                            _timerPort.Post(new ModuleTimer(_state.Modules[i].I2CAddress, DateTime.Now)); 
+                            StartTimer(i);
                         }
                         
                         SaveState(_state);
@@ -258,11 +275,20 @@ namespace Galroro.Services.TPA81.Hardware
                         if (_state.Modules[0].I2CAddress != newI2CAddress)
                         {
                             ChangeI2CAddress changeI2CAddress = new ChangeI2CAddress(_state.Modules[0].I2CAddress, newI2CAddress);
-                            // With a null response port the handler posts no reply, so this form
-                            // does not wait for the bus writes. The state below is updated right
-                            // away, whether or not the hardware change succeeds.
-                            changeI2CAddress.ResponsePort = null;
+                            // This form does not wait for the bus writes. The state below is
+                            // updated right away, so the module's chain leaves the old address
+                            // alone while it changes; a refused or failed change puts it back.
                             _mainPort.Post(changeI2CAddress);
+                            byte oldI2CAddress = _state.Modules[0].I2CAddress;
+                            Activate(Arbiter.Choice(changeI2CAddress.ResponsePort,
+                                delegate(DefaultUpdateResponseType durt)
+                                {
+                                },
+                                delegate(W3C.Soap.Fault f)
+                                {
+                                    _state.Modules[0].I2CAddress = oldI2CAddress;
+                                    SaveState(_state);
+                                }));
                             _state.Modules[0].I2CAddress = newI2CAddress;
 
                             SaveState(_state);
@@ -498,6 +524,7 @@ namespace Galroro.Services.TPA81.Hardware
             int index = GetIndex(mt.I2CAddress);
             if (index != -1)
             {
+                int generation = TimerGeneration(index);
                 // Panning moves the servo one step per tick within 0 to 31 and reverses at either
                 // end. For example, at 31 moving right the direction flips and the position
                 // becomes 30; at 0 moving left it flips and becomes 1.
@@ -559,8 +586,8 @@ namespace Galroro.Services.TPA81.Hardware
                 }
                 // Each enabled module has its own self-renewing chain. This one-shot timeout posts
                 // the next tick after PollDelay milliseconds. When both panning and polling are
-                // off, no tick is scheduled and the chain ends. A later re-enable must post a
-                // fresh ModuleTimer, as the HTTP handler does.
+                // off, no tick is scheduled and the chain ends. A later re-enable must start a
+                // fresh chain, as the HTTP handler does; a newer chain ends this one.
                 if (_state.Configs[index].EnablePanning || _state.Configs[index].EnablePolling)
                 {
                     Activate(Arbiter.Receive(false, TimeoutPort(_state.Configs[index].PollDelay),
@@ -569,7 +596,10 @@ namespace Galroro.Services.TPA81.Hardware
                                // The tick carries the module's address as it is when the tick
                                // fires, so the chain follows an address change or a replaced
                                // module at its index. Unknown addresses are dropped.
-                               _timerPort.Post(new ModuleTimer(_state.Modules[index].I2CAddress, time));
+                               if (generation == TimerGeneration(index))
+                               {
+                                   _timerPort.Post(new ModuleTimer(_state.Modules[index].I2CAddress, time));
+                               }
                            }));
                 }
             }
@@ -732,6 +762,28 @@ namespace Galroro.Services.TPA81.Hardware
             }
             return -1;
         }
+
+        /// <summary>
+        /// Starts a new timer chain for the module at this index
+        /// </summary>
+        private void StartTimer(int index)
+        {
+            lock (_timerGenerations)
+            {
+                _timerGenerations[index] = TimerGeneration(index) + 1;
+            }
+            _timerPort.Post(new ModuleTimer(_state.Modules[index].I2CAddress, DateTime.Now));
+        }
+
+        private int TimerGeneration(int index)
+        {
+            int generation;
+            lock (_timerGenerations)
+            {
+                _timerGenerations.TryGetValue(index, out generation);
+            }
+            return generation;
+        }
         #endregion
         #region Subscription
         /// <summary>
@@ -764,6 +816,7 @@ namespace Galroro.Services.TPA81.Hardware
             if (subscribeRequest.Body.I2CAddresses == null)
             {
                 W3C.Soap.Fault fault = new W3C.Soap.Fault();
+                fault.Reason = new W3C.Soap.ReasonText[1];
                 fault.Reason[0] = new W3C.Soap.ReasonText();
                 fault.Reason[0].Value = "No I2C address supplied";
                 subscribeRequest.ResponsePort.Post(fault);
@@ -791,6 +844,7 @@ namespace Galroro.Services.TPA81.Hardware
             if (queries.Count == 0)
             {
                 W3C.Soap.Fault fault = new W3C.Soap.Fault();
+                fault.Reason = new W3C.Soap.ReasonText[1];
                 fault.Reason[0] = new W3C.Soap.ReasonText();
                 fault.Reason[0].Value = "No TPA81s found that match the subscription addresses provided by " + subscribeRequest.Body.Subscriber;
                 subscribeRequest.ResponsePort.Post(fault);

@@ -140,7 +140,52 @@ namespace Galroro.Tests
 				// not a TPA81 address: nothing is sent
 				Assert.IsType<Fault>(Rig.Reply(Post(port, new hw.ChangeI2CAddress(Change(0xD4, 0xE0)))));
 				Assert.Equal(0xD4, device.Address);
+
+				// the page's form, where nothing answers at the old address: the state keeps it
+				hw.TPA81State state = State(port);
+				state.Modules[0].I2CAddress = 0xD2;
+				Rig.Reply(Post(port, new hw.Replace(state)));
+				rig.PostForm("/tpa81hardware", "NewI2CAddress", "214");
+				Rig.Until(delegate { return State(port).Modules[0].I2CAddress == 0xD2; });
 			}
+		}
+
+		[Fact]
+		public void PollingTurnedOffAndOnAgainRunsOnce()
+		{
+			using (Rig rig = new Rig(null, Hardware))
+			{
+				UsbI2C.Tpa81 device = rig.Device.GetModule<UsbI2C.Tpa81>(0xD0);
+				hw.TPA81HardwareOperations port = rig.Node.Connect<hw.TPA81HardwareOperations>(Hardware);
+				rig.PostForm("/tpa81hardware", "I2CAddress", "208", "PollDelay", "1000");
+				int moves = Moves(device);
+				Rig.Until(delegate { return Moves(device) > moves; });
+				// through the form, before the next tick
+				rig.PostForm("/tpa81hardware", "I2CAddress", "208", "EnablePollingChange", "true", "EnablePanningChange", "true");
+				rig.PostForm("/tpa81hardware", "I2CAddress", "208", "EnablePollingChange", "true", "EnablePolling", "on", "EnablePanningChange", "true", "EnablePanning", "on");
+				AboutOncePerSecond(device);
+
+				// by a Replace, once the chain has ended
+				rig.PostForm("/tpa81hardware", "I2CAddress", "208", "EnablePollingChange", "true", "EnablePanningChange", "true");
+				Quiet(port);
+				hw.TPA81State state = State(port);
+				state.Configs[0].EnablePolling = true;
+				state.Configs[0].EnablePanning = true;
+				Assert.IsType<DefaultReplaceResponseType>(Rig.Reply(Post(port, new hw.Replace(state))));
+				AboutOncePerSecond(device);
+			}
+		}
+
+		static int Moves(UsbI2C.Tpa81 device)
+		{
+			return Array.FindAll(device.GetLog(), delegate(string line) { return line.Contains("servo position"); }).Length;
+		}
+
+		static void AboutOncePerSecond(UsbI2C.Tpa81 device)
+		{
+			int moves = Moves(device);
+			Thread.Sleep(5500);
+			Assert.InRange(Moves(device) - moves, 4, 7);
 		}
 
 		[Fact]
