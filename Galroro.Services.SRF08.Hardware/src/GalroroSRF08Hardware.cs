@@ -38,6 +38,11 @@ namespace Galroro.Services.SRF08.Hardware
         /// high byte and low byte.
         /// </summary>
         private const byte LIGHT_SENSOR = 1;
+        /// <summary>
+        /// Milliseconds an SRF08 takes to finish a ranging at its default range. It answers no
+        /// reads until then.
+        /// </summary>
+        private const int RANGING_TIME = 65;
 
         [SubscriptionManagerPartner]
         private SubscriptionManagerPort _submgrPort = new SubscriptionManagerPort();
@@ -55,6 +60,12 @@ namespace Galroro.Services.SRF08.Hardware
         /// module after the poll.
         /// </summary>
         Port<ModuleTimer> _moduleTimerPort = new Port<ModuleTimer>();
+        /// <summary>
+        /// Counts the broadcast loops started after the first, and the module chains of each
+        /// module index. A tick still pending from an older loop or chain ends it.
+        /// </summary>
+        int _broadcastGeneration = 0;
+        Dictionary<int, int> _moduleTimerGenerations = new Dictionary<int, int>();
 
         DsspHttpUtilitiesPort _httpUtilities = new DsspHttpUtilitiesPort();
 
@@ -167,7 +178,23 @@ namespace Galroro.Services.SRF08.Hardware
         public virtual IEnumerator<ITask> ReplaceHandler(Replace replace)
         {
             //Set the state
+            SRF08HardwareState previous = _state;
             _state = replace.Body;
+
+            // Running loops and chains go on with the new state. Polling that was off before gets
+            // a new loop or chain.
+            if (_state.EnableBroadcastPolling && !previous.EnableBroadcastPolling)
+            {
+                _broadcastGeneration++;
+                _timerPort.Post(DateTime.Now);
+            }
+            for (int i = 0; i < _state.Modules.Count; i++)
+            {
+                if (_state.Modules[i].EnablePolling && !(i < previous.Modules.Count && previous.Modules[i].EnablePolling))
+                {
+                    StartModuleTimer(i);
+                }
+            }
 
             //Make the state persistent
             SaveState(_state);
@@ -252,7 +279,7 @@ namespace Galroro.Services.SRF08.Hardware
                 _state.Modules[i].PollDelay = configureSensorPolling.Body.PollDelay;
                 if (_state.Modules[i].EnablePolling && !previousEnable)
                 {
-                    _moduleTimerPort.Post(new ModuleTimer(_state.Modules[i].I2CAddress, DateTime.Now));
+                    StartModuleTimer(i);
                 }
 
                 //Make state persistent
@@ -355,9 +382,12 @@ namespace Galroro.Services.SRF08.Hardware
                                 }
                             );
                         }
-                        // The reading is added even if it never became ready. It then keeps the
-                        // default Light, Range and Timestamp of a new Module.
-                        updatedModules.Add(newReading);
+                        // A reading that never became ready is left out, so the module keeps its
+                        // last reading.
+                        if (dataReady)
+                        {
+                            updatedModules.Add(newReading);
+                        }
                     }
                     // State is changed through the exclusive AllSensorInput handler, not written
                     // here, because this handler runs concurrently with the others.
@@ -439,8 +469,9 @@ namespace Galroro.Services.SRF08.Hardware
                     readData.Body.I2CAddress = newReading.I2CAddress;
                     readData.Body.RegisterAddress = LIGHT_SENSOR;
                     readData.Body.NumBytes = 3;
-                    // A single read right after the ranging write, with no wait or ready check.
-                    // The values read are posted as they are.
+                    // A single read once the ranging time has passed, with no ready check. The
+                    // values read are posted as they are.
+                    yield return Arbiter.Receive(false, TimeoutPort(RANGING_TIME), delegate(DateTime time) { });
                     _i2cPort.Post(readData);
                     yield return Arbiter.Choice(readData.ResponsePort,
                         delegate(ReturnData rd)
@@ -484,6 +515,7 @@ namespace Galroro.Services.SRF08.Hardware
             // Turning it on again must post a fresh tick.
             if (_state.EnableBroadcastPolling)
             {
+                int generation = _broadcastGeneration;
                 // poll for the sensor now
                 PollAll comRequest = new PollAll();
 
@@ -500,7 +532,13 @@ namespace Galroro.Services.SRF08.Hardware
                 // The next tick is scheduled only after this poll has replied. A poll that runs
                 // longer than BroadcastPollDelay therefore stretches the interval instead of
                 // queueing ticks.
-                Activate(Arbiter.Receive(false, TimeoutPort(_state.BroadcastPollDelay), delegate(DateTime time) { _timerPort.Post(time); }));
+                Activate(Arbiter.Receive(false, TimeoutPort(_state.BroadcastPollDelay), delegate(DateTime time)
+                {
+                    if (generation == _broadcastGeneration)
+                    {
+                        _timerPort.Post(time);
+                    }
+                }));
             }
             yield break;
         }
@@ -514,6 +552,7 @@ namespace Galroro.Services.SRF08.Hardware
             // rearmed.
             if ( i != -1 && _state.Modules[i].EnablePolling)
             {
+                int generation = ModuleTimerGeneration(i);
                 // poll for the sensor now
                 
                 PollSensor comRequest = new PollSensor(mt.I2CAddress);
@@ -536,8 +575,14 @@ namespace Galroro.Services.SRF08.Hardware
                     delay = 1;
 
                 // Rearms for the same module after the delay. The address is read from the state
-                // when the timer fires.
-                Activate(Arbiter.Receive(false, TimeoutPort(delay), delegate(DateTime time) {_moduleTimerPort.Post(new ModuleTimer(_state.Modules[i].I2CAddress, time)); }));
+                // when the timer fires. A newer chain of this module ends this one.
+                Activate(Arbiter.Receive(false, TimeoutPort(delay), delegate(DateTime time)
+                {
+                    if (generation == ModuleTimerGeneration(i))
+                    {
+                        _moduleTimerPort.Post(new ModuleTimer(_state.Modules[i].I2CAddress, time));
+                    }
+                }));
             }
             yield break;
         }
@@ -637,6 +682,7 @@ namespace Galroro.Services.SRF08.Hardware
             if (subscribeRequest.Body.I2CAddresses == null)
             {
                 noFilter = new Fault();
+                noFilter.Reason = new ReasonText[1];
                 noFilter.Reason[0] = new ReasonText();
                 noFilter.Reason[0].Value = "No I2C address supplied";
                 subscribeRequest.ResponsePort.Post(noFilter);
@@ -799,7 +845,7 @@ namespace Galroro.Services.SRF08.Hardware
                         {
                             // Starts this module's timer chain. ModuleTimerHandler keeps it going
                             // while EnablePolling stays true.
-                            _moduleTimerPort.Post(new ModuleTimer(_state.Modules[i].I2CAddress, DateTime.Now));
+                            StartModuleTimer(i);
                         }
 
                     }
@@ -819,6 +865,17 @@ namespace Galroro.Services.SRF08.Hardware
                         {
                             ChangeI2CAddress changeI2CAddress = new ChangeI2CAddress(_state.Modules[0].I2CAddress, newI2CAddress);
                             _mainPort.Post(changeI2CAddress);
+                            // Polling moves to the new address at once, so it leaves the module
+                            // alone while it changes. A refused or failed change puts the old
+                            // address back.
+                            byte oldI2CAddress = _state.Modules[0].I2CAddress;
+                            Activate(Arbiter.Choice(changeI2CAddress.ResponsePort,
+                                delegate(DefaultUpdateResponseType dsrt) { },
+                                delegate(Fault f)
+                                {
+                                    _state.Modules[0].I2CAddress = oldI2CAddress;
+                                    SaveState(_state);
+                                }));
 
                             _state.Modules[0].I2CAddress = newI2CAddress;
                             SaveState(_state);
@@ -840,6 +897,7 @@ namespace Galroro.Services.SRF08.Hardware
                                 m.EnablePolling = false;
                             }
                             _state.EnableBroadcastPolling = true;
+                            _broadcastGeneration++;
                             _timerPort.Post(DateTime.Now);
                         }
 
@@ -856,6 +914,10 @@ namespace Galroro.Services.SRF08.Hardware
                 // Saved on every successful post, including posts that matched no branch.
                 SaveState(_state);
                 HttpPostSuccess(httpPost);
+            }
+            else
+            {
+                HttpPostFailure(httpPost, "Could not parse form");
             }
             yield break;
         }
@@ -998,6 +1060,28 @@ namespace Galroro.Services.SRF08.Hardware
                 }
             }
             return -1;
+        }
+
+        /// <summary>
+        /// Starts a new timer chain for the module at this index
+        /// </summary>
+        private void StartModuleTimer(int index)
+        {
+            lock (_moduleTimerGenerations)
+            {
+                _moduleTimerGenerations[index] = ModuleTimerGeneration(index) + 1;
+            }
+            _moduleTimerPort.Post(new ModuleTimer(_state.Modules[index].I2CAddress, DateTime.Now));
+        }
+
+        private int ModuleTimerGeneration(int index)
+        {
+            int generation;
+            lock (_moduleTimerGenerations)
+            {
+                _moduleTimerGenerations.TryGetValue(index, out generation);
+            }
+            return generation;
         }
     }
 }

@@ -41,7 +41,52 @@ namespace Galroro.Tests
 				srf.SRF08HardwareOperations hw = rig.Node.Connect<srf.SRF08HardwareOperations>(Hardware);
 				Rig.Until(delegate { return ((srf.SRF08HardwareState)Rig.Reply(hw.Get())).Modules[0].Range == 230; });
 				Assert.Equal(33, ((srf.SRF08HardwareState)Rig.Reply(hw.Get())).Modules[0].Light);
+
+				// no light at all: the reading never counts as ready, and the last one stays
+				device.Light = 0;
+				device.Range = 90;
+				int rangings = device.Rangings;
+				Rig.Until(delegate { return device.Rangings > rangings + 1; });
+				srf.Module kept = ((srf.SRF08HardwareState)Rig.Reply(hw.Get())).Modules[0];
+				Assert.Equal(230, kept.Range);
+				Assert.Equal(33, kept.Light);
 			}
+		}
+
+		[Fact]
+		public void PollingTurnedOffAndOnAgainRunsOnce()
+		{
+			using (Rig rig = new Rig(null, Hardware))
+			{
+				UsbI2C.Srf08 device = rig.Device.GetModule<UsbI2C.Srf08>(0xE0);
+				// broadcast polling, once a second, through the form once a poll is done and before the next tick
+				Rig.Until(delegate { return rig.Get("/srf08hardware").Contains("<Range>57</Range>"); });
+				rig.PostForm("/srf08hardware", "EnableBroadcastPollingChange", "true");
+				rig.PostForm("/srf08hardware", "EnableBroadcastPollingChange", "true", "EnableBroadcastPolling", "on");
+				AboutOncePerSecond(device);
+
+				// the module's own polling
+				rig.PostForm("/srf08hardware", "I2CAddress", "224", "EnablePollingChange", "true", "EnablePolling", "on");
+				rig.PostForm("/srf08hardware", "I2CAddress", "224", "EnablePollingChange", "true");
+				rig.PostForm("/srf08hardware", "I2CAddress", "224", "EnablePollingChange", "true", "EnablePolling", "on");
+				AboutOncePerSecond(device);
+
+				// by a Replace, once the chain has ended
+				rig.PostForm("/srf08hardware", "I2CAddress", "224", "EnablePollingChange", "true");
+				Rig.Until(delegate { int rangings = device.Rangings; System.Threading.Thread.Sleep(1500); return device.Rangings == rangings; });
+				srf.SRF08HardwareOperations hw = rig.Node.Connect<srf.SRF08HardwareOperations>(Hardware);
+				srf.SRF08HardwareState state = (srf.SRF08HardwareState)Rig.Reply(hw.Get());
+				state.Modules[0].EnablePolling = true;
+				Assert.IsType<DefaultReplaceResponseType>(Rig.Reply(hw.Replace(state)));
+				AboutOncePerSecond(device);
+			}
+		}
+
+		static void AboutOncePerSecond(UsbI2C.Srf08 device)
+		{
+			int rangings = device.Rangings;
+			System.Threading.Thread.Sleep(5500);
+			Assert.InRange(device.Rangings - rangings, 4, 7);
 		}
 
 		[Fact]
@@ -160,6 +205,9 @@ namespace Galroro.Tests
 				state.Modules.Add(second);
 				Rig.Reply(hw.Replace(state));
 				Assert.IsType<Fault>(Rig.Reply(hw.ChangeI2CAddress(Change(0xE0, 0xE4))));
+				// the page's form asks the same: the state keeps the address
+				rig.PostForm("/srf08hardware", "NewI2CAddress", "228");
+				Rig.Until(delegate { return ((srf.SRF08HardwareState)Rig.Reply(hw.Get())).Modules[0].I2CAddress == 0xE0; });
 
 				// nothing answers at the old address: the state keeps it
 				state.Modules.RemoveAt(0);
