@@ -60,6 +60,9 @@ namespace Galroro.Services.SRF235.Hardware
         // Utility Port For Http Support
         DsspHttpUtilitiesPort _httpUtilities = new DsspHttpUtilitiesPort();
         Port<PollSensor> _hardwarePort = new Port<PollSensor>();
+        // Counts the timer chains of each module index. A tick still pending from an older chain
+        // of that module ends the older chain.
+        Dictionary<int, int> _timerGenerations = new Dictionary<int, int>();
 
         public GalroroSRF235Hardware(DsspServiceCreationPort creationPort) 
             : base(creationPort)
@@ -120,7 +123,17 @@ namespace Galroro.Services.SRF235.Hardware
         [ServiceHandler(ServiceHandlerBehavior.Exclusive)]
         public virtual IEnumerator<ITask> ReplaceHandler(Replace replace)
         {
+            // Running chains go on with the module at their index. A module whose polling was off
+            // at its index before gets a new chain.
+            SRF235HardwareState previous = _state;
             _state = replace.Body;
+            for (int i = 0; i < _state.Modules.Count; i++)
+            {
+                if (_state.Modules[i].EnablePolling && !(i < previous.Modules.Count && previous.Modules[i].EnablePolling))
+                {
+                    StartTimer(i);
+                }
+            }
             SaveState(_state);
            
             replace.ResponsePort.Post(DefaultReplaceResponseType.Instance);
@@ -175,7 +188,7 @@ namespace Galroro.Services.SRF235.Hardware
                 // As in the web form, an off-to-on change starts a new timer chain.
                 if (_state.Modules[index].EnablePolling && !originalPolling)
                 {
-                    _timerPort.Post(new ModuleTimer(_state.Modules[index].I2CAddress, DateTime.Now));
+                    StartTimer(index);
                 }
                 SaveState(_state);
                 configureSensorPolling.ResponsePort.Post(DefaultUpdateResponseType.Instance);
@@ -298,6 +311,7 @@ namespace Galroro.Services.SRF235.Hardware
             // Only poll known sensors that have polling enabled
             if (i != -1 && _state.Modules[i].EnablePolling)
             {
+                int generation = TimerGeneration(i);
                 // Ask for the sensor to be polled
                 PollSensor request = new PollSensor(moduleTimer.I2CAddress);
                 // The timer waits for this poll to finish before it schedules the next one, so
@@ -326,8 +340,12 @@ namespace Galroro.Services.SRF235.Hardware
                         TimeoutPort(_state.Modules[i].PollDelay),
                         delegate(DateTime time)
                         {
-                            // now that the timeout has fired, post the response to ourselves
-                            _timerPort.Post(new ModuleTimer(_state.Modules[i].I2CAddress, time));
+                            // now that the timeout has fired, post the response to ourselves,
+                            // unless a newer chain of this module has started
+                            if (generation == TimerGeneration(i))
+                            {
+                                _timerPort.Post(new ModuleTimer(_state.Modules[i].I2CAddress, time));
+                            }
                         }
                         )
                     );
@@ -370,6 +388,7 @@ namespace Galroro.Services.SRF235.Hardware
             if (subscribeRequest.Body.I2CAddresses == null)
             {
                 Fault f = new Fault();
+                f.Reason = new ReasonText[1];
                 f.Reason[0] = new ReasonText();
                 f.Reason[0].Value = "No I2C address supplied";
                 subscribeRequest.ResponsePort.Post(f);
@@ -397,6 +416,7 @@ namespace Galroro.Services.SRF235.Hardware
             if (queryElements.Count == 0)
             {
                 Fault f = new Fault();
+                f.Reason = new ReasonText[1];
                 f.Reason[0] = new ReasonText();
                 f.Reason[0].Value = "No SRF235s found that match the subscription addresses provided by "+ subscribeRequest.Body.Subscriber;
                 subscribeRequest.ResponsePort.Post(f);
@@ -468,10 +488,11 @@ namespace Galroro.Services.SRF235.Hardware
                                 }
                             }
                             // A new timer chain starts only on an off-to-on change. A module that
-                            // was already polling keeps its single existing chain.
+                            // was already polling keeps its single existing chain; a chain turned
+                            // off whose tick is still pending ends at that tick.
                             if (_state.Modules[index].EnablePolling && !originalPolling)
                             {
-                                _timerPort.Post(new ModuleTimer(_state.Modules[index].I2CAddress, DateTime.Now));
+                                StartTimer(index);
                             }
                             SaveState(_state);
                             HttpPostSuccess(httpPost);
@@ -495,6 +516,17 @@ namespace Galroro.Services.SRF235.Hardware
                                 // Being cheeky and just going straight into the main port: don't do this at home!
                                 ChangeI2CAddress cmd = new ChangeI2CAddress(_state.Modules[0].I2CAddress, newI2CAddress);
                                 _mainPort.Post(cmd);
+                                // Polling moves to the new address at once, so it leaves the
+                                // module alone while it changes. A refused or failed change puts
+                                // the old address back.
+                                byte oldI2CAddress = _state.Modules[0].I2CAddress;
+                                Activate(Arbiter.Choice(cmd.ResponsePort,
+                                    delegate(DefaultUpdateResponseType dsrt) { },
+                                    delegate(Fault f)
+                                    {
+                                        _state.Modules[0].I2CAddress = oldI2CAddress;
+                                        SaveState(_state);
+                                    }));
                                 _state.Modules[0].I2CAddress = newI2CAddress;
                                 // need to save state
                                 SaveState(_state);
@@ -643,6 +675,28 @@ namespace Galroro.Services.SRF235.Hardware
                 }
             }
             return -1;
+        }
+
+        /// <summary>
+        /// Starts a new timer chain for the module at this index
+        /// </summary>
+        void StartTimer(int index)
+        {
+            lock (_timerGenerations)
+            {
+                _timerGenerations[index] = TimerGeneration(index) + 1;
+            }
+            _timerPort.Post(new ModuleTimer(_state.Modules[index].I2CAddress, DateTime.Now));
+        }
+
+        int TimerGeneration(int index)
+        {
+            int generation;
+            lock (_timerGenerations)
+            {
+                _timerGenerations.TryGetValue(index, out generation);
+            }
+            return generation;
         }
 
     }

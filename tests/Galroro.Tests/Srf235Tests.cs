@@ -204,6 +204,10 @@ namespace Galroro.Tests
 				hw.SRF235HardwareOperations port = rig.Node.Connect<hw.SRF235HardwareOperations>(Hardware);
 				Assert.IsType<Fault>(Rig.Reply(ChangeAddress(port, 0xE2, 0xE4)));
 				Assert.IsType<UsbI2C.Srf235>(rig.Device.GetModule(0xE2));
+
+				// the page's form asks the same: the state keeps the address
+				rig.PostForm("/srf235hardware", "NewI2CAddress", "228");
+				Rig.Until(delegate { return rig.Get("/srf235hardware").Contains("<I2CAddress>224</I2CAddress>") && !rig.Store("Galroro.Services.SRF235.Hardware.xml").Contains("<I2CAddress>228</I2CAddress>"); });
 			}
 		}
 
@@ -242,6 +246,40 @@ namespace Galroro.Tests
 				Rig.Until(delegate { return rig.Device.GetModule(0xE6) is UsbI2C.Srf235; });
 				Assert.Contains("<I2CAddress>230</I2CAddress>", rig.Get("/srf235hardware"));
 			}
+		}
+
+		[Fact]
+		public void PollingTurnedOffAndOnAgainRunsOnce()
+		{
+			using (Rig rig = Start(Module(0xE2, true, 1000), Hardware))
+			{
+				UsbI2C.Srf235 device = rig.Device.GetModule<UsbI2C.Srf235>(0xE2);
+				Rig.Until(delegate { return device.Rangings > 0; });
+				// through the form, before the next tick
+				rig.PostForm("/srf235hardware", "I2CAddress", "226", "EnablePollingChange", "true");
+				rig.PostForm("/srf235hardware", "I2CAddress", "226", "EnablePollingChange", "true", "EnablePolling", "on");
+				AboutOncePerSecond(device);
+
+				// by a Replace, once the chain has ended
+				rig.PostForm("/srf235hardware", "I2CAddress", "226", "EnablePollingChange", "true");
+				Rig.Until(delegate { int rangings = device.Rangings; System.Threading.Thread.Sleep(1500); return device.Rangings == rangings; });
+				hw.SRF235HardwareOperations port = rig.Node.Connect<hw.SRF235HardwareOperations>(Hardware);
+				hw.Get get = new hw.Get();
+				port.Post(get);
+				hw.SRF235HardwareState state = (hw.SRF235HardwareState)Rig.Reply(get.ResponsePort);
+				state.Modules[0].EnablePolling = true;
+				hw.Replace replace = new hw.Replace(state);
+				port.Post(replace);
+				Assert.IsType<DefaultReplaceResponseType>(Rig.Reply(replace.ResponsePort));
+				AboutOncePerSecond(device);
+			}
+		}
+
+		static void AboutOncePerSecond(UsbI2C.Srf235 device)
+		{
+			int rangings = device.Rangings;
+			System.Threading.Thread.Sleep(5500);
+			Assert.InRange(device.Rangings - rangings, 4, 7);
 		}
 
 		[Fact]
