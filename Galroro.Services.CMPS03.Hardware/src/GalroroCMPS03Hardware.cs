@@ -37,6 +37,9 @@ namespace Galroro.Services.CMPS03.Hardware
 
         private DsspHttpUtilitiesPort _httpUtilities = new DsspHttpUtilitiesPort();
         private Port<DateTime> _timerPort = new Port<DateTime>();
+        // Counts the poll loops started after the first. A timeout still pending from an older
+        // loop sees a newer count and ends that loop.
+        private int _pollGeneration = 0;
 
         
         public GalroroCMPS03Hardware(DsspServiceCreationPort creationPort)
@@ -92,6 +95,7 @@ namespace Galroro.Services.CMPS03.Hardware
 
             if (_state.EnablePolling && !prevState)
             {
+                _pollGeneration++;
                 _timerPort.Post(DateTime.Now);
             }
 
@@ -168,6 +172,7 @@ namespace Galroro.Services.CMPS03.Hardware
             // something posts to the timer port again.
             if (_state.EnablePolling)
             {
+                int pollGeneration = _pollGeneration;
                 PollSensor pollSensor = new PollSensor();
                 _mainPort.Post(pollSensor);
 
@@ -195,7 +200,10 @@ namespace Galroro.Services.CMPS03.Hardware
                     {
                         // One-shot receive: each round arms exactly one timeout, so only one poll
                         // is pending at a time while a single loop runs.
-                        _timerPort.Post(time);
+                        if (pollGeneration == _pollGeneration)
+                        {
+                            _timerPort.Post(time);
+                        }
                     }));
             }
             else
@@ -225,9 +233,11 @@ namespace Galroro.Services.CMPS03.Hardware
                         {
                             _state.EnablePolling = true;
                             // Restart the loop only on an off-to-on change; posting while it
-                            // already runs would start a second, parallel poll loop.
+                            // already runs would start a second, parallel poll loop. A loop
+                            // whose timeout is still pending ends there.
                             if (!prevState)
                             {
+                                _pollGeneration++;
                                 _timerPort.Post(DateTime.Now);
                             }
                         }

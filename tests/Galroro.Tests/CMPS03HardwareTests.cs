@@ -1,7 +1,9 @@
 // The CMPS03 compass service from the host: its poll loop, PollSensor, Replace and the page's form.
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -51,6 +53,28 @@ namespace Galroro.Tests
 				rig.Device.GetModule<UsbI2C.Cmps03>(0xC0).Bearing = 90;
 				rig.Soap("/cmps03hardware", "Replace", "<CMPS03HardwareState><I2CAddress>192</I2CAddress><EnablePolling>true</EnablePolling><PollDelay>250</PollDelay></CMPS03HardwareState>");
 				Rig.Until(delegate { return Get(rig).Contains("<Reading>90</Reading>"); }, 3000);
+			}
+		}
+
+		[Fact]
+		public void PollingTurnedOffAndOnAgainRunsOnce()
+		{
+			using (Rig rig = new Rig(null, Contract))
+			{
+				Rig.Until(delegate { return Get(rig).Contains("<Reading>123.4</Reading>"); });
+				// through the form, before the next tick of the loop (once a second)
+				rig.PostForm("/cmps03hardware", "EnablePollingChange", "true");
+				rig.PostForm("/cmps03hardware", "EnablePollingChange", "true", "EnablePolling", "on");
+				// each poll gives the state a new timestamp
+				List<string> polls = new List<string>();
+				for (int i = 0; i < 55; i++)
+				{
+					string timestamp = Regex.Match(Get(rig), "<Timestamp>.*</Timestamp>").Value;
+					if (!polls.Contains(timestamp))
+						polls.Add(timestamp);
+					Thread.Sleep(100);
+				}
+				Assert.InRange(polls.Count, 4, 8);
 			}
 		}
 
