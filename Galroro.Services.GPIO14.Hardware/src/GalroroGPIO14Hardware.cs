@@ -99,12 +99,7 @@ namespace Galroro.Services.GPIO14.Hardware
 		{
 			LogInfo("GPIOHardware service is Connected to the device.");
 			{
-				if (_state.EnableDigitalPolling
-					|| _state.EnableAnalogue0Polling
-					|| _state.EnableAnalogue1Polling
-					|| _state.EnableAnalogue2Polling
-					|| _state.EnableAnalogue3Polling
-					|| _state.EnableAnalogue4Polling)
+				if (Polling(_state))
 				{
 					// One initial tick starts the polling chain; TimerHandler re-arms itself after
 					// each tick.
@@ -404,14 +399,22 @@ namespace Galroro.Services.GPIO14.Hardware
 		}
 
 
+		/// <summary>
+		/// True while at least one polling flag is set.
+		/// </summary>
+		private static Boolean Polling(StateType state)
+		{
+			return state.EnableDigitalPolling
+				|| state.EnableAnalogue0Polling
+				|| state.EnableAnalogue1Polling
+				|| state.EnableAnalogue2Polling
+				|| state.EnableAnalogue3Polling
+				|| state.EnableAnalogue4Polling;
+		}
+
 		private void TimerHandler(DateTime signal)
 		{
-			if (_state.EnableDigitalPolling
-				|| _state.EnableAnalogue0Polling
-				|| _state.EnableAnalogue1Polling
-				|| _state.EnableAnalogue2Polling
-				|| _state.EnableAnalogue3Polling
-				|| _state.EnableAnalogue4Polling)
+			if (Polling(_state))
 			{
 				Int32 generation = TimerGeneration;
 
@@ -519,22 +522,12 @@ namespace Galroro.Services.GPIO14.Hardware
 		{
 			// Replace swaps the whole state, including I2CAddress, PollDelay and the polling
 			// flags, and persists it.
-			bool polling = _state.EnableDigitalPolling
-				|| _state.EnableAnalogue0Polling
-				|| _state.EnableAnalogue1Polling
-				|| _state.EnableAnalogue2Polling
-				|| _state.EnableAnalogue3Polling
-				|| _state.EnableAnalogue4Polling;
+			bool polling = Polling(_state);
 			_state = replace.Body;
 			base.SaveState(_state);
 			// Polling turned on from off starts a new chain; one whose tick is still pending
 			// ends at that tick.
-			if (!polling && (_state.EnableDigitalPolling
-				|| _state.EnableAnalogue0Polling
-				|| _state.EnableAnalogue1Polling
-				|| _state.EnableAnalogue2Polling
-				|| _state.EnableAnalogue3Polling
-				|| _state.EnableAnalogue4Polling))
+			if (!polling && Polling(_state))
 			{
 				TimerGeneration++;
 				_timerPort.Post(DateTime.Now);

@@ -82,7 +82,8 @@ namespace Galroro.Tests
 			}
 		}
 
-		static void AboutOncePerSecond(UsbI2C.Srf08 device)
+		/// <summary>One ranging about every second, over 5.5 s.</summary>
+		internal static void AboutOncePerSecond(UsbI2C.Sonar device)
 		{
 			int rangings = device.Rangings;
 			System.Threading.Thread.Sleep(5500);

@@ -258,7 +258,7 @@ namespace Galroro.Tests
 				// through the form, before the next tick
 				rig.PostForm("/srf235hardware", "I2CAddress", "226", "EnablePollingChange", "true");
 				rig.PostForm("/srf235hardware", "I2CAddress", "226", "EnablePollingChange", "true", "EnablePolling", "on");
-				AboutOncePerSecond(device);
+				SRF08Tests.AboutOncePerSecond(device);
 
 				// by a Replace, once the chain has ended
 				rig.PostForm("/srf235hardware", "I2CAddress", "226", "EnablePollingChange", "true");
@@ -271,15 +271,8 @@ namespace Galroro.Tests
 				hw.Replace replace = new hw.Replace(state);
 				port.Post(replace);
 				Assert.IsType<DefaultReplaceResponseType>(Rig.Reply(replace.ResponsePort));
-				AboutOncePerSecond(device);
+				SRF08Tests.AboutOncePerSecond(device);
 			}
-		}
-
-		static void AboutOncePerSecond(UsbI2C.Srf235 device)
-		{
-			int rangings = device.Rangings;
-			System.Threading.Thread.Sleep(5500);
-			Assert.InRange(device.Rangings - rangings, 4, 7);
 		}
 
 		[Fact]
