@@ -25,9 +25,7 @@ namespace Galroro.Tests
 				UsbI2C.Gpio14 board = rig.Device.GetModule<UsbI2C.Gpio14>(0x40);
 				Rig.Until(delegate { return rig.Get("/gpio14hardware").Contains("<AN_0>100</AN_0>"); });
 				gpio.GPIO14Operations port = rig.Node.Connect<gpio.GPIO14Operations>(Hardware);
-				gpio.Get get = new gpio.Get();
-				port.Post(get);
-				gpio.StateType state = (gpio.StateType)Rig.Reply(get.ResponsePort);
+				gpio.StateType state = State(port);
 				Assert.Equal(0x80, board.AdControl);
 				// port A 0x35, port B 0x0C; only analogue input 0 is polled by default
 				gpio.GPIOState s = state.Sensors;
@@ -53,15 +51,10 @@ namespace Galroro.Tests
 			{
 				Rig.Until(delegate { return rig.Get("/gpio14hardware").Contains("<BIT_A_2>true</BIT_A_2>"); });
 				gpio.GPIO14Operations port = rig.Node.Connect<gpio.GPIO14Operations>(Hardware);
-				gpio.Get get = new gpio.Get();
-				port.Post(get);
-				gpio.StateType state = (gpio.StateType)Rig.Reply(get.ResponsePort);
+				gpio.StateType state = State(port);
 				state.PollDelay = 1000;
 				state.EnableAnalogue1Polling = true;
-				gpio.Replace replace = new gpio.Replace();
-				replace.Body = state;
-				port.Post(replace);
-				Assert.IsType<DefaultReplaceResponseType>(Rig.Reply(replace.ResponsePort));
+				Assert.IsType<DefaultReplaceResponseType>(Replace(port, state));
 				Assert.Contains("<EnableAnalogue1Polling>true</EnableAnalogue1Polling>", rig.Store("Galroro.Services.GPIO14.Hardware.xml"));
 
 				gpio.GPIO14Operations all = new gpio.GPIO14Operations(), selective = new gpio.GPIO14Operations();
@@ -89,25 +82,17 @@ namespace Galroro.Tests
 			{
 				Rig.Until(delegate { return rig.Get("/gpio14hardware").Contains("<AN_0>100</AN_0>"); });
 				gpio.GPIO14Operations port = rig.Node.Connect<gpio.GPIO14Operations>(Hardware);
-				gpio.Get get = new gpio.Get();
-				port.Post(get);
-				gpio.StateType state = (gpio.StateType)Rig.Reply(get.ResponsePort);
+				gpio.StateType state = State(port);
 				state.PollDelay = 200;
 				state.EnableDigitalPolling = false;
 				state.EnableAnalogue0Polling = false;
-				gpio.Replace replace = new gpio.Replace();
-				replace.Body = state;
-				port.Post(replace);
-				Rig.Reply(replace.ResponsePort);
+				Replace(port, state);
 				// the tick pending from the default delay of 2000 ms ends the chain
 				System.Threading.Thread.Sleep(2500);
 
 				rig.Device.GetModule<UsbI2C.Gpio14>(0x40).Analogue[0] = 300;
 				state.EnableAnalogue0Polling = true;
-				replace = new gpio.Replace();
-				replace.Body = state;
-				port.Post(replace);
-				Rig.Reply(replace.ResponsePort);
+				Replace(port, state);
 				Rig.Until(delegate { return rig.Get("/gpio14hardware").Contains("<AN_0>300</AN_0>"); });
 			}
 		}
@@ -224,6 +209,21 @@ namespace Galroro.Tests
 		}
 
 		/// <summary>Takes the notifications that have come; true when one of them matches.</summary>
+		static gpio.StateType State(gpio.GPIO14Operations port)
+		{
+			gpio.Get get = new gpio.Get();
+			port.Post(get);
+			return (gpio.StateType)Rig.Reply(get.ResponsePort);
+		}
+
+		static object Replace(gpio.GPIO14Operations port, gpio.StateType state)
+		{
+			gpio.Replace replace = new gpio.Replace();
+			replace.Body = state;
+			port.Post(replace);
+			return Rig.Reply(replace.ResponsePort);
+		}
+
 		static bool Seen(Port<gpio.Replace> port, Predicate<gpio.GPIOState> match)
 		{
 			gpio.Replace r;
